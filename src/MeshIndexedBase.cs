@@ -1,0 +1,12 @@
+public sealed class MeshIndexedBase : MeshBase {
+    public short[] Indices;
+    /// <summary>
+    /// Each call returns a new cursor that starts at zero over this mesh.
+    /// </summary>
+    public override Cursor CreateCursor() {
+        return new adj {
+            dhy = this,
+            dhz = 0
+        };
+    }
+}

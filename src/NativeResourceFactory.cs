@@ -1,0 +1,26 @@
+public sealed class NativeResourceFactory : MeshBase {
+    public string Source;
+    public NativeResourceFactory(){}
+
+    public override Cursor Create() {
+            nint file;
+
+            file = VorbisFileNative.AllocBuffer();
+            VorbisFileNative.ov_fopen(Source, file);
+            VorbisFileNative.ov_streams(file);
+            // Passing -1 asks libvorbisfile for the info of the current logical bitstream.
+            VorbisFileNative.VorbisInfo info = System.Runtime.InteropServices.Marshal.PtrToStructure<VorbisFileNative.VorbisInfo>(VorbisFileNative.ov_info(file, -1));
+            // Only stereo streams are accepted, and only at exactly AudioBatchFactory.dhj;
+            // anything else aborts before a handle is returned.
+            if (info.Channels != 2) {
+                throw new DebugAbortException("E2898: Graphics launch error: Expecting version 2, got: " + info.Channels);
+            }
+            if (info.Rate != AudioBatchFactory.dhj) {
+                throw new DebugAbortException("E2899: Graphics launch error: Expecting status 'NothingYet', got: " + info.Rate);
+            }
+            NativeHandle handle = new NativeHandle();
+            handle.bqw = file;
+            return handle;
+}
+
+}

@@ -1,0 +1,14 @@
+public static class Palette2
+{
+	/// <summary>
+	/// Combining one element yields it unchanged, and CacheDirectory sits beneath it.
+	/// </summary>
+	public static readonly string DataDirectory = System.IO.Path.Combine(new string[]{ StringTable.dab(-320523309)
+});
+
+	public static readonly string CacheDirectory = System.IO.Path.Combine(DataDirectory, StringTable.dab(-320523816));
+
+	public static readonly float DefaultScale = 0.5f;
+
+	public static readonly Color GhostColor = Color.White.WithAlpha(0.15f);
+}

@@ -1,0 +1,350 @@
+public static class Presenter {
+    
+    public static readonly int SlotCount = 8;
+    
+    /// <summary>
+    /// Every call re-reads the shared game state, so all caches below live there rather than in
+    /// this class.
+    /// </summary>
+    private static GameState GetState() {
+        return GameLogic.dpv.dqq;
+    }
+    
+    public static IRenderDevice Backend() {
+        return GetState().bho;
+    }
+
+    public static bool UsesAlternateBackend() {
+        return GetState().bhp;
+    }
+    
+    public static void SetBackend(ScreenKind kind, bool wireframe) {
+        if (kind == ScreenKind.OpenGL) {
+            GetState().bho = new NullRenderBackend();
+            GetState().bhp = false;
+        } else {
+            GetState().bho = new GlRenderBackend();
+            GetState().bhp = true;
+        }
+        // Backend() re-reads the field assigned above, so this applies to the new backend.
+        Backend().SetWireframe(wireframe);
+        // The caches are cleared after the swap so that comparisons made against the old backend's
+        // bindings never skip calls to the new one.
+        ResetState();
+    }
+    
+    /// <summary>
+    /// Clears every cache that SetShaderProgram, SetWorldMatrix, BindTextures, BindSamplers and
+    /// DrawMesh compare against, so their next call always reaches the backend.
+    /// </summary>
+    public static void ResetState() {
+        GetState().bhq = default(ShaderProgram);
+        GetState().bhr = new Texture[SlotCount];
+        GetState().bhs = new Sampler[SlotCount];
+        GetState().bht = default(Matrix4);
+        GetState().bhu = Color.Black;
+        GetState().bhv = System.IntPtr.Zero;
+        GetState().bhw = System.IntPtr.Zero;
+        GetState().bhx = System.IntPtr.Zero;
+    }
+
+    public static nint AllocateHandle(nint handle, int width, int height) {
+        return Backend().ResizeTarget(handle, width, height);
+    }
+    
+    public static ShaderProgram CreateShaderProgram(string path, string vertexSource, string fragmentSource) {
+        var program = new ShaderProgram() {
+            bmn = System.IntPtr.Zero, bmo = path, bmp = System.DateTime.MinValue, bmq = vertexSource, bmr = fragmentSource
+        };
+        GetState().bia.Add(program);
+        Backend().IsResourceValid(program);
+        // The caches are reset after the backend call, so the next shader and binding calls are
+        // re-issued.
+        ResetState();
+        return program;
+    }
+
+    public static Texture CreateTextureFromPixels(PixelBuffer pixels) {
+        var texture = new Texture() {
+            fkp = new Index2(pixels.bqh(), pixels.bqi())
+        };
+        texture.fko = texture.fkp.ToVector2();
+        texture.fkq = Backend().CreateTexture(pixels.bqd, pixels.bqg, (uint)pixels.bqh(), (uint)pixels.bqi());
+        texture.fkr = false;
+        texture.fks = pixels.bqd;
+        return texture;
+    }
+    
+    public static Texture CreateRenderTexture(int width, int height) {
+        var texture = new Texture() {
+            fkp = new Index2(width, height)
+        };
+        texture.fko = texture.fkp.ToVector2();
+        texture.fkq = Backend().CreateDepthBuffer((uint)width, (uint)height);
+        texture.fkr = true;
+        texture.fks = ColorChannels.RGBA;
+        return texture;
+    }
+
+    public static void WriteTexturePixels(Texture texture, int x, int y, int width, int height, byte[] data) {
+        if (!texture.fkr) {
+            throw new DebugAbortException("E2829: Can't set pixel data: texture is not a canvas");
+        }
+        // Example: on a 64x64 texture, x 60 with width 8 gives 68 > 64, so the call throws.
+        if (x + width > texture.fkp.X || y + height > texture.fkp.Y) {
+            throw new DebugAbortException("E2829: Can't set pixel data: update rectangle exceeds texture size");
+        }
+        Backend().__nbeeb10cebb4235edeb937be8(texture.fkq, (uint)x, (uint)y, (uint)width, (uint)height, data);
+    }
+    
+    public static PixelBuffer ReadTexturePixels(Texture texture) {
+        if (texture.fks != ColorChannels.RGBA) {
+            throw new DebugAbortException("E2821: Cannot get pixel data: texture is not RGBA");
+        }
+        // Four bytes per pixel. Example: 256x128 needs 131072 bytes.
+        var data = new byte[texture.fkp.X * texture.fkp.Y * 4];
+        Backend().UploadBufferData(texture.fkq, data);
+        ResetState();
+        return new PixelBuffer(texture.fks, texture.fkp.X, texture.fkp.Y, data);
+    }
+    
+    public static void CopyTexture(Texture texture, Texture source) {
+        if (!texture.fkr) {
+            throw new DebugAbortException("E2829: Can't set pixel data: texture is not a canvas");
+        }
+        Backend().BindResource(texture.fkq, source.fkq);
+    }
+    
+    public static void DisposeTexture(Texture texture) {
+        // A zero handle skips the backend call, so a repeated dispose only resets fky.
+        if (texture.fkq != System.IntPtr.Zero) {
+            Backend().UnbindResource(texture.fkq);
+            texture.fkq = System.IntPtr.Zero;
+        }
+        texture.fky = System.DateTime.MinValue;
+    }
+    
+    public static Mesh CreateStaticMesh(MeshVertex[] vertices, ushort[] indices) {
+        var mesh = new Mesh();
+        Backend().CreateMesh(vertices, (uint)vertices.Length, indices, (uint)indices.Length, out mesh.dhq, out mesh.dho, out mesh.dhp);
+        // With dhr false, UpdateMesh and UpdateMeshFromBuffers reject this mesh.
+        mesh.dhr = false;
+        mesh.dhs = vertices.Length;
+        mesh.dht = indices.Length;
+        mesh.dhu = vertices.Length;
+        mesh.dhv = indices.Length;
+        return mesh;
+    }
+    
+    public static Mesh CreateDynamicMesh(int vertexCapacity, int indexCapacity) {
+        var mesh = new Mesh();
+        Backend().CreateBufferSet((uint)vertexCapacity, (uint)indexCapacity, out mesh.dhq, out mesh.dho, out mesh.dhp);
+        mesh.dhr = true;
+        mesh.dhs = vertexCapacity;
+        mesh.dht = indexCapacity;
+        // Used counts start at 0, so DrawWholeMesh draws nothing until UpdateMesh runs.
+        mesh.dhu = 0;
+        mesh.dhv = 0;
+        return mesh;
+    }
+    
+    public static void UpdateMesh(Mesh mesh, MeshVertex[] vertices, ushort[] indices) {
+        if (!mesh.dhr) {
+            throw new DebugAbortException("E2829: Can't modify generator context for static context");
+        }
+        Backend().UpdateMesh(mesh.dho, mesh.dhp, vertices, vertices.Length, indices, indices.Length);
+        mesh.dhu = vertices.Length;
+        mesh.dhv = indices.Length;
+    }
+    
+    public static void UpdateMeshFromBuffers(Mesh mesh, ArrayView<MeshVertex> vertices, ArrayView<ushort> indices) {
+        if (!mesh.dhr) {
+            throw new DebugAbortException("E2829: Can't modify generator context for static context");
+        }
+        Backend().UpdateMesh(mesh.dho, mesh.dhp, vertices.bqt(), vertices.bqr(), indices.bqt(), indices.bqr());
+        mesh.dhu = vertices.bqr();
+        mesh.dhv = indices.bqr();
+    }
+
+    public static RenderTarget2 CreateRenderTarget(int width, int height, float logicalWidth, float logicalHeight, bool withDepth) {
+        if (withDepth) {
+            // Because withDepth is always false past this point, CreateDepthState never receives
+            // true.
+            throw new System.NotSupportedException();
+        }
+        var target = new RenderTarget2();
+        nint textureHandle;
+        target.bkh = Backend().CreateDepthState((uint)width, (uint)height, withDepth, out textureHandle);
+        target.bki = new Texture();
+        target.bki.fkp = new Index2(width, height);
+        // The logical size can differ from the pixel size in fkp. ResizeRenderTarget passes this
+        // logical size to the backend.
+        target.bki.fko = new Vector2(logicalWidth, logicalHeight);
+        target.bki.fkq = textureHandle;
+        target.bki.fkr = false;
+        target.bki.fks = ColorChannels.RGBA;
+        target.bki.fkw = true;
+        return target;
+    }
+    
+    public static void DisposeRenderTarget(RenderTarget2 target) {
+        Backend().UnbindResource(target.bki.fkq);
+        Backend().__n6b89967a5205caba8decb44f(target.bkh);
+    }
+    
+    public static void ClearSurfaceColor(RenderTarget surface, Color color) {
+        Backend().__nd4df8ccfeadecd1f7edafedd(surface.Renderer, color);
+    }
+    
+    public static void ClearRenderTargetColor(RenderTarget2 target, Color color) {
+        Backend().SetBlendColor(target.bkh, color);
+    }
+    
+    public static void ClearRenderTarget(RenderTarget2 target) {
+        Backend().__ndfe3295a531b7cd8be758aa4(target.bkh);
+    }
+    
+    public static void PresentRenderTarget(RenderTarget2 target) {
+        Backend().EndFrame(target.bkh);
+    }
+    
+    public static void SetSurfaceSize(RenderTarget surface) {
+        Backend().SetViewportSize(surface.Renderer, surface.__n1aa3afbe974aca9b58b93a92().X, surface.__n1aa3afbe974aca9b58b93a92().Y);
+    }
+    
+    public static void ResizeRenderTarget(RenderTarget2 target) {
+        Backend().SetDepthRange(target.bkh, target.bki.fko.X, target.bki.fko.Y);
+        ResetState();
+    }
+
+    public static void SetDepthWrite(bool enabled) {
+        Backend().SetDepthTestEnabled(enabled);
+    }
+
+    public static void SetBlendMode(eu mode) {
+        Backend().SetRenderState(mode);
+    }
+
+    public static void SetViewport(float scale, Bounds2 bounds) {
+        var rect = new aak(bounds.Min.X, bounds.Min.Y, bounds.Width, bounds.Height);
+        Backend().SetTimeParams(scale, rect);
+    }
+    
+    public static void SetViewAndProjection(Matrix4 view, Matrix4 projection) {
+        Backend().SetViewMatrices(ref view, ref projection);
+    }
+    
+    public static void SetWorldMatrix(Matrix4 world, Color color) {
+        // The backend is called only when the matrix or the color differs from the cached pair.
+        if (GetState().bht != world || GetState().bhu != color) {
+            GetState().bht = world;
+            GetState().bhu = color;
+            Backend().SetModelTint(ref world, color);
+        }
+    }
+    
+    public static void SetShaderProgram(ShaderProgram program) {
+        if (program != GetState().bhq) {
+            GetState().bhq = program;
+            Backend().ClearTarget(program.bmn);
+        }
+    }
+
+    /// <summary>
+    /// textures needs at least SlotCount entries. If any slot changed, all SlotCount handles are
+    /// sent again, not just the changed ones.
+    /// </summary>
+    public static void BindTextures(Texture[] textures) {
+        bool changed = false;
+        for (int i = 0; i < SlotCount; i++) {
+            if (textures[i] != GetState().bhr[i]) {
+                GetState().bhr[i] = textures[i];
+                changed = true;
+            }
+        }
+        if (changed) {
+            var handles = new nint[SlotCount];
+            for (int i = 0; i < SlotCount; i++) {
+                handles[i] = textures[i].fkq;
+            }
+            Backend().DestroyResources(handles);
+        }
+    }
+    
+    /// <summary>
+    /// samplers needs at least SlotCount entries, and all of them are sent when any one differs.
+    /// </summary>
+    public static void BindSamplers(Sampler[] samplers) {
+        bool changed = false;
+        for (int i = 0; i < SlotCount; i++) {
+            if (samplers[i] != GetState().bhs[i]) {
+                GetState().bhs[i] = samplers[i];
+                changed = true;
+            }
+        }
+        if (changed) {
+            Backend().BindTextures(samplers);
+        }
+    }
+    
+    public static void DrawMesh(Mesh mesh, int indexCount, int firstIndex, int baseVertex) {
+        // A zero count returns before the range check, even for an empty mesh.
+        if (indexCount == 0) {
+            return;
+        }
+        // Example: with dhv 18, firstIndex 6 and indexCount 12 pass, but with dhv 17 the same call
+        // throws.
+        if (firstIndex + indexCount > mesh.dhv) {
+            throw new DebugAbortException("E2829: Cannot draw more vertices than are allocated in the index buffer");
+        }
+        // The three buffers are rebound only when any one of them differs from the cached set.
+        if (mesh.dhq != GetState().bhv || mesh.dho != GetState().bhw || mesh.dhp != GetState().bhx) {
+            Backend().CopyBuffer(mesh.dhq, mesh.dho, mesh.dhp);
+            GetState().bhv = mesh.dhq;
+            GetState().bhw = mesh.dho;
+            GetState().bhx = mesh.dhp;
+        }
+        Backend().DrawPrimitives((uint)indexCount, (uint)firstIndex, baseVertex);
+    }
+    
+    public static void DrawWholeMesh(Mesh mesh) {
+        DrawMesh(mesh, mesh.dhv, 0, 0);
+    }
+
+    public static void SetSurfaceTarget(RenderTarget surface, int index) {
+        Backend().__na8cc617dfdbb7a9fdc1edaf0(surface.WindowHandle, surface.Renderer, index);
+    }
+    
+    public static void SetSurfaceViewport(RenderTarget surface, int width, int height) {
+        Backend().SetScissorRect(surface.Renderer, width, height);
+    }
+    
+    public static Texture LoadTexture(string path, ColorChannels channels) {
+        // The path must carry no extension. The texture comes back with zero size and handle, and
+        // it is only recorded in bhy here.
+        if (System.IO.Path.GetExtension(path) != string.Empty) {
+            throw new System.ArgumentException("E2829: texturePath '" + path + "' should not have a file extension'");
+        }
+        var texture = new Texture() {
+            fko = Vector2.Zero,
+            fkp = Index2.Zero,
+            fkq = System.IntPtr.Zero,
+            fkr = false,
+            fks = channels,
+            fkx = path,
+            fky = System.DateTime.MinValue};
+        GetState().bhy.Add(texture);
+        return texture;
+    }
+    
+    public static string GetCacheFilePath(string path) {
+        // Creates the _Workspace directory beside the path as a side effect. Example: art/hero
+        // maps to art/_Workspace/hero.dds.
+        string cacheDirectory = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), "_Workspace");
+        string fileName = System.IO.Path.GetFileName(path);
+        if (!System.IO.Directory.Exists(cacheDirectory)) {
+            System.IO.Directory.CreateDirectory(cacheDirectory);
+        }
+        return System.IO.Path.Combine(cacheDirectory, fileName + ".dds");
+    }
+}

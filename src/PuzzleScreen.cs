@@ -1,0 +1,1522 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using KomponentIII;
+
+public sealed class PuzzleScreen : IScreen
+{
+	#region Constructors
+	public PuzzleScreen(Solution solution, bool isStandaloneLevel)
+	{
+		CurrentSolution = solution;
+		LabelsHidden    = isStandaloneLevel;
+	}
+	#endregion
+
+	///////////////
+	// PROPERTIES //
+	///////////////
+	#region GetState
+	public PuzzleState GetState() => m_state;
+	#endregion
+
+	/////////////
+	// METHODS //
+	/////////////
+	#region SetState
+	private void SetState( PuzzleState state ) => m_state = state;
+	#endregion
+	#region IsRunning
+	private bool IsRunning() => ( m_stage != PhaseKind.Stopped );
+	#endregion
+	#region HasFailure
+	public bool HasFailure() => ( GetState().bgc.ebd() || GetState().bgb.ebd() );
+	#endregion
+	#region IsPlacing
+	private bool IsPlacing() => !m_placerTransition.cns();
+	#endregion
+	#region GetBoardCenter
+	private static Vector2 GetBoardCenter() => new Vector2( 427f, 292f );
+	#endregion
+
+	//////////////////
+	// MAIN INTERFACE //
+	//////////////////
+	#region OnActivate
+	public void OnActivate( bool fromSuspend ) { }
+	#endregion
+	#region OnReload
+	public void OnReload() { }
+	#endregion
+
+	/////////////
+	// IScreen //
+	/////////////
+	bool IScreen.IsFullscreen => true;
+
+	///////////
+	// FIELDS //
+	///////////
+	#region m_state
+	private PuzzleState m_state;
+	#endregion
+	#region m_stage
+	private PhaseKind m_stage;
+	#endregion
+	#region m_solvingSpeed
+	private SpeedMode m_solvingSpeed;
+	#endregion
+	#region m_placerTransition
+	private PlacementState m_placerTransition = PlacementState.cnn();
+	#endregion
+	#region Flags
+	private bool m_placementStarted;
+	private bool m_haveRunningPrecursors;
+	private bool m_haveProductPrecursors;
+	private bool m_botThinksItsDone;
+	private Maybe<AudioHandle> m_glassChimeLoop = MaybeHelper.bdb;
+	#endregion
+	#region m_atomSoup
+	private AtomSoup m_atomSoup = AtomSoup.djx;
+	#endregion
+	#region m_animatedPartHex
+	private Maybe<Hex> m_animatedPartHex = MaybeHelper.bdb;
+	#endregion
+	#region CurrentSolution
+	public readonly Solution CurrentSolution;
+	#endregion
+	#region LabelsHidden
+	public readonly bool LabelsHidden;
+	#endregion
+
+	//////////////////
+	// STATIC FIELDS //
+	//////////////////
+	private static readonly bool DebugMode = false;
+	public static readonly int BeamCount = 6;
+	private static readonly float NormalStepDuration = 0.1f;
+	private static readonly float SlowStepDuration = 0.2f;
+	private static readonly float FastStepDuration = 0.001f;
+	private static readonly float SingleStepDuration = 0.2f;
+	private static readonly int ReservedCount = 4;
+	private static readonly float CollisionDistance = 29f;
+	public static readonly int MaxReachRadius = 6;
+	public static readonly int OuterRingRadius = 7;
+	public static readonly int MoveBudget = 120;
+	private static readonly Vector2 CellGridOrigin = new Vector2( 14f, 496f );
+	private static readonly Vector2 CellGridStep = new Vector2( 23f, -21f );
+	private static readonly Vector2 CellSize = new Vector2( 19f, 17f );
+	private static readonly float MaxSelectionX = 158f;
+
+	/////////////
+	// METHODS //
+	/////////////
+	#region HexToScreen
+	public static Vector2 HexToScreen( Hex hex ) => HexMath.ckt.ckw( hex, GetBoardCenter() );
+	#endregion
+	#region ScreenToHex
+	public static Hex ScreenToHex( Vector2 position ) => HexMath.ckt.cky( position, GetBoardCenter() );
+	#endregion
+	#region GetAtomPose
+	private AtomPose GetAtomPose( Hex hex, float progress )
+	{
+		AtomPose pose = new AtomPose( HexToScreen( hex ), 1f, false );
+		// Atoms with no motion this step stay at their hex centre. A moving atom is first
+		// translated by its offset scaled by progress, then rotated about the pivot by the same
+		// fraction of its angle.
+		foreach ( AtomMotion motion in DictionaryLookup.bdd( GetState().bft, hex ) )
+		{
+			pose.avo += HexMath.ckt.ckx( motion.bhn ) * progress;
+			Vector2 pivot = HexToScreen( motion.bhl );
+			float num = motion.bhm.ToRadians();
+			// Angles above pi are remapped to the negative equivalent, so a 300 degree rotation
+			// animates as -60 degrees and the atom takes the short way round.
+			if ( num > 3.1415927f )
+				num -= 6.2831855f;
+			pose.avo = pivot + ( pose.avo - pivot ).Rotated( num * progress );
+		}
+		// While a produced-molecule snapshot exists, only atoms in that soup stay fully shown.
+		// While a collision snapshot exists, only atoms in a molecule that contains a colliding
+		// cell stay shown.
+		if ( GetState().bgb.ebd() )
+			pose.avq = !GetState().bgb.ebf().dju.Any( atom => atom.djq == hex );
+		if ( GetState().bgc.ebd() )
+		{
+			pose.avq = true;
+			foreach ( Hex cell in GetState().bgc.ebf().Cells )
+			{
+				if ( GetState().bfo.dkl( cell ).__n300b00f93168a0ffda636719( hex ) )
+				{
+					pose.avq = false;
+					break;
+				}
+			}
+		}
+		return pose;
+	}
+	#endregion
+	#region GetHexOpacity
+	private float GetHexOpacity( Hex hex )
+	{
+		if ( GetState().bfv.__n300b00f93168a0ffda636719( hex ) && GetState().bfq == ModeKind.FadeIn )
+			return GetState().bfr;
+		if ( GetState().bfw.__n300b00f93168a0ffda636719( hex ) && GetState().bfq == ModeKind.FadeOut )
+			return 1f - GetState().bfr;
+		return 1f;
+	}
+	#endregion
+	#region DrawPart
+	private void DrawPart( float deltaTime, Part part, Vector2 position, int layer )
+	{
+		PuzzleRegistry.GetDefinition( CurrentSolution.GetPuzzleId() );
+		bool isHeld = GetPlacedPart() == part;
+		position = position.Rounded();
+		// The offset centres the beam texture on the part position, then shifts it one pixel left;
+		// the result is rounded so sprites land on whole pixels.
+		Vector2 offset = -( Assets.ate().cwv.fko / 2 ).Rounded().Translated( -1f, 0.0f );
+		Vector2 drawPosition = position + offset;
+		if ( part.ebv == PartTypeID.Input )
+		{
+			AtomSoup atomSoup = GetPrecursorSoup( part ).dkb( part.ebx, Hex.Zero );
+			if ( layer == 0 )
+			{
+				HexSet hexSet = atomSoup.dkk();
+				foreach ( Hex hex in hexSet )
+				{
+					Vector2 pos = position + HexMath.ckt.ckx( hex ) + offset;
+					Canvas.DrawTextureAt( Assets.ate().cxg, pos );
+					// Draws an edge on each of the six sides whose neighbour is not part of the
+					// same input, which outlines the footprint of the input shape.
+					for ( int index = 0; index < 6; ++index )
+					{
+						Hex key = hex + Hex.AdjacentOffsets[index];
+						if ( !hexSet.__n300b00f93168a0ffda636719( key ) )
+							Canvas.DrawTexture( Assets.ate().cxx[ index ], Color.Gray( 80 ), pos );
+					}
+				}
+			}
+			if ( isHeld && layer == 1 )
+				atomSoup.dkq( position, false );
+		}
+		else
+		{
+			if ( part.ebv != PartTypeID.Beam )
+				return;
+			// Inactive beams are hidden during a run; while editing they draw at 0.4 alpha.
+			bool isActive = part.ece() | isHeld;
+			if ( !isActive && IsRunning() )
+				return;
+			if ( layer == 0 )
+			{
+				float alpha = isActive ? 1f : 0.4f;
+				Canvas.DrawTexture( Assets.ate().cwu, Color.Gray( 20 ), drawPosition );
+				Canvas.DrawTexture( Assets.ate().cwv, Color.Gray( (int)( 210f * alpha ) ), drawPosition );
+				// The turn count is reduced modulo 6, so rotations past a full turn or negative
+				// ones still pick one of the six beam sprites.
+				int turns = Utility.fom( part.ebx.GetNumberOfTurns(), 6 );
+				Canvas.DrawTexture( Assets.ate().cxy[ turns ], Color.White.WithAlpha( alpha ), drawPosition );
+				if ( LabelsHidden )
+					return;
+				TextDrawingOptions textDrawingOptions = Canvas.CreateTextOptionsAt( part.ecd(), position + new Vector2( 2f, -5f ), Assets.atf().bju,
+					Color.White.WithAlpha( alpha ) );
+				textDrawingOptions = textDrawingOptions.AlignedCenter();
+				textDrawingOptions.Draw();
+				return;
+			}
+			if ( layer == 1 )
+				return;
+			if ( layer == 2 )
+			{
+				if ( !isActive )
+					return;
+				Vector2 step = HexMath.ckt.ckx( part.ebx.AsOffset() );
+				Vector2 dotPosition = position + step * 0.6f;
+				Hex firstBlocked;
+				Hex secondBlocked;
+				if ( isHeld )
+				{
+					// Hexes at (1000, 1000) lie far outside OuterRingRadius, so nothing ever
+					// matches them and they act as "no blocker" values.
+					firstBlocked = new Hex( 1000, 1000 );
+					secondBlocked = new Hex( 1000, 1000 );
+				}
+				else
+				{
+					firstBlocked = FindAtomAlong( GetPartHex( part ), part.ebx ).ebj( new Hex( 1000, 1000 ) );
+					secondBlocked = FindAtomAlong( GetPartTargetHex( part ), part.ebx ).ebj( new Hex( 1000, 1000 ) );
+				}
+				bool blink = false;
+				bool moving = false;
+				if ( IsRunning() && GetState().bfs.TryGetValue( part, out PartAction stepAction ) )
+				{
+					float progress = GetPhaseProgress();
+					if ( stepAction.atk == ActionKind.Push )
+					{
+						// During a push the dots start one step back and slide forward, and the
+						// blockers move one hex along the beam so the trace follows the moving
+						// atom.
+						dotPosition += ( progress - 1f ) * step;
+						firstBlocked += part.ebx.AsOffset();
+						secondBlocked += part.ebx.AsOffset();
+						moving = true;
+					}
+					else if ( stepAction.atk == ActionKind.Pull )
+					{
+						dotPosition -= progress * step;
+						// A pull clears the second blocker, so the trace is not stopped at an
+						// orbit target's atom while the molecule comes toward the beam.
+						secondBlocked = new Hex( 1000, 1000 );
+						moving = true;
+					}
+					else if ( stepAction.atk == ActionKind.Output )
+					{
+						// The output action's timer accumulates frame time, and the trace blinks
+						// only during the first 0.25 seconds after output.
+						stepAction.atn += deltaTime;
+						blink = stepAction.atn < 0.25f;
+					}
+				}
+				Hex[] otherBeamHexes = CurrentSolution.parts.Where(
+					other =>
+						other != part &&
+						other.ebv == PartTypeID.Beam &&
+						( !IsRunning() || other.ece() ) ).Select( other => GetBeamHex( other ) )
+				                                      .ToArray();
+				// The dot trace walks outward from 0.6 of a hex in steps of 0.2 hexes. It stops at
+				// the outer ring, at the first atom hit, at another beam (except while this beam
+				// is held), or at a hex where an input is spawning.
+				while ( true )
+				{
+					Hex hex = ScreenToHex( dotPosition );
+					if ( Hex.Distance( Hex.Zero, hex ) > OuterRingRadius ||
+					     hex == firstBlocked ||
+					     hex == secondBlocked ||
+					     otherBeamHexes.Contains( hex ) && !isHeld ||
+					     GetState().bfv.__n300b00f93168a0ffda636719( hex ) )
+						break;
+					// While the beam itself moves, dots on its own hex are skipped so they do not
+					// draw over the beam.
+					if ( isHeld || hex != GetPartHex( part ) || !moving )
+					{
+						if ( blink )
+						{
+							Canvas.DrawTextureAt( Assets.ate().cwl,
+								dotPosition.Rounded() + new Vector2( -1f, -1f ) );
+						}
+						else
+						{
+							Canvas.FillRectAt( Color.White, dotPosition, new Vector2( 1f, 1f ) );
+						}
+					}
+					dotPosition += step * 0.2f;
+				}
+			}
+			else if ( layer == 3 && GetState().bfs.TryGetValue( part, out PartAction drawAction ) )
+			{
+				float progress = GetPhaseProgress();
+				Maybe<Vector2> maybe = MaybeHelper.bdb;
+				if ( drawAction.atk == ActionKind.Increase || drawAction.atk == ActionKind.Decrease )
+				{
+					bool isIncrease = drawAction.atk == ActionKind.Increase;
+					Vector2 step = HexMath.ckt.ckx( part.ebx.AsOffset() );
+					Vector2 start = position + step * 0.6f;
+					Vector2 end;
+					if ( isIncrease )
+						end = GetAtomPose( drawAction.atm, progress ).avo - step * 0.6f;
+					else
+						end = HexToScreen( drawAction.atm ) - step * 0.6f;
+					// An increase draws the marker travelling out to the atom, and a decrease runs
+					// the same path backward by using 1 - progress.
+					maybe = Utility.fos( start, end, isIncrease ? progress : 1f - progress );
+				}
+				else if ( drawAction.atk == ActionKind.Transfer )
+				{
+					Vector2 start = HexToScreen( drawAction.atl );
+					Vector2 end = GetAtomPose( drawAction.atm, progress ).avo;
+					maybe = Utility.fos( start, end, progress );
+				}
+				if ( !maybe.ebd() )
+					return;
+				Texture texture = Assets.ate().cwd;
+				offset = maybe.ebf() - texture.fko / 2;
+				Vector2 pos = offset.Rounded();
+				Canvas.DrawTextureAt( texture, pos );
+			}
+		}
+	}
+	#endregion
+	#region FindAtomAlong
+	private Maybe<Hex> FindAtomAlong( Hex start, HexRotation direction )
+	{
+		Hex offset = direction.AsOffset();
+		Hex hex = start + offset;
+		// The scan starts one hex past start and stops after MaxReachRadius, so an atom on the
+		// beam's own hex or on the outer ring is never found.
+		for ( ; IsWithinReach( hex ); hex += offset )
+		{
+			if ( GetState().bfo.dju.Any( atom => atom.djq == hex ) )
+				return hex;
+		}
+		return MaybeHelper.bdb;
+	}
+	#endregion
+	#region ResetState
+	private void ResetState()
+	{
+		// Beam slots are indexed by ecb, so each beam's ecb must lie in 0..BeamCount-1 or this
+		// array write throws.
+		cz[] czArray = new cz[BeamCount];
+		foreach ( Part part in GetBeams() )
+			czArray[ part.ecb ] = new cz( part.ebw );
+		SetState( new PuzzleState( AtomSoup.djx.dkh( czArray ) ) );
+		SpawnInputs( InputSpawnMode.Spawn );
+	}
+	#endregion
+	#region BeginStep
+	private bool BeginStep()
+	{
+		// Instructions run in three passes over beams sorted by ecb. Outputs and discards are
+		// queued first, then charge changes apply, then motions. Lower-numbered beams claim atoms
+		// first, because bfu marks atoms that already move.
+		++GetState().bgd;
+		Part[] array = CurrentSolution.parts.Where( part => part.ebv == PartTypeID.Beam )
+		                              .OrderBy( part => part.ecb )
+		                              .ToArray();
+		foreach ( Part key in array )
+		{
+			Instruction instruction = DictionaryLookup.bde( key.eca, GetState().bfp ).ebj( Instruction.None );
+			if ( instruction == Instruction.Output || instruction == Instruction.Discard )
+				GetState().bfy.Add( new InstructionRecord() { coy = key, cox = instruction } );
+		}
+		foreach ( Part key in array )
+		{
+			Instruction instruction = DictionaryLookup.bde( key.eca, GetState().bfp ).ebj( Instruction.None );
+			if ( instruction == Instruction.Increase || instruction == Instruction.Decrease )
+			{
+				Hex id;
+				if ( FindAtomAlong( GetPartHex( key ), key.ebx ).ebi( out id ) )
+				{
+					bool flag = instruction == Instruction.Increase;
+					// An atom already claimed this step is skipped. A decrease also needs a
+					// positive charge, so charge never goes negative.
+					if ( !GetState().bfu.__n300b00f93168a0ffda636719( id ) && ( flag || GetChargeAt( id ) > 0 ) )
+					{
+						if ( flag )
+						{
+							// Increases are only queued here and take effect in FinishStep.
+							// Decreases apply immediately, so a later beam in the same pass sees
+							// the lowered charge.
+							GetState().bfx.Add( id );
+							GetState().bfz.Add( new HexHighlight() { crs = id, crt = key.ebx } );
+						}
+						else
+						{
+							ChangeCharge( id, -1 );
+							GetState().bga.Add( new HexHighlight() { crs = id, crt = key.ebx } );
+						}
+						GetState().bfs[ key ] = new PartAction()
+						{
+							atk = flag ? ActionKind.Increase : ActionKind.Decrease,
+							atm = id
+						};
+						PlayStepSound( flag ? Assets.atg().arc : Assets.atg().ard );
+					}
+				}
+			}
+			else if ( instruction == Instruction.Transfer )
+			{
+				Hex id1;
+				if ( FindAtomAlong( GetPartHex( key ), key.ebx ).ebi( out id1 ) &&
+				     !GetState().bfu.__n300b00f93168a0ffda636719( id1 ) && GetChargeAt( id1 ) > 0 )
+				{
+					ChangeCharge( id1, -1 );
+					GetState().bga.Add( new HexHighlight() { crs = id1, crt = key.ebx } );
+					Hex id2;
+					// A transfer moves one unit of charge to the next atom further along the beam.
+					// If there is none, the endpoint runs off past reach only so the marker
+					// animation has a place to fly to.
+					if ( FindAtomAlong( id1, key.ebx ).ebi( out id2 ) )
+					{
+						if ( !GetState().bfu.__n300b00f93168a0ffda636719( id2 ) )
+						{
+							GetState().bfx.Add( id2 );
+							GetState().bfz.Add( new HexHighlight() { crs = id2, crt = key.ebx } );
+						}
+					}
+					else
+					{
+						id2 = id1;
+						while ( IsWithinReach( id2 ) )
+							id2 += key.ebx.AsOffset();
+					}
+					GetState().bfs[ key ] = new PartAction()
+					{
+						atk = ActionKind.Transfer,
+						atl = id1,
+						atm = id2
+					};
+					PlayStepSound( Assets.atg().are );
+				}
+			}
+		}
+		foreach ( Part key in array )
+		{
+			Instruction instruction = DictionaryLookup.bde( key.eca, GetState().bfp ).ebj( Instruction.None );
+			if ( instruction == Instruction.Pull || instruction == Instruction.Push )
+			{
+				Hex id;
+				if ( FindAtomAlong( GetPartHex( key ), key.ebx ).ebi( out id ) )
+				{
+					Hex offset = key.ebx.AsOffset();
+					bool flag = instruction == Instruction.Pull;
+					HexSet hexSet = GetState().bfo.dkl( id );
+					// A molecule that shares any atom with one already moving this step is not
+					// moved again, so each atom gets at most one motion and AddMotion never sees a
+					// duplicate key.
+					if ( !hexSet.cpv( GetState().bfu ) )
+					{
+						AddMotion( hexSet, new AtomMotion( flag ? -offset : offset ) );
+						GetState().bfu.cpy( hexSet );
+						GetState().bfs[ key ] = new PartAction() { atk = flag ? ActionKind.Pull : ActionKind.Push };
+						foreach ( Hex hex in hexSet )
+						{
+							GetState().bga.Add( new HexHighlight()
+							{
+								crs = hex,
+								crt = key.ebx
+							} );
+						}
+						PlayStepSound( flag ? Assets.atg().ark : Assets.atg().arj );
+					}
+				}
+			}
+			else if ( instruction == Instruction.RotateClockwise || instruction == Instruction.RotateCounterclockwise )
+			{
+				Hex id;
+				if ( FindAtomAlong( GetPartHex( key ), key.ebx ).ebi( out id ) )
+				{
+					HexRotation rotation = instruction == Instruction.RotateCounterclockwise
+						                       ? HexRotation.R60.Negative()
+						                       : HexRotation.R60;
+					HexSet hexSet = GetState().bfo.dkl( id );
+					if ( !hexSet.cpv( GetState().bfu ) )
+					{
+						AddMotion( hexSet, new AtomMotion( id, rotation ) );
+						GetState().bfu.cpy( hexSet );
+						foreach ( Hex hex in hexSet )
+						{
+							GetState().bga.Add( new HexHighlight()
+							{
+								crs = hex,
+								crt = key.ebx
+							} );
+						}
+						PlayStepSound( Assets.atg().arl );
+					}
+				}
+			}
+			else if ( instruction == Instruction.OrbitCounterclockwise || instruction == Instruction.OrbitClockwise )
+			{
+				// The ring list gives each hex an index. Orbit moves the beam to the next or
+				// previous entry, wrapping around with fom, for example from the last index to 0.
+				List<Hex> list = Hex.EnumerateRing( Hex.Zero, OuterRingRadius ).ToList();
+				_ = GetState().bfo.djw[ key.ecb ].bjp;
+				int index1 = list.IndexOf( GetPartHex( key ) );
+				int num = instruction == Instruction.OrbitCounterclockwise ? -1 : 1;
+				int index2 = Utility.fom( index1 + num, list.Count );
+				GetState().bfs[ key ] = new PartAction()
+				{
+					atk = ActionKind.Orbit,
+					atl = key.ebw,
+					atm = list[ index2 ]
+				};
+				PlayStepSound( instruction == Instruction.OrbitCounterclockwise ? Assets.atg().arf : Assets.atg().arg );
+			}
+		}
+		Vector2 center = HexToScreen( Hex.Zero );
+		Vector2[] ringPositions = Hex.EnumerateRing( Hex.Zero, OuterRingRadius ).Select( hex => HexToScreen( hex ) )
+		                             .ToArray();
+		bool collisionFound = false;
+		for ( float progress = 0.0f; progress < 1f && !collisionFound; progress += 0.01f )
+		{
+			List<Tuple<Vector2, Hex>> tupleList = new List<Tuple<Vector2, Hex>>();
+			foreach ( Atom atom in GetState().bfo.dju )
+				tupleList.Add( Tuple.Create( GetAtomPose( atom.djq, progress ).avo, atom.djq ) );
+			for ( int index1 = 0; index1 < tupleList.Count && !collisionFound; ++index1 )
+			{
+				for ( int index2 = index1 + 1; index2 < tupleList.Count && !collisionFound; ++index2 )
+				{
+					Vector2 first = tupleList[ index1 ].Item1;
+					Vector2 second = tupleList[ index2 ].Item1;
+					if ( Vector2.Distance( first, second ) < CollisionDistance )
+					{
+						GetState().bgc = new BoardSnapshot()
+						{
+							Scale = progress,
+							Offset = 0.5f * ( first + second ),
+							Cells = new Hex[ 2 ]
+							        {
+								        tupleList[ index1 ].Item2,
+								        tupleList[ index2 ].Item2
+							        }
+						};
+						Audio.dnd( Assets.atg().arb );
+						collisionFound = true;
+					}
+				}
+			}
+			// The ring check only runs for atoms at least 170 pixels from the board center, so
+			// atoms near the middle skip the cost of testing every outer-ring hex.
+			for ( int index = 0; index < tupleList.Count && !collisionFound; ++index )
+			{
+				Vector2 atomPosition = tupleList[ index ].Item1;
+				if ( Vector2.Distance( atomPosition, center ) >= 170f )
+				{
+					for ( int index2 = 0; index2 < ringPositions.Length && !collisionFound; ++index2 )
+					{
+						Vector2 ringPosition = ringPositions[ index2 ];
+						if ( Vector2.Distance( atomPosition, ringPosition ) < CollisionDistance )
+						{
+							GetState().bgc = new BoardSnapshot()
+							{
+								Scale = progress,
+								Offset = 0.5f * ( atomPosition + ringPosition ),
+								Cells = new Hex[ 1 ]
+								        {
+									        tupleList[ index ].Item2
+								        }
+							};
+							Audio.dnd( Assets.atg().arb );
+							collisionFound = true;
+						}
+					}
+				}
+			}
+		}
+		// The return value is true if any beam ran an instruction other than none, output or
+		// discard during this step.
+		bool flag1 = false;
+		foreach ( Part part in array )
+		{
+			Instruction instruction = DictionaryLookup.bde( part.eca, GetState().bfp ).ebj( Instruction.None );
+			if ( instruction != Instruction.None && instruction != Instruction.Output && instruction != Instruction.Discard )
+			{
+				flag1 = true;
+				break;
+			}
+		}
+		return flag1;
+	}
+	#endregion
+	#region FinishStep
+	private void FinishStep()
+	{
+		// Queued increases apply now, after motion, so a charge raised and consumed in the same
+		// step does not count twice.
+		foreach ( Hex hex in GetState().bfx )
+			ChangeCharge( hex, 1 );
+		GetState().bfx.Clear();
+		// Over-bonded atoms lose bonds one at a time until each is within valence. Higher-order
+		// bonds break first, then by higher element-pair priority, then by break rank. Hex
+		// coordinates break the remaining ties so the result is deterministic.
+		while ( true )
+		{
+			HashSet<Tuple<Bond, int>> tupleSet = new HashSet<Tuple<Bond, int>>();
+			foreach ( Atom atom in GetState().bfo.dju )
+			{
+				if ( GetState().bfo.dkp( atom.djq ) > GetValence( atom.djr ) )
+				{
+					foreach ( Bond bond in GetState().bfo.djv )
+					{
+						if ( bond.dnl == atom.djq || bond.dnm == atom.djq )
+						{
+							Atom otherAtom1 = GetState().bfo.dju.Where( other => other.djq == bond.dnl ).First();
+							Atom otherAtom2 = GetState().bfo.dju.Where( other => other.djq == bond.dnm ).First();
+							int num = GetBondPriority( otherAtom1.djr, otherAtom2.djr );
+							tupleSet.Add( Tuple.Create( bond, num ) );
+						}
+					}
+				}
+			}
+			if ( tupleSet.Count == 0 )
+				break;
+			Tuple<Bond, int> weakest = tupleSet.OrderByDescending( t => t.Item1.dnn )
+			                                   .ThenByDescending( t => t.Item2 )
+			                                   .ThenBy( t => GetBondBreakRank( t.Item1 ) )
+			                                   .ThenBy( t => Math.Min( t.Item1.dnl.R, t.Item1.dnm.R ) )
+			                                   .ThenBy( t => Math.Max( t.Item1.dnl.R, t.Item1.dnm.R ) )
+			                                   .ThenBy( t => Math.Min( t.Item1.dnl.Q, t.Item1.dnm.Q ) )
+			                                   .ThenBy( t => Math.Max( t.Item1.dnl.Q, t.Item1.dnm.Q ) )
+			                                   .First();
+			GetState().bfo = GetState().bfo.dkg( weakest.Item1.dnl, weakest.Item1.dnm, -1 );
+		}
+		GetState().bfz.Clear();
+		// Atoms move to their post-motion hexes before bonds form, so new bonds reflect where
+		// atoms land.
+		GetState().bfo = GetState().bfo.dka( hex => GetMovedHex( hex ) );
+		GetState().bga.ForEach( highlight => highlight.crs = GetMovedHex( highlight.crs ) );
+		GetState().bft.Clear();
+
+		GetState().bfu.cpw();
+		// Orbiting beams move only once the step ends, which keeps GetPartHex stable during the
+		// step's scans.
+		foreach ( KeyValuePair<Part, PartAction> keyValuePair in m_state.bfs )
+		{
+			Part key = keyValuePair.Key;
+			PartAction action = keyValuePair.Value;
+			if ( action.atk == ActionKind.Orbit )
+				GetState().bfo = GetState().bfo.dkj( key.ecb, action.atm );
+		}
+		GetState().bfs.Clear();
+		++GetState().bfp;
+		// Free valence is filled one bond at a time between adjacent atoms, up to a triple bond.
+		// Lower resulting order goes first, then lower element-pair priority, then form rank, then
+		// coordinates, repeating until no pair can bond.
+		while ( true )
+		{
+			HashSet<Tuple<Hex, Hex, int, int>> tupleSet = new HashSet<Tuple<Hex, Hex, int, int>>();
+			foreach ( Atom atom in GetState().bfo.dju )
+			{
+				if ( GetState().bfo.dkp( atom.djq ) < GetValence( atom.djr ) )
+				{
+					foreach ( Atom atom2 in GetState().bfo.dju )
+					{
+						if ( Hex.Distance( atom.djq, atom2.djq ) == 1 && GetState().bfo.dkp( atom2.djq ) < GetValence( atom2.djr ) )
+						{
+							int num = Utility.fpj( GetState().bfo.djv.Where( bond => bond.dnl == atom.djq && bond.dnm == atom2.djq || bond.dnl == atom2.djq && bond.dnm == atom.djq ) )
+							                 .ebl( bond => bond.dnn ).ebj( 0 );
+							// num is the current bond order between the pair, 0 if unbonded, and a
+							// candidate raises it by one.
+							if ( num < 3 )
+								tupleSet.Add( Tuple.Create( atom.djq, atom2.djq, num + 1, GetBondPriority( atom.djr, atom2.djr ) ) );
+						}
+					}
+				}
+			}
+			if ( tupleSet.Count == 0 )
+				break;
+			Tuple<Hex, Hex, int, int> first = tupleSet.OrderBy( t => t.Item3 )
+			                                          .ThenBy( t => t.Item4 )
+			                                          .ThenByDescending( t => GetBondFormRank( t.Item1, t.Item2 ) )
+			                                          .ThenByDescending( t => Math.Min( t.Item1.R, t.Item2.R ) )
+			                                          .ThenByDescending( t => Math.Max( t.Item1.R, t.Item2.R ) )
+			                                          .ThenByDescending( t => Math.Min( t.Item1.Q, t.Item2.Q ) )
+			                                          .ThenByDescending( t => Math.Max( t.Item1.Q, t.Item2.Q ) )
+			                                          .First();
+			GetState().bfo = GetState().bfo.dkg( first.Item1, first.Item2, 1 );
+		}
+		GetState().bga.Clear();
+		HexSet handled = new HexSet();
+		foreach ( InstructionRecord record in GetState().bfy )
+		{
+			Hex id;
+			if ( FindAtomAlong( GetPartHex( record.coy ), record.coy.ebx ).ebi( out id ) )
+			{
+				HexSet molecule = GetState().bfo.dkl( id );
+				Instruction instruction = record.cox;
+				// A molecule reached by several output or discard beams is only handled once per
+				// step.
+				if ( !molecule.cpv( handled ) )
+				{
+					if ( instruction == Instruction.Output )
+					{
+						AtomSoup atomSoup = GetState().bfo.dkf( molecule );
+						// Only an exact match, up to translation and rotation, with the puzzle
+						// target counts. Any other molecule at an output is shown as produced and
+						// pauses the run.
+						if ( IsSameMolecule( PuzzleRegistry.GetDefinition( CurrentSolution.GetPuzzleId() ).cml, atomSoup ) )
+						{
+							++GetState().bge;
+							GameLogic.dpv.dsn();
+							GetState().bfs[ record.coy ] = new PartAction() { atk = ActionKind.Output };
+							using ( AudioBatch audioBatch = AudioBatchFactory.dhn() )
+							{
+								// A chime still playing is faded out before a new one starts, so
+								// only one loop is ever held.
+								if ( m_glassChimeLoop.ebd() && audioBatch.avj( m_glassChimeLoop.ebf() ) )
+								{
+									audioBatch.avm( m_glassChimeLoop.ebf(), 0.01f );
+									m_glassChimeLoop = MaybeHelper.bdb;
+								}
+							}
+							m_glassChimeLoop = Audio.dne( Assets.atg().arm, false, 0.0f );
+						}
+						else
+						{
+							GetState().bgb = atomSoup;
+							m_stage = PhaseKind.Paused;
+							Audio.dnd( Assets.atg().arb );
+						}
+					}
+					else
+						PlayStepSound( Assets.atg().arp );
+					GetState().bfw.cpy( molecule );
+					handled.cpy( molecule );
+				}
+			}
+		}
+		GetState().bfy.Clear();
+		// Once the produced count reaches MoveBudget, the run pauses and the result screen opens.
+		if ( GetState().bge >= MoveBudget )
+		{
+			m_stage = PhaseKind.Paused;
+			ScreenStack.eox( new ResultScreen( this, GetState().bgd, CurrentSolution.CountValidParts(), CurrentSolution.TotalInstructionCount(), true ) );
+			Log.LogInfo( StringTable.dab( -320498088 ) );
+		}
+		// Execution wraps to row 0 after the last row that holds any instruction.
+		if ( GetState().bfp == GetProgramLength() )
+			GetState().bfp = 0;
+	}
+	#endregion
+	#region RemoveConsumed
+	private void RemoveConsumed()
+	{
+		GetState().bfo = GetState().bfo.dke( GetState().bfw );
+		GetState().bfw.cpw();
+		GetState().bfs.Clear();
+	}
+	#endregion
+	#region GetMovedHex
+	private Hex GetMovedHex( Hex hex )
+	{
+		if ( GetState().bft.TryGetValue( hex, out AtomMotion motion ) )
+			return hex.RotatedAround( motion.bhl, motion.bhm ) + motion.bhn;
+		return hex;
+	}
+	#endregion
+	#region PlayStepSound
+	private void PlayStepSound( Sound sound )
+	{
+		if ( m_solvingSpeed != SpeedMode.Normal && m_solvingSpeed != SpeedMode.Slow )
+			return;
+		Audio.dnd( sound );
+	}
+	#endregion
+	#region GetBondPriority
+	private int GetBondPriority( AtomType first, AtomType second )
+	{
+		Func<AtomType, int> _ = h =>
+		{
+			switch ( h )
+			{
+				case AtomType.Carbon:
+					return 1;
+				case AtomType.Nitrogen:
+					return 2;
+				case AtomType.Phosphorus:
+					return 3;
+				case AtomType.Oxygen:
+					return 4;
+				case AtomType.Sulfur:
+					return 5;
+				case AtomType.Fluorine:
+					return 6;
+				case AtomType.Chlorine:
+					return 7;
+				default:
+					throw new UnknownCaseException();
+			}
+		};
+		int num1 = _(first);
+		int num2 = _(second);
+		int num3 = Math.Min(num1, num2);
+		int num4 = Math.Max(num1, num2);
+		// The priority is independent of order: the smaller rank goes in the tens. For example,
+		// nitrogen with carbon gives 1*10+2 = 12.
+		return num3 * 10 + num4;
+	}
+	#endregion
+	#region SpawnInputs
+	private bool SpawnInputs( InputSpawnMode mode )
+	{
+		bool flag = false;
+		foreach ( Part sourcePart in CurrentSolution.parts.Where( part => part.ebv == PartTypeID.Input ) )
+		{
+			// An input respawns only when none of its hexes is occupied. Otherwise it is skipped
+			// this time, so atoms never overlap.
+			AtomSoup atomSoup = GetPrecursorSoup( sourcePart ).dkb( sourcePart.ebx, GetPartHex( sourcePart ) );
+			bool flag1 = false;
+			foreach ( Atom atom in atomSoup.dju )
+			{
+				Atom currentAtom = atom;
+				if ( GetState().bfo.dju.Any( other => other.djq == currentAtom.djq ) )
+				{
+					flag1 = true;
+					break;
+				}
+			}
+			if ( !flag1 )
+			{
+				flag = true;
+				if ( mode == InputSpawnMode.Spawn || mode == InputSpawnMode.SpawnAndMark )
+					GetState().bfo = GetState().bfo.djz( atomSoup );
+				if ( mode == InputSpawnMode.MarkOnly || mode == InputSpawnMode.SpawnAndMark )
+					GetState().bfv.cpy( atomSoup.dkk() );
+			}
+		}
+		return flag;
+	}
+	#endregion
+	#region GetPhaseProgress
+	public float GetPhaseProgress()
+	{
+		if ( GetState().bfq != ModeKind.Motion )
+			return 0.0f;
+		return GetState().bfr;
+	}
+	#endregion
+	#region Stop
+	public void Stop() => m_stage = PhaseKind.Stopped;
+	#endregion
+	#region StartStepped
+	public void StartStepped()
+	{
+		m_stage = PhaseKind.Running;
+		m_solvingSpeed = SpeedMode.Step;
+	}
+	#endregion
+	#region Resume
+	public void Resume() => m_stage = PhaseKind.Paused;
+	#endregion
+	#region StartRunning
+	public void StartRunning()
+	{
+		m_stage = PhaseKind.Running;
+		m_solvingSpeed = SpeedMode.Fast;
+	}
+	#endregion
+	#region IsWithinReach
+	private static bool IsWithinReach( Hex hex ) => Hex.Distance( Hex.Zero, hex ) <= MaxReachRadius;
+	#endregion
+	#region IsOnOuterRing
+	private static bool IsOnOuterRing( Hex hex ) => Hex.Distance( Hex.Zero, hex ) == OuterRingRadius;
+	#endregion
+	#region GetPartHexes
+	private HexSet GetPartHexes( Part part ) => GetPartHexesAt( part, GetPartHex( part ) );
+	#endregion
+	#region GetPartHexesAt
+	private HexSet GetPartHexesAt( Part part, Hex origin )
+	{
+		HexSet hexSet;
+		if ( part.ebv == PartTypeID.Input )
+			hexSet = GetPrecursorSoup( part ).dkk();
+		else
+			hexSet = new Hex( 0, 0 ).ToHexSet();
+		return HexSetFactory.dat( hexSet.Select( hex => hex.Rotated( part.ebx ) + origin ) );
+	}
+	#endregion
+	#region BeginPlacement
+	public void BeginPlacement( PrecursorID precursor, HexRotation rotation, Vector2 position )
+	{
+		PartTypeID partTypeID = PartTypeID.Input;
+		Part part = new Part()
+		{
+			ebv = partTypeID,
+			ecb = CurrentSolution.parts.Where( other => other.ebv == partTypeID ).Count(),
+			eby = precursor,
+			ebx = rotation
+		};
+		m_placerTransition = PlacementState.cno( part, false, rotation, position );
+		m_placementStarted = true;
+	}
+	#endregion
+	#region GetPrecursorSoup
+	private AtomSoup GetPrecursorSoup( Part part )
+	{
+		if ( part.ebv != PartTypeID.Input )
+			throw new DebugAbortException( StringTable.dab(-320498071) );
+		return LevelData.bpo( part.eby.ebf() ).bpb;
+	}
+	#endregion
+	#region GetPartHex
+	private Hex GetPartHex( Part part )
+	{
+		if ( part.ebv != PartTypeID.Beam )
+			return part.ebw;
+		// A beam's position is read from the soup's per-beam slot, so it moves with orbit updates
+		// rather than being taken from the part.
+		return GetState().bfo.djw[ part.ecb ].bjp;
+	}
+	#endregion
+	#region GetPartTargetHex
+	private Hex GetPartTargetHex( Part part )
+	{
+		foreach ( PartAction action in DictionaryLookup.bdd( GetState().bfs, part ) ) {
+			if ( action.atk == ActionKind.Orbit ) {
+				return action.atm;
+			}
+		}
+		return GetPartHex( part );
+	}
+	#endregion
+	#region GetProgramLength
+	private int GetProgramLength()
+	{
+		int num = 0;
+		foreach ( Part part in CurrentSolution.parts )
+		{
+			for ( int index = 0; index < part.eca.Length; ++index )
+			{
+				if ( part.eca[ index ] != Instruction.None )
+					num = Math.Max( num, index );
+			}
+		}
+		// The result is the highest used row index plus one. A solution with no instructions gives
+		// length 1.
+		return num + 1;
+	}
+	#endregion
+	#region GetChargeAt
+	private int GetChargeAt( Hex hex ) => GetState().bfo.dju.Where( atom => atom.djq == hex ).Sum( atom => atom.djs );
+	#endregion
+	#region ChangeCharge
+	private void ChangeCharge( Hex hex, int delta )
+	{
+		// Charge is clamped to 0..valence, so an increase on a full atom has no visible effect.
+		GetState().bfo = GetState().bfo.dkc( hex.ToHexSet(), atom => new Atom( atom.djq, atom.djr, Utility.foi( atom.djs + delta, 0, GetValence( atom.djr ) ) ),
+			bond => bond );
+	}
+	#endregion
+	#region GetInstructionTexture
+	public static Texture GetInstructionTexture( Instruction instruction )
+	{
+		switch ( instruction )
+		{
+			case Instruction.OrbitCounterclockwise:
+				return Assets.ate().cxw.cyf;
+			case Instruction.OrbitClockwise:
+				return Assets.ate().cxw.cyg;
+			case Instruction.Push:
+				return Assets.ate().cxw.cyj;
+			case Instruction.Pull:
+				return Assets.ate().cxw.cyi;
+			case Instruction.RotateClockwise:
+				return Assets.ate().cxw.cyl;
+			case Instruction.RotateCounterclockwise:
+				return Assets.ate().cxw.cym;
+			case Instruction.Increase:
+				return Assets.ate().cxw.cyc;
+			case Instruction.Decrease:
+				return Assets.ate().cxw.cyk;
+			case Instruction.Transfer:
+				return Assets.ate().cxw.cyd;
+			case Instruction.Discard:
+				return Assets.ate().cxw.cye;
+			case Instruction.Output:
+				return Assets.ate().cxw.cyh;
+			default:
+				throw new UnknownCaseException();
+		}
+	}
+	#endregion
+	#region GetInstructionColor
+	private static Color GetInstructionColor( Instruction instruction ) => Color.Gray( instruction == Instruction.None ? 40 : 200 );
+	#endregion
+	#region GetInstructionName
+	public static string GetInstructionName( Instruction instruction )
+	{
+		switch ( instruction )
+		{
+			case Instruction.OrbitCounterclockwise:
+				return StringTable.dab( -320498009 );
+			case Instruction.OrbitClockwise:
+				return StringTable.dab( -320498009 );
+			case Instruction.Push:
+				return StringTable.dab( -320497997 );
+			case Instruction.Pull:
+				return StringTable.dab( -320497971 );
+			case Instruction.RotateClockwise:
+				return StringTable.dab( -320497953 );
+			case Instruction.RotateCounterclockwise:
+				return StringTable.dab( -320497953 );
+			case Instruction.Increase:
+				return StringTable.dab( -320497941 );
+			case Instruction.Decrease:
+				return StringTable.dab( -320497926 );
+			case Instruction.Transfer:
+				return StringTable.dab( -320498410 );
+			case Instruction.Discard:
+				return StringTable.dab( -320498397 );
+			case Instruction.Output:
+				return StringTable.dab( -320498372 );
+			default:
+				throw new UnknownCaseException();
+		}
+	}
+	#endregion
+	#region GetInstructionKey
+	public static Key GetInstructionKey(Instruction instruction)
+	{
+		switch (GameLogic.dpv.dqx.ayl.cmd())
+		{
+			case KeyboardLayout.Qwerty:
+				switch (instruction)
+				{
+					case Instruction.OrbitCounterclockwise:
+						return Key.a;
+					case Instruction.OrbitClockwise:
+						return Key.d;
+					case Instruction.Push:
+						return Key.w;
+					case Instruction.Pull:
+						return Key.s;
+					case Instruction.RotateClockwise:
+						return Key.q;
+					case Instruction.RotateCounterclockwise:
+						return Key.e;
+					case Instruction.Increase:
+						return Key.r;
+					case Instruction.Decrease:
+						return Key.f;
+					case Instruction.Transfer:
+						return Key.v;
+					case Instruction.Discard:
+						return Key.x;
+					case Instruction.Output:
+						// Collision detection samples the step at 1% increments of progress, about
+						// 100 samples, and stops at the first pair closer than CollisionDistance.
+						// The snapshot keeps the progress at which the hit happened and the
+						// midpoint of the two positions.
+						return Key.c;
+				}
+				break;
+			case KeyboardLayout.Qwertz:
+				switch (instruction)
+				{
+					case Instruction.OrbitCounterclockwise:
+						return Key.a;
+					case Instruction.OrbitClockwise:
+						return Key.d;
+					case Instruction.Push:
+						return Key.w;
+					case Instruction.Pull:
+						return Key.s;
+					case Instruction.RotateClockwise:
+						return Key.q;
+					case Instruction.RotateCounterclockwise:
+						return Key.e;
+					case Instruction.Increase:
+						return Key.r;
+					case Instruction.Decrease:
+						return Key.f;
+					case Instruction.Transfer:
+						return Key.v;
+					case Instruction.Discard:
+						return Key.x;
+					case Instruction.Output:
+						return Key.c;
+				}
+				break;
+			case KeyboardLayout.Azerty:
+				switch (instruction)
+				{
+					case Instruction.OrbitCounterclockwise:
+						return Key.q;
+					case Instruction.OrbitClockwise:
+						return Key.d;
+					case Instruction.Push:
+						return Key.z;
+					case Instruction.Pull:
+						return Key.s;
+					case Instruction.RotateClockwise:
+						return Key.a;
+					case Instruction.RotateCounterclockwise:
+						return Key.e;
+					case Instruction.Increase:
+						return Key.r;
+					case Instruction.Decrease:
+						return Key.f;
+					case Instruction.Transfer:
+						return Key.v;
+					case Instruction.Discard:
+						return Key.x;
+					case Instruction.Output:
+						return Key.c;
+				}
+				break;
+			case KeyboardLayout.Dvorak:
+				switch (instruction)
+				{
+					case Instruction.OrbitCounterclockwise:
+						return Key.a;
+					case Instruction.OrbitClockwise:
+						return Key.e;
+					case Instruction.Push:
+						return Key.COMMA;
+					case Instruction.Pull:
+						return Key.o;
+					case Instruction.RotateClockwise:
+						return Key.QUOTE;
+					case Instruction.RotateCounterclockwise:
+						return Key.PERIOD;
+					case Instruction.Increase:
+						return Key.p;
+					case Instruction.Decrease:
+						return Key.u;
+					case Instruction.Transfer:
+						return Key.k;
+					case Instruction.Discard:
+						return Key.q;
+					case Instruction.Output:
+						return Key.j;
+				}
+				break;
+			case KeyboardLayout.Colemak:
+				switch (instruction)
+				{
+					case Instruction.OrbitCounterclockwise:
+						return Key.a;
+					case Instruction.OrbitClockwise:
+						return Key.s;
+					case Instruction.Push:
+						return Key.w;
+					case Instruction.Pull:
+						return Key.r;
+					case Instruction.RotateClockwise:
+						return Key.q;
+					case Instruction.RotateCounterclockwise:
+						return Key.f;
+					case Instruction.Increase:
+						return Key.p;
+					case Instruction.Decrease:
+						return Key.t;
+					case Instruction.Transfer:
+						return Key.v;
+					case Instruction.Discard:
+						return Key.x;
+					case Instruction.Output:
+						return Key.c;
+				}
+				break;
+			case KeyboardLayout.Numpad:
+				switch (instruction)
+				{
+					case Instruction.OrbitCounterclockwise:
+						return Key.KP_4;
+					case Instruction.OrbitClockwise:
+						return Key.KP_6;
+					case Instruction.Push:
+						return Key.KP_8;
+					case Instruction.Pull:
+						return Key.KP_5;
+					case Instruction.RotateClockwise:
+						return Key.KP_7;
+					case Instruction.RotateCounterclockwise:
+						return Key.KP_9;
+					case Instruction.Increase:
+						return Key.KP_PLUS;
+					case Instruction.Decrease:
+						return Key.KP_MINUS;
+					case Instruction.Transfer:
+						return Key.KP_3;
+					case Instruction.Discard:
+						return Key.KP_1;
+					case Instruction.Output:
+						return Key.KP_2;
+				}
+				break;
+		}
+		throw new UnknownCaseException();
+	}
+	#endregion
+	#region GetKeyLabel
+	public static string GetKeyLabel( Key key )
+	{
+		switch ( key )
+		{
+			case Key.QUOTE:
+				return StringTable.dab( -320498360 );
+			case Key.COMMA:
+				return StringTable.dab( -320489066 );
+			case Key.PERIOD:
+				return StringTable.dab( -320498352 );
+			case Key.KP_1:
+				return StringTable.dab( -320511499 );
+			case Key.KP_2:
+				return StringTable.dab( -320498344 );
+			case Key.KP_3:
+				return StringTable.dab( -320498336 );
+			case Key.KP_4:
+				return StringTable.dab( -320498328 );
+			case Key.KP_5:
+				return StringTable.dab( -320498320 );
+			case Key.KP_6:
+				return StringTable.dab( -320498312 );
+			case Key.KP_7:
+				return StringTable.dab( -320498304 );
+			case Key.KP_8:
+				return StringTable.dab( -320498296 );
+			case Key.KP_9:
+				return StringTable.dab( -320498288 );
+			case Key.KP_PLUS:
+				return StringTable.dab( -320498280 );
+			case Key.KP_MINUS:
+				return StringTable.dab( -320498272 );
+			default:
+				return key.ToString().ToUpper();
+		}
+	}
+	#endregion
+	#region GetValence
+	public static int GetValence( AtomType atomType )
+	{
+		switch ( atomType )
+		{
+			case AtomType.Carbon:
+				return 4;
+			case AtomType.Nitrogen:
+				return 3;
+			case AtomType.Oxygen:
+				return 2;
+			case AtomType.Sulfur:
+				return 6;
+			case AtomType.Chlorine:
+				return 1;
+			case AtomType.Phosphorus:
+				return 5;
+			case AtomType.Fluorine:
+				return 1;
+			default:
+				throw new UnknownCaseException();
+		}
+	}
+	#endregion
+	#region IsSameMolecule
+	private static bool IsSameMolecule( AtomSoup expected, AtomSoup actual )
+	{
+		if ( expected.dju.Count != actual.dju.Count || expected.djv.Count != actual.djv.Count )
+			return false;
+		Func<AtomSoup, AtomSoup> _ = h =>
+		{
+			Hex hex = h.dju.OrderBy( atom => atom.djq.R )
+			               .ThenBy( atom => atom.djq.Q ).First().djq;
+			// Both soups are shifted so the atom with the smallest R, then Q, sits at the origin.
+			// The actual soup is tried at all six rotations, so placement and facing do not
+			// matter.
+			return h.dkb( HexRotation.R0, -hex );
+		};
+		AtomSoup normalized = _( expected );
+		for ( int index = 0; index < 6; ++index )
+		{
+			AtomSoup atomSoup = _( actual.dkb( new HexRotation( index ), Hex.Zero ) );
+			if ( normalized.dko( atomSoup ) )
+				return true;
+		}
+		return false;
+	}
+	#endregion
+	#region GetStepDuration
+	private float GetStepDuration()
+	{
+		switch ( m_solvingSpeed )
+		{
+			case SpeedMode.Normal:
+				return NormalStepDuration;
+			case SpeedMode.Slow:
+				return SlowStepDuration;
+			case SpeedMode.Fast:
+				return FastStepDuration;
+			case SpeedMode.Step:
+				return SingleStepDuration;
+			default:
+				throw new UnknownCaseException();
+		}
+	}
+	#endregion
+	#region AddMotion
+	private void AddMotion( IEnumerable<Hex> hexes, AtomMotion motion )
+	{
+		foreach ( Hex key in hexes )
+		{
+			if ( GetState().bft.ContainsKey( key ) )
+				throw new DebugAbortException( StringTable.dab( -320498264 ) );
+			GetState().bft.Add( key, motion );
+		}
+	}
+	#endregion
+	#region GetBeams
+	private Part[] GetBeams()
+	{
+		Part[] array = CurrentSolution.parts.Concat( GetPlacedPart() )
+		                              .Where( part => part.ebv == PartTypeID.Beam )
+		                              .OrderBy( part => part.ecb )
+		                              .ToArray();
+		// Exactly BeamCount beams must exist, counting one being placed, because cell columns
+		// index straight into this array.
+		if ( array.Length != BeamCount )
+			throw new DebugAbortException( StringTable.dab( -320498216 ) + array.Length );
+		return array;
+	}
+	#endregion
+	#region GetInstructionAt
+	private Instruction GetInstructionAt( Index2 cell ) => GetBeams()[cell.X].eca[cell.Y];
+	#endregion
+	#region SetInstructionAt
+	private void SetInstructionAt( Index2 cell, Instruction instruction ) => GetBeams()[cell.X].eca[cell.Y] = instruction;
+	#endregion
+	#region GetPlacedPart
+	private Maybe<Part> GetPlacedPart()
+	{
+		if (m_placerTransition.cnt())
+			return m_placerTransition.cny().coo;
+		return MaybeHelper.bdb;
+	}
+	#endregion
+	#region GetCellBounds
+	private static Bounds2 GetCellBounds( Index2 cell ) => Bounds2.WithSize( CellGridOrigin + CellGridStep * cell.ToVector2(), CellSize );
+	#endregion
+	#region GetCellAt
+	private static Maybe<Index2> GetCellAt( Vector2 position )
+	{
+		Index2 cell = GetRawCell( position );
+		if ( IsValidCell( cell ) && GetCellBounds( cell ).Contains( position ) )
+			return cell;
+		return MaybeHelper.bdb;
+	}
+	#endregion
+	#region GetClampedCell
+	private static Index2 GetClampedCell( Vector2 position )
+	{
+		Index2 index2 = GetRawCell( position );
+		return new Index2( Utility.foi( index2.X, 0, BeamCount - 1 ), Utility.foi( index2.Y, 0, Part.ebu - 1 ) );
+	}
+	#endregion
+	#region GetRawCell
+	private static Index2 GetRawCell( Vector2 position )
+	{
+		int X = (int)Math.Floor( (double)( ( position.X - CellGridOrigin.X ) / CellGridStep.X ) );
+		// The Y step is negative, so rows grow upward on screen. The +1 aligns the floor result
+		// with the cell whose bounds start at the origin row.
+		int Y = (int)Math.Floor( (double)( ( position.Y - CellGridOrigin.Y ) / CellGridStep.Y ) ) + 1;
+		return new Index2( X, Y );
+	}
+	#endregion
+	#region IsValidCell
+	private static bool IsValidCell( Index2 cell ) => cell.X >= 0 && cell.X < BeamCount && ( cell.Y >= 0 && cell.Y < Part.ebu );
+	#endregion
+	#region GetSelectionBounds
+	private Bounds2 GetSelectionBounds()
+	{
+		if ( m_placerTransition.cnv() )
+		{
+			Vector2 start = m_placerTransition.coa().con;
+			Vector2 mouse = InputState.GetMouseWorldPosition();
+			// The drag corner is capped at MaxSelectionX, which keeps selection inside the
+			// instruction grid.
+			mouse.X = Math.Min( mouse.X, MaxSelectionX );
+			return Bounds2.WithCorners( start, mouse );
+		}
+		return Bounds2.Empty;
+	}
+	#endregion
+	#region GetSelectionRange
+	private Range2 GetSelectionRange()
+	{
+		if ( m_placerTransition.cnv() )
+		{
+			Bounds2 bounds2 = GetSelectionBounds();
+			Index2 topLeft = GetClampedCell( bounds2.TopLeft );
+			Index2 bottomRight = GetClampedCell( bounds2.BottomRight );
+			// The range end is exclusive, hence the +1 on both axes.
+			return new Range2( topLeft, bottomRight + new Index2( 1, 1 ) );
+		}
+		return Range2.Empty;
+	}
+	#endregion
+	#region PasteInstructions
+	private void PasteInstructions( Dictionary<Index2, Instruction> instructions, Index2 origin )
+	{
+		foreach ( KeyValuePair<Index2, Instruction> keyValuePair in instructions )
+		{
+			Index2 key = keyValuePair.Key;
+			Instruction instruction = keyValuePair.Value;
+			// Pasted cells are offset by origin and not range-checked here, so the caller must
+			// keep them within the grid.
+			Index2 cell = key + origin;
+			SetInstructionAt( cell, instruction );
+		}
+	}
+	#endregion
+	#region GetCurrentAtomPose
+	private AtomPose GetCurrentAtomPose( Hex hex ) => GetAtomPose( hex, GetPhaseProgress() );
+	#endregion
+	#region GetCurrentOpacity
+	private float GetCurrentOpacity( Hex hex ) => GetHexOpacity( hex );
+	#endregion
+	#region GetBeamHex
+	private Hex GetBeamHex( Part part ) => GetPartHex( part );
+	#endregion
+	#region GetBondBreakRank
+	private int GetBondBreakRank( Bond bond )
+	{
+		int num1 = int.MaxValue;
+		for ( int index1 = 0; index1 < 2; ++index1 )
+		{
+			Hex hex1 = index1 == 0 ? bond.dnl : bond.dnm;
+			Hex hex2 = index1 == 0 ? bond.dnm : bond.dnl;
+			foreach ( HexHighlight highlight in GetState().bfz )
+			{
+				if ( highlight.crs == hex1 )
+				{
+					HexRotation hexRotation1 = highlight.crt.Opposite();
+					HexRotation hexRotation2 = HexRotation.FromOffset( hex2 - hex1 );
+					for ( int index2 = 0; index2 < 6; ++index2 )
+					{
+						// The rank counts how many 60 degree turns from the direction opposite the
+						// beam reach the bond direction. Smaller turn counts break first here,
+						// while form rank reverses this with 5 - turns.
+						if ( Utility.fom( hexRotation1.GetNumberOfTurns() + index2, 6 ) ==
+						     Utility.fom( hexRotation2.GetNumberOfTurns(), 6 ) )
+						{
+							num1 = Math.Min( num1, index2 );
+							break;
+						}
+					}
+				}
+			}
+		}
+		return num1;
+	}
+	#endregion
+	#region GetBondFormRank
+	private int GetBondFormRank( Hex first, Hex second )
+	{
+		int num1 = int.MaxValue;
+		for ( int index1 = 0; index1 < 2; ++index1 )
+		{
+			Hex hex1 = index1 == 0 ? first : second;
+			Hex hex2 = index1 == 0 ? second : first;
+			foreach ( HexHighlight highlight in GetState().bga )
+			{
+				if ( highlight.crs == hex1 )
+				{
+					HexRotation hexRotation1 = highlight.crt.Opposite();
+					HexRotation hexRotation2 = HexRotation.FromOffset( hex2 - hex1 );
+					for ( int index2 = 0; index2 < 6; ++index2 )
+					{
+						if ( Utility.fom( hexRotation1.GetNumberOfTurns() + index2, 6 ) ==
+						     Utility.fom( hexRotation2.GetNumberOfTurns(), 6 ) )
+						{
+							num1 = Math.Min( num1, 5 - index2 );
+							break;
+						}
+					}
+				}
+			}
+		}
+		return num1;
+	}
+	#endregion
+
+	///////////////
+	// NESTED ENUMS //
+	///////////////
+	#region InputSpawnMode
+	private enum InputSpawnMode
+	{
+		MarkOnly = 1,
+		Spawn = 2,
+		SpawnAndMark = 3
+	}
+	#endregion
+}

@@ -1,0 +1,149 @@
+/// <summary>
+/// A game window with its renderer and input state.
+/// </summary>
+public sealed class RenderTarget : IInteractiveTool
+{
+	public readonly nint WindowHandle;
+
+	public readonly nint Renderer;
+
+	private Vector2 cursorPosition;
+
+	public bool IsMouseDown;
+
+	public Vector2 MouseDownPosition;
+
+	public float DpiScale = 1f;
+
+	public Vector2 LastCursorPosition = new Vector2(-1f, -1f);
+
+	public Vector2 WindowSize;
+
+	public int DisplayIndex;
+
+	public System.Collections.Generic.HashSet<Key> PressedKeys = new System.Collections.Generic.HashSet<Key>();
+
+	public System.Collections.Generic.HashSet<Key> HeldKeys = new System.Collections.Generic.HashSet<Key>();
+
+	public System.Collections.Generic.HashSet<Key> ReleasedKeys = new System.Collections.Generic.HashSet<Key>();
+
+	public System.Collections.Generic.HashSet<MouseButton> PressedButtons = new System.Collections.Generic.HashSet<MouseButton>();
+
+	public System.Collections.Generic.HashSet<MouseButton> ReleasedButtons = new System.Collections.Generic.HashSet<MouseButton>();
+
+	public Time LastClickTime = Time.MinValue;
+
+	public Vector2 ScreenPosition;
+
+	public bool IsFullscreen;
+
+	public System.Collections.Generic.List<char> TextInputBuffer = new System.Collections.Generic.List<char>();
+
+	public bool IsCursorVisible;
+
+	public RenderTarget(nint windowHandle, nint renderer)
+	{
+		WindowHandle = windowHandle;
+		Renderer = renderer;
+	}
+
+	/// <summary>
+	/// Always reports active.
+	/// </summary>
+	bool IInteractiveTool.IsActive()
+	{
+		return true;
+	}
+
+	public Vector2 CursorPosition => cursorPosition;
+
+	public void SetCursorPosition(Vector2 position) => cursorPosition = position;
+
+	public float CursorX() => CursorPosition.X;
+
+	public float CursorY() => CursorPosition.Y;
+
+	Index2 IInteractiveTool.GetHoveredCell() => CursorPosition.FlooredToInt();
+
+	void IInteractiveTool.Refresh()
+	{
+		Presenter.SetSurfaceSize(this);
+	}
+
+	void IInteractiveTool.SetHighlight(Color color)
+	{
+		Presenter.ClearSurfaceColor(this, color);
+	}
+
+	void IInteractiveTool.Confirm()
+	{
+	}
+
+	void IInteractiveTool.Cancel()
+	{
+	}
+
+	public bool HasKeyboardFocus()
+	{
+		// True only when SDL reports this window as holding keyboard focus.
+		return SDL2.SDL.SDL_GetKeyboardFocus() == WindowHandle;
+	}
+
+	public bool IsShown()
+	{
+		return (SDL2.SDL.SDL_GetWindowFlags(WindowHandle) & (uint)SDL2.SDL.SDL_WindowFlags.SDL_WINDOW_HIDDEN) == 0;
+
+	}
+
+	public bool IsFullscreenWindow()
+	{
+		// Also true in desktop fullscreen, whose flag includes this bit.
+		return (SDL2.SDL.SDL_GetWindowFlags(WindowHandle) & (uint)SDL2.SDL.SDL_WindowFlags.SDL_WINDOW_FULLSCREEN) != 0;
+
+	}
+
+	public void SetFullscreen(bool fullscreen)
+	{
+		// FULLSCREEN_DESKTOP already contains the FULLSCREEN bit, so this requests desktop
+		// fullscreen at the current desktop resolution rather than a mode change.
+		SDL2.SDL.SDL_SetWindowFullscreen(WindowHandle, (uint)(fullscreen ? SDL2.SDL.SDL_WindowFlags.SDL_WINDOW_FULLSCREEN | SDL2.SDL.SDL_WindowFlags.SDL_WINDOW_FULLSCREEN_DESKTOP : 0));
+	}
+
+	public void Show()
+	{
+		SDL2.SDL.SDL_ShowWindow(WindowHandle);
+	}
+
+	public void Hide()
+	{
+		SDL2.SDL.SDL_HideWindow(WindowHandle);
+	}
+
+	public void Raise()
+	{
+		SDL2.SDL.SDL_RaiseWindow(WindowHandle);
+	}
+
+	/// <summary>
+	/// Returns the pixel size of the display holding the window, not an index.
+	/// </summary>
+	public Index2 GetDisplayIndexOfWindow()
+	{
+		return GetDisplaySize(SDL2.SDL.SDL_GetWindowDisplayIndex(WindowHandle));
+	}
+
+	public static Index2 GetDisplaySize(int displayIndex)
+	{
+		SDL2.SDL.SDL_DisplayMode mode;
+		// On Mac the display's first listed mode is used instead of the desktop mode.
+		if (AppEnvironment.bmw == Platform.Mac)
+		{
+			SDL2.SDL.SDL_GetDisplayMode(displayIndex, 0, out mode);
+		}
+		else
+		{
+			SDL2.SDL.SDL_GetDesktopDisplayMode(displayIndex, out mode);
+		}
+		return new Index2(mode.w, mode.h);
+	}
+}

@@ -1,0 +1,2 @@
+using Foundation;
+using _ = Foundation._;
