@@ -17,11 +17,11 @@ public sealed class BidirectionalMap<T0, T1> : IEnumerable<KeyValuePair<T0, T1>>
     }
 
     public Maybe<T1> GetSecond(T0 a) {
-        return DictionaryLookup.bdd<T0, T1>(this.forward, a);
+        return DictionaryLookup.TryGetValue<T0, T1>(this.forward, a);
     }
 
     public Maybe<T0> GetFirst(T1 b) {
-        return DictionaryLookup.bdd<T1, T0>(this.backward, b);
+        return DictionaryLookup.TryGetValue<T1, T0>(this.backward, b);
     }
 
     /// <summary>

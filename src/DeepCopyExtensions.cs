@@ -34,5 +34,5 @@ public static class DeepCopyExtensions
   /// <returns>The deep copy of this option.</returns>
   public static Maybe<T> CopyMaybe<T>(this Maybe<T> value)
     where T : IValueSource<T>
-    => value.IsSome() ? MaybeHelper.Some(value.Unwrap().GetValue()) : MaybeHelper.None;
+    => value.HasValue() ? MaybeHelper.Some(value.Value().GetValue()) : MaybeHelper.None;
 }

@@ -1,0 +1,25 @@
+/// <summary>
+/// The first bqr() items of an array.
+/// </summary>
+public struct ArrayView<T>
+{
+	private readonly T[] items;
+
+	private readonly int count;
+
+	public ArrayView(T[] items, int count)
+	{
+		this.items = items;
+		this.count = count;
+	}
+
+	public T[] bqt()
+	{
+		return items;
+	}
+
+	public int bqr()
+	{
+		return count;
+	}
+}

@@ -1,0 +1,89 @@
+using System;
+
+/// <summary>
+/// An axis-aligned rectangle from Min to Max. Y grows upward, so the top edge is Max.Y.
+/// </summary>
+public struct Bounds2
+{
+	public Vector2 Min;
+
+	public Vector2 Max;
+
+	public static readonly Bounds2 Empty = WithSize(0f, 0f, 0f, 0f);
+
+	/// <summary>
+	/// Holds no point at all: the union with anything gives that thing back.
+	/// </summary>
+	public static readonly Bounds2 Undefined = WithCorners(new Vector2(float.MaxValue, float.MaxValue), new Vector2(float.MinValue, float.MinValue));
+
+	public static Bounds2 WithCorners(Vector2 min, Vector2 max)
+	{
+		return new Bounds2 { Min = min, Max = max };
+	}
+
+	public static Bounds2 WithSize(Vector2 position, Vector2 size)
+	{
+		return WithCorners(position, position + size);
+	}
+
+	public static Bounds2 WithSize(float x, float y, float width, float height)
+	{
+		return WithSize(new Vector2(x, y), new Vector2(width, height));
+	}
+
+	public float Width => Max.X - Min.X;
+
+	public float Height => Max.Y - Min.Y;
+
+	public Vector2 Size => Max - Min;
+
+	public Vector2 Center => (Min + Max) / 2f;
+
+	public float Left => Min.X;
+
+	public float Bottom => Min.Y;
+
+	public Vector2 TopLeft => new Vector2(Min.X, Max.Y);
+
+	public Vector2 TopRight => Max;
+
+	public Vector2 BottomRight => new Vector2(Max.X, Min.Y);
+
+	public bool Contains(Vector2 point)
+	{
+		return point.X >= Min.X && point.X < Max.X && point.Y >= Min.Y && point.Y < Max.Y;
+	}
+
+	public bool Overlaps(Bounds2 other)
+	{
+		return Min.X < other.Max.X && other.Min.X < Max.X && Min.Y < other.Max.Y && other.Min.Y < Max.Y;
+	}
+
+	public Bounds2 Translated(Vector2 offset)
+	{
+		return WithCorners(Min + offset, Max + offset);
+	}
+
+	/// <summary>
+	/// Grows every side: x on the left and right, y at the bottom and top.
+	/// </summary>
+	public Bounds2 Expanded(float x, float y)
+	{
+		return Expanded(x, x, y, y);
+	}
+
+	public Bounds2 Expanded(float left, float right, float bottom, float top)
+	{
+		return WithCorners(new Vector2(Min.X - left, Min.Y - bottom), new Vector2(Max.X + right, Max.Y + top));
+	}
+
+	public Bounds2 UnionedWith(Bounds2 other)
+	{
+		return WithCorners(new Vector2(Math.Min(Min.X, other.Min.X), Math.Min(Min.Y, other.Min.Y)), new Vector2(Math.Max(Max.X, other.Max.X), Math.Max(Max.Y, other.Max.Y)));
+	}
+
+	public Bounds2 UnionedWith(float x, float y)
+	{
+		return UnionedWith(WithCorners(new Vector2(x, y), new Vector2(x, y)));
+	}
+}
