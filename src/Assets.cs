@@ -4,36 +4,92 @@
 public static class Assets
 {
 /// <summary>
-/// Each call re-reads GameLogic.dpv.dqe and nothing here is cached, so results follow the current
+/// Each call re-reads GameLogic.Instance.dqe and nothing here is cached, so results follow the current
 /// container.
 /// </summary>
-public static abm GetInput()
+public static abm Textures()
 {
-	return GameLogic.dpv.dqe.InputState;
+	return GameLogic.Instance.dqe.Textures;
 }
 
-public static da GetWorld()
+public static da Fonts()
 {
-	return GameLogic.dpv.dqe.WorldState;
+	return GameLogic.Instance.dqe.Fonts;
 }
 
 public static SoundBank GetSounds()
 {
-	return GameLogic.dpv.dqe.Sounds;
+	return GameLogic.Instance.dqe.Sounds;
 }
 
 public static bp GetCamera()
 {
-	return GameLogic.dpv.dqe.CameraState;
+	return GameLogic.Instance.dqe.CameraState;
 }
 
 public static acb GetUi()
 {
-	return GameLogic.dpv.dqe.UiState;
+	return GameLogic.Instance.dqe.UiState;
 }
 
 public static cw GetRenderer()
 {
-	return GameLogic.dpv.dqe.RendererState;
+	return GameLogic.Instance.dqe.RendererState;
+}
+
+/// <summary>
+/// Loads every texture, font and shader into the container, once at start.
+/// </summary>
+public static void Load()
+{
+	LoadTextures(Textures(), string.Empty);
+	foreach (Texture texture in GameLogic.Instance.dqq.bhy)
+	{
+		TextureLoader.Upload(texture, LoadOptions.None, () => { });
+	}
+	Textures().WhitePixel.IsPlaceholder = true;
+	FontAtlas smallAtlas = FontLoader.LoadBitmapFont("Fonts/Small");
+	FontAtlas regularAtlas = FontLoader.LoadBitmapFont("Fonts/Regular");
+	FontAtlas headingAtlas = FontLoader.LoadBitmapFont("Fonts/Heading");
+	FontAtlas largeAtlas = FontLoader.LoadBitmapFont("Fonts/Large");
+	da fonts = Fonts();
+	fonts.small = fonts.fntSmall = fonts.bjr = fonts.bjs = fonts.bjt = fonts.bju = new FontMetrics(smallAtlas, smallAtlas.Size);
+	fonts.Regular = fonts.fntDouble = new FontMetrics(regularAtlas, regularAtlas.Size);
+	fonts.Heading = new FontMetrics(headingAtlas, headingAtlas.Size);
+	fonts.large = fonts.fntBig = fonts.bjw = new FontMetrics(largeAtlas, largeAtlas.Size);
+	GetSounds().LoadSounds(progress => { });
+	GetSounds().ExtraSounds.ExtraSound1.Settings = bo.Music;
+	GetSounds().ExtraSounds.ExtraSound2.Settings = bo.Music;
+	GetSounds().ExtraSounds.ExtraSound3.Settings = bo.Music;
+	GetRenderer().Text = Presenter.CreateShaderProgram("Shaders/Text", string.Empty, string.Empty);
+	GetRenderer().bjj = Presenter.CreateShaderProgram("Shaders/Animation", string.Empty, string.Empty);
+}
+
+/// <summary>
+/// Gives each Texture field of a bank the texture at folder/name, each array element the one at
+/// folder/name0, name1 and so on, and each group of textures the folder folder/name.
+/// </summary>
+private static void LoadTextures(object bank, string folder)
+{
+	foreach (System.Reflection.FieldInfo field in bank.GetType().GetFields())
+	{
+		string path = folder + field.Name;
+		if (field.FieldType == typeof(Texture))
+		{
+			field.SetValue(bank, Presenter.LoadTexture(path, ColorChannels.RGBA));
+		}
+		else if (field.FieldType == typeof(Texture[]))
+		{
+			Texture[] textures = (Texture[])field.GetValue(bank);
+			for (int i = 0; i < textures.Length; i++)
+			{
+				textures[i] = Presenter.LoadTexture(path + i, ColorChannels.RGBA);
+			}
+		}
+		else
+		{
+			LoadTextures(field.GetValue(bank), path + "/");
+		}
+	}
 }
 }

@@ -31,14 +31,14 @@ public sealed class AudioBatch : System.IDisposable
 		// A handle is added to Voices only when dhg is above 0.
 		if (AudioBatchFactory.dhg > 0)
 		{
-			handle.bcv = source.__n035c6e62332f05b723a21074();
+			handle.bcv = source.CreateCursor();
 			Voices.Add(handle);
 		}
 		else
 		{
 			// Dummy player because sound is not initialized. We create one anyway so the rest of the code doesn't
 			// have to check the validity of our synth handles.
-			handle.bcv = AudioBatchFactory.dhk.__n035c6e62332f05b723a21074();
+			handle.bcv = AudioBatchFactory.dhk.CreateCursor();
 		}
 		return handle;
 	}

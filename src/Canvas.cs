@@ -8,16 +8,16 @@ public static class Canvas
         return GameLogic.Instance.Canvas;
     }
 
-    public static void Begin(Shader textShader)
+    public static void Begin(ShaderProgram textShader)
     {
         GetState().TextShader = textShader;
         // The mesh capacities here must match the vertex and index limits checked in
         // EnsureCapacity, because Flush uploads all queued geometry into this one mesh.
-        GetState().Mesh = Presenter.CreateMesh(131072, 196608);
+        GetState().Mesh = Presenter.CreateDynamicMesh(131072, 196608);
         GetState().Current.EnableDrawing = true;
         GetState().Current.EnableEvenCoordinateRounding = true;
-        GetState().Current.Textures = new Texture[Presenter.MaxTextureSlots];
-        GetState().Current.Samplers = new Sampler[Presenter.MaxTextureSlots];
+        GetState().Current.Textures = new Texture[Presenter.SlotCount];
+        GetState().Current.Samplers = new Sampler[Presenter.SlotCount];
     }
 
     /// <summary>
@@ -29,7 +29,7 @@ public static class Canvas
         FlushBatch();
         // This must follow FlushBatch, or the last open batch would be uploaded without a command
         // to draw it.
-        Presenter.UploadMesh(GetState().Mesh, GetState().Vertices, GetState().Indices);
+        Presenter.UpdateMesh(GetState().Mesh, GetState().Vertices.ToArray(), GetState().Indices.ToArray());
         GetState().Vertices.Clear();
         GetState().Indices.Clear();
         GetState().BatchVertexStart = 0;
@@ -50,13 +50,13 @@ public static class Canvas
             else
             {
                 command.State.Target.Bind();
-                Presenter.UseShader(command.State.Shader);
-                Presenter.SetMatrices(command.State.ProjectionMatrix, command.State.ViewMatrix);
-                Presenter.SetFrameParameters(0.0f, command.State.PerFrameBounds);
-                Presenter.SetModelTransform(Matrix4.Identity(), Color.White);
-                Presenter.SetTextures(command.State.Textures);
-                Presenter.SetSamplers(command.State.Samplers);
-                Presenter.DrawIndexed(command.Mesh, command.IndexCount, command.IndexStart, command.VertexStart);
+                Presenter.SetShaderProgram(command.State.Shader);
+                Presenter.SetViewAndProjection(command.State.ViewMatrix, command.State.ProjectionMatrix);
+                Presenter.SetViewport(0.0f, command.State.PerFrameBounds);
+                Presenter.SetWorldMatrix(Matrix4.Identity(), Color.White);
+                Presenter.BindTextures(command.State.Textures);
+                Presenter.BindSamplers(command.State.Samplers);
+                Presenter.DrawMesh(command.Mesh, command.IndexCount, command.IndexStart, command.VertexStart);
             }
         }
         GetState().Commands.Clear();
@@ -131,7 +131,7 @@ public static class Canvas
     {
         // Only offscreen targets are flipped, and only when the presenter reports that it flips
         // render targets. The back buffer is never flipped.
-        bool flip = Presenter.FlipsRenderTargets() && !target.IsBackBuffer();
+        bool flip = Presenter.UsesAlternateBackend() && !target.IsBackBuffer();
         Matrix4 projection = Matrix4.Orthographic(target.GetSize(), flip);
         Vector3 scale = new Vector3(target.GetContentSize().X / target.GetSize().X, target.GetContentSize().Y / target.GetSize().Y, 1.0f);
         projection *= Matrix4.Scale(scale);
@@ -155,7 +155,7 @@ public static class Canvas
         return GetState().Current.Target;
     }
 
-    public static void SetShader(Shader shader)
+    public static void SetShader(ShaderProgram shader)
     {
         if (shader == null)
         {
@@ -516,7 +516,7 @@ public static class Canvas
         // color. Otherwise the bound texture is kept to avoid a batch break.
         if (texture.IsPlaceholder)
         {
-            texture = Assets.Get().WhitePixel;
+            texture = Assets.Textures().WhitePixel;
         }
         AddQuad(texture, new MeshVertex(new Vector3(left, top, 0f), norm, new Vector2(0f, 1f), texCoord, packedColor), new MeshVertex(new Vector3(right, top, 0f), norm, new Vector2(1f, 1f), texCoord, packedColor), new MeshVertex(new Vector3(right, bottom, 0f), norm, new Vector2(1f, 0f), texCoord, packedColor), new MeshVertex(new Vector3(left, bottom, 0f), norm, new Vector2(0f, 0f), texCoord, packedColor));
     }
@@ -567,7 +567,7 @@ public static class Canvas
 
     public static void DrawLine(Vector2 start, Vector2 end, float width, Color color)
     {
-        DrawLineTextured(start, end, width, color, Assets.Get().WhitePixel);
+        DrawLineTextured(start, end, width, color, Assets.Textures().WhitePixel);
     }
 
     public static void DrawGradientLine(Vector2 start, Color startColor, Vector2 end, Color endColor, float width)
@@ -580,14 +580,14 @@ public static class Canvas
         Vector2 texCoord = new Vector2(0f, 0f);
         // u runs to length / texture width, so with the repeat sampler a 64-long line over a
         // 16-wide texture repeats it 4 times.
-        Vector2 texCoord2 = new Vector2(length / Assets.Get().WhitePixel.GetWidth(), length / Assets.Get().WhitePixel.GetWidth());
+        Vector2 texCoord2 = new Vector2(length / Assets.Textures().WhitePixel.GetWidth(), length / Assets.Textures().WhitePixel.GetWidth());
         Vector2 texCoord3 = GetState().Current.TexCoord1;
         PackedColor packedStart = startColor.WithPremultipliedAlpha().Packed();
         PackedColor packedEnd = endColor.WithPremultipliedAlpha().Packed();
         using (SaveState())
         {
             SetSampler(0, Sampler.Repeat);
-            AddQuad(Assets.Get().WhitePixel, new MeshVertex((start + offset).ToVector3(0f), Vector3.Zero, texCoord, texCoord3, packedStart), new MeshVertex((start - offset).ToVector3(0f), Vector3.Zero, texCoord, texCoord3, packedStart), new MeshVertex((end - offset).ToVector3(0f), Vector3.Zero, texCoord2, texCoord3, packedEnd), new MeshVertex((end + offset).ToVector3(0f), Vector3.Zero, texCoord2, texCoord3, packedEnd));
+            AddQuad(Assets.Textures().WhitePixel, new MeshVertex((start + offset).ToVector3(0f), Vector3.Zero, texCoord, texCoord3, packedStart), new MeshVertex((start - offset).ToVector3(0f), Vector3.Zero, texCoord, texCoord3, packedStart), new MeshVertex((end - offset).ToVector3(0f), Vector3.Zero, texCoord2, texCoord3, packedEnd), new MeshVertex((end + offset).ToVector3(0f), Vector3.Zero, texCoord2, texCoord3, packedEnd));
         }
     }
 
@@ -822,7 +822,7 @@ public static class Canvas
                         {
                             // The recursive call ignores the bounds collected so far and returns
                             // its own.
-                            return DrawText(options.WithText(truncated.GetValue()).WithTruncateWidth(float.MaxValue));
+                            return DrawText(options.WithText(truncated.Value()).WithTruncateWidth(float.MaxValue));
                         }
                     }
                 }
@@ -1109,7 +1109,7 @@ public static class Canvas
                 return 0f;
             }
             float value;
-            if (font.KerningTable.TryGetValue(new KerningPair(previous.GetValue(), c), out value))
+            if (font.KerningTable.TryGetValue(new KerningPair(previous.Value(), c), out value))
             {
                 // The table value is scaled by the font's Spacing as a percentage. For example,
                 // -20 with Spacing 50 gives -10.

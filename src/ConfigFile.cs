@@ -154,9 +154,9 @@ public sealed class ConfigFile
 
   /// <summary>Instantiates a new <see cref="Bindable{T}"/> using the specified parameters.</summary>
   /// <returns>The newly created <see cref="Bindable{T}"/>.</returns>
-  public Bindable<ControlMode> TintValue(string key, ControlMode defaultValue)
+  public Bindable<KeyboardLayout> TintValue(string key, KeyboardLayout defaultValue)
   {
-    return new Bindable<ControlMode>(
+    return new Bindable<KeyboardLayout>(
       this, key, defaultValue,
       ConfigConverters.LoadControlMode, ConfigConverters.SaveControlMode);
   }

@@ -32,7 +32,7 @@ public static class FallbackTextExtensions
 		{
 			var astral = text[i];
 			FontGlyphInfo gi;
-			if (font.FontsByVariant[default(FontVariant)].ani(astral, out gi))
+			if (font.FontsByVariant[default(FontVariant)].TryGetGlyph(astral, out gi))
 			{
 				sb.Append(astral);
 			}

@@ -77,17 +77,17 @@ public static class FontLoader
       fontSerializer.WriteFloat(maxHeight);
       fontSerializer.WriteFloat(maxWidth);
       var pages = characterRanges.Count;
-      fontSerializer.WriteInt(pages);
+      fontSerializer.addInt32(pages);
       foreach (var cr in characterRanges)
       {
-        fontSerializer.WriteInt(cr.Width);
-        fontSerializer.WriteInt(cr.Height);
+        fontSerializer.addInt32(cr.Width);
+        fontSerializer.addInt32(cr.Height);
       }
       var glyphInfoCount = allGlyphInfos.Count;
-      fontSerializer.WriteInt(glyphInfoCount);
+      fontSerializer.addInt32(glyphInfoCount);
       foreach (var gi in allGlyphInfos)
       {
-        fontSerializer.WriteInt(gi.TextureIndex);
+        fontSerializer.addInt32(gi.TextureIndex);
         fontSerializer.WriteFloat(gi.X);
         fontSerializer.WriteFloat(gi.Y);
         fontSerializer.WriteFloat(gi.Width);
@@ -97,11 +97,11 @@ public static class FontLoader
         fontSerializer.WriteFloat(gi.AdvanceX);
       }
       var generatedTextureCount = fontRenderState.Pages.Count;
-      fontSerializer.WriteInt(generatedTextureCount);
+      fontSerializer.addInt32(generatedTextureCount);
       foreach (var tex in fontRenderState.Pages)
       {
-        fontSerializer.WriteInt(tex.GetWidth());
-        fontSerializer.WriteInt(tex.GetHeight());
+        fontSerializer.addInt32(tex.GetWidth());
+        fontSerializer.addInt32(tex.GetHeight());
         // Page data is one byte per pixel, which matches the R-only format used when reading.
         fontSerializer.WriteBytes(tex.Data);
       }
@@ -123,20 +123,20 @@ public static class FontLoader
     font.Ascent = deserial.ReadFloat();
     font.Descent = deserial.ReadFloat();
     font.LineGap = 2f;
-    var pageCount = deserial.ReadInt();
+    var pageCount = deserial.getInt32();
     font.CharRanges = new List<IntPair>();
     for (int i = 0; i < pageCount; ++i)
     {
-      var minChar = deserial.ReadInt();
-      var maxChar = deserial.ReadInt();
+      var minChar = deserial.getInt32();
+      var maxChar = deserial.getInt32();
       font.CharRanges.Add(new IntPair(minChar, maxChar));
     }
 
-    var glyphCount = deserial.ReadInt();
+    var glyphCount = deserial.getInt32();
     font.Glyphs = new List<FontGlyphInfo>();
     for (int i = 0; i < glyphCount; ++i)
     {
-      var textureIndex = deserial.ReadInt();
+      var textureIndex = deserial.getInt32();
       var x = deserial.ReadFloat();
       var y = deserial.ReadFloat();
       var width = deserial.ReadFloat();
@@ -158,18 +158,18 @@ public static class FontLoader
       font.Glyphs.Add(glyphInfo);
     }
 
-    var textureCount = deserial.ReadInt();
+    var textureCount = deserial.getInt32();
     font.Pages = new Texture[textureCount];
     for (int i = 0; i < textureCount; ++i)
     {
       var format = ColorChannels.R;
-      var width = deserial.ReadInt();
-      var height = deserial.ReadInt();
+      var width = deserial.getInt32();
+      var height = deserial.getInt32();
       // Byte count is width * height * bytes per pixel. For example, 512 * 512 * 1 = 262144 for a
       // single-channel page.
       var pixelData = deserial.ReadBytes(width * height * Utility.BytesPerPixel(format));
       var textureInfo = new PixelBuffer(format, width, height, pixelData);
-      font.Pages[i] = Presenter.CreateTexture(textureInfo);
+      font.Pages[i] = Presenter.CreateTextureFromPixels(textureInfo);
     }
 
     var fontLoadTime = (Time.Now() - fontLoaderTime).TotalMilliseconds();

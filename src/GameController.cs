@@ -46,7 +46,7 @@ public struct GameController : IEquatable<GameController>
   /// A disconnected controller reads ControllerState.Empty instead of throwing. Each access repeats
   /// the lookup.
   /// </summary>
-  private ControllerState State => DictionaryLookup.TryGetValue(InputState.GetEntityMap(), JoystickInstance).Else(ControllerState.Empty);
+  private ControllerState State => DictionaryLookup.TryGetValue(InputState.GetEntityMap(), JoystickInstance).ValueOrDefault(ControllerState.Empty);
 
   /// <summary>
   /// Evaluates the name of this controller or an empty string if none was returned.

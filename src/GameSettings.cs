@@ -19,7 +19,7 @@ public sealed class GameSettings
 
 	public Bindable<float> MusicVolume;
 
-	public Bindable<float> SfxVolume;
+	public Bindable<float> SoundEffectsVolume;
 
 	public Bindable<bool> ShowFps;
 
@@ -37,7 +37,11 @@ public sealed class GameSettings
 
 	public Bindable<bool> ShowTutorial;
 
-	public Bindable<ControlMode> DifficultyLevel;
+	public Bindable<KeyboardLayout> ControlMode;
+
+	public Bindable<bool> HighTextureQuality;
+
+	public Bindable<bool> AutoLaunchFinalResults;
 
 	public Index2 GetResolution()
 	{
@@ -63,7 +67,7 @@ public sealed class GameSettings
 		MasterVolume = Config().FloatValue(StringTable.dab(-320473632), 1f);
 		MusicVolume = Config().FloatValue(StringTable.dab(-320473603), 1f);
 		// Effects default to half volume, while master and music default to 1.
-		SfxVolume = Config().FloatValue(StringTable.dab(-320474098), 0.5f);
+		SoundEffectsVolume = Config().FloatValue(StringTable.dab(-320474098), 0.5f);
 		ShowFps = Config().BoolValue(StringTable.dab(-320474085), false);
 		VSync = Config().BoolValue(StringTable.dab(-320474052), true);
 		ShowTooltips = Config().BoolValue(StringTable.dab(-320474027), true);
@@ -72,7 +76,9 @@ public sealed class GameSettings
 		PlayMusic = Config().BoolValue(StringTable.dab(-320473954), true);
 		PlaySounds = Config().BoolValue(StringTable.dab(-320473936), true);
 		ShowTutorial = Config().BoolValue(StringTable.dab(-320473897), false);
-		DifficultyLevel = Config().TintValue(StringTable.dab(-320473867), default(ControlMode));
+		ControlMode = Config().TintValue(StringTable.dab(-320473867), default(KeyboardLayout));
+		HighTextureQuality = Config().BoolValue("HighTextureQuality", true);
+		AutoLaunchFinalResults = Config().BoolValue("AutoLaunchFinalResults", true);
 
 		// When nothing is stored, width and height default to the saved display's size, so
 		// DisplayIndex must be read first.

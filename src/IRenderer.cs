@@ -14,10 +14,10 @@ public enum ColorChannels : int
 /// </summary>
 public interface IRenderDevice
 {
-    bool IsResourceValid(dk resource);
+    bool IsResourceValid(ShaderProgram resource);
     nint ResizeTarget(IntPtr target, int width, int height);
     void DestroyResources(IntPtr[] resources);
-    void BindTextures(aap[] textures);
+    void BindTextures(Sampler[] textures);
     void ReleaseResource(IntPtr resource);
     /// <summary>
     /// data holds width*height pixels in the layout that channels selects.

@@ -19,35 +19,35 @@ public static class InputState
         // Gives you instant access to the current frame.
         static RenderFrame InputContext()
         {
-            return GameLogic.dpv.drb;
+            return GameLogic.Instance.drb;
         }
 
         // True while input is suspended.
         static bool SuppressNonRootContextErrors()
         {
-            return GameLogic.dpv.drc;
+            return GameLogic.Instance.drc;
         }
 
         public static Vector2 GetViewportSize()
         {
-            return InputContext().bjz.awt;
+            return InputContext().bjz.WindowSize;
         }
 
         public static Bounds2 GetViewportBounds()
         {
             // The Y origin centres the real height on ReferenceBottom: with a height of 600, Y =
             // 0.5 * (540 - 600) = -30.
-            return Bounds2.WithSize(0, 0.5f * (InputState.ReferenceBottom - InputContext().bjz.awt.Y), InputState.ReferenceWidth, InputContext().bjz.awt.Y);
+            return Bounds2.WithSize(0, 0.5f * (InputState.ReferenceBottom - InputContext().bjz.WindowSize.Y), InputState.ReferenceWidth, InputContext().bjz.WindowSize.Y);
         }
 
-        public static Dictionary<int, ey> GetEntityMap()
+        public static Dictionary<int, ControllerState> GetEntityMap()
         {
-            return GameLogic.dpv.drd;
+            return GameLogic.Instance.drd;
         }
 
         public static Maybe<string> GetPendingMessage()
         {
-            return GameLogic.dpv.dre;
+            return GameLogic.Instance.dre;
         }
 
 
@@ -63,7 +63,7 @@ public static class InputState
             }
 
             // A null parent marks this frame as the root; Resume checks for that.
-            GameLogic.dpv.drb = new RenderFrame(null, n);
+            GameLogic.Instance.drb = new RenderFrame(null, n);
         }
 
         // Re-enables input. Only valid on the root frame.
@@ -76,14 +76,14 @@ public static class InputState
                 throw new DebugAbortException(StringTable.dab(-320491138));
             }
 
-            GameLogic.dpv.drc = false;
+            GameLogic.Instance.drc = false;
         }
 
         // Disables input.
         public static void Suspend()
         {
             // Unlike Resume, this has no frame check and works at any depth.
-            GameLogic.dpv.drc = true;
+            GameLogic.Instance.drc = true;
         }
 
 
@@ -93,7 +93,7 @@ public static class InputState
         {
             // The child gets the parent's bjz, so both frames read the same key, mouse and text
             // sets.
-            GameLogic.dpv.drb = new RenderFrame(InputContext(), InputContext().bjz);
+            GameLogic.Instance.drb = new RenderFrame(InputContext(), InputContext().bjz);
             return InputContext();
         }
 
@@ -102,7 +102,7 @@ public static class InputState
         {
             // The parent is assigned before the check, so popping the root leaves no current frame
             // and then aborts.
-            GameLogic.dpv.drb = InputContext().bjy;
+            GameLogic.Instance.drb = InputContext().bjy;
             if(InputContext() == null)
             {
                 throw new DebugAbortException(StringTable.dab(-320491102));
@@ -134,14 +134,14 @@ public static class InputState
             {
                 if(InternalCheckKey(Key.LGUI) || InternalCheckKey(Key.RGUI))
                 {
-                    btnFlags |= InputDevice.Ctrl;
+                    btnFlags |= InputDevice.Control;
                 }
             }
             else
             {
                 if(InternalCheckKey(Key.LCTRL) || InternalCheckKey(Key.RCTRL))
                 {
-                    btnFlags |= InputDevice.Ctrl;
+                    btnFlags |= InputDevice.Control;
                 }
             }
 
@@ -170,7 +170,7 @@ public static class InputState
         public static bool IsKeyPressedWithModifiers(InputDevice buttonFlags, Key keyCode)
         {
             // The modifier match is exact, so a check for Ctrl alone fails while Ctrl+Shift is
-            // held. True when the key is in the down set (awy) and not in the released set (awz).
+            // held. True when the key is down (HeldKeys) and was not down last frame (ReleasedKeys).
             return (!SuppressNonRootContextErrors() && InputContext().bka == false && GetModifiers() == buttonFlags && !InternalCheckKeyUp(keyCode) && InternalCheckKeyDown(keyCode));
         }
 
@@ -183,8 +183,8 @@ public static class InputState
         // Responds with 1 just once when released.
         public static bool IsKeyReleasedWithModifiers(InputDevice buttonFlags, Key keyCode)
         {
-            // Returns true when the key is in the released set (awz) and not in the down set
-            // (awy), with the same exact-modifier rule.
+            // Returns true when the key was down last frame (ReleasedKeys) and is not down now
+            // (HeldKeys), with the same exact-modifier rule.
             return (!SuppressNonRootContextErrors() && InputContext().bka == false && GetModifiers() == buttonFlags && InternalCheckKeyUp(keyCode) && !InternalCheckKeyDown(keyCode));
         }
 
@@ -197,8 +197,9 @@ public static class InputState
         // Responds with 1 until released.
         public static bool IsKeyHeldWithModifiers(InputDevice buttonFlags, Key keyCode)
         {
-            // Reads axa rather than awy, and never treats ANY_ENTER as either enter key.
-            return (!SuppressNonRootContextErrors() && InputContext().bka == false && GetModifiers() == buttonFlags && InputContext().bjz.axa.Contains(keyCode));
+            // Reads PressedKeys, this frame's key-down events with the keyboard's repeats, rather than
+            // HeldKeys, and never treats ANY_ENTER as either enter key.
+            return (!SuppressNonRootContextErrors() && InputContext().bka == false && GetModifiers() == buttonFlags && InputContext().bjz.PressedKeys.Contains(keyCode));
         }
 
 
@@ -236,12 +237,12 @@ public static class InputState
         {
             // Goes straight to the set and does not check suspension or bka; callers do those
             // checks first.
-            return InputContext().bjz.awy.Contains(a);
+            return InputContext().bjz.HeldKeys.Contains(a);
         }
 
         static bool InternalCheckKeyReleased(Key a)
         {
-            return InputContext().bjz.awz.Contains(a);
+            return InputContext().bjz.ReleasedKeys.Contains(a);
         }
 
         // Text Input
@@ -253,7 +254,7 @@ public static class InputState
                 // empty results.
                 return ZERO_INPUT_CHARS;
             }
-            return InputContext().bjz.axg;
+            return InputContext().bjz.TextInputBuffer;
         }
 
 
@@ -269,7 +270,7 @@ public static class InputState
             }
 
             // Converts the raw position in awv to world space through bke and keeps only X and Y.
-            return InputContext().bke.eay(InputContext().bjz.awv.ToVector3()).XY;
+            return InputContext().bke.Transform(InputContext().bjz.CursorPosition.ToVector3()).XY;
         }
 
         // The last drag motion.
@@ -302,7 +303,7 @@ public static class InputState
                 return false;
             }
 
-            return InputContext().bjz.axb.Contains(button);
+            return InputContext().bjz.PressedButtons.Contains(button);
         }
 
         // The first frame the button is down (as opposed to while the button is down).
@@ -312,8 +313,9 @@ public static class InputState
             {
                 return false;
             }
-            // Down now (axb) and not in axc gives true; being held across both sets gives false.
-            return InputContext().bjz.axb.Contains(button) && !InputContext().bjz.axc.Contains(button);
+            // Down now (PressedButtons) and not last frame (ReleasedButtons) gives true; being held
+            // across both sets gives false.
+            return InputContext().bjz.PressedButtons.Contains(button) && !InputContext().bjz.ReleasedButtons.Contains(button);
         }
 
         // The first frame the button is up again.
@@ -324,9 +326,9 @@ public static class InputState
                 return false;
             }
 
-            // This is the reverse of IsMouseButtonPressed: the button is in axc but no longer in
-            // axb.
-            return !InputContext().bjz.axb.Contains(button) && InputContext().bjz.axc.Contains(button);
+            // This is the reverse of IsMouseButtonPressed: the button is in ReleasedButtons but no
+            // longer in PressedButtons.
+            return !InputContext().bjz.PressedButtons.Contains(button) && InputContext().bjz.ReleasedButtons.Contains(button);
         }
 
         public static bool IsPointerActive()

@@ -2,7 +2,7 @@ public sealed class NativeResourceFactory : MeshBase {
     public string Source;
     public NativeResourceFactory(){}
 
-    public override Cursor Create() {
+    public override Cursor CreateCursor() {
             nint file;
 
             file = VorbisFileNative.AllocBuffer();

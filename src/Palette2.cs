@@ -8,6 +8,11 @@ public static class Palette2
 
 	public static readonly string CacheDirectory = System.IO.Path.Combine(DataDirectory, StringTable.dab(-320523816));
 
+	/// <summary>
+	/// Textures, fonts, sounds and texts are read from here.
+	/// </summary>
+	public static readonly string ContentDirectory = "Content";
+
 	public static readonly float DefaultScale = 0.5f;
 
 	public static readonly Color GhostColor = Color.White.WithAlpha(0.15f);

@@ -7,7 +7,7 @@ public static class Presenter {
     /// this class.
     /// </summary>
     private static GameState GetState() {
-        return GameLogic.dpv.dqq;
+        return GameLogic.Instance.dqq;
     }
     
     public static IRenderDevice Backend() {
@@ -66,10 +66,10 @@ public static class Presenter {
 
     public static Texture CreateTextureFromPixels(PixelBuffer pixels) {
         var texture = new Texture() {
-            fkp = new Index2(pixels.bqh(), pixels.bqi())
+            fkp = new Index2(pixels.GetWidth(), pixels.GetHeight())
         };
-        texture.fko = texture.fkp.ToVector2();
-        texture.fkq = Backend().CreateTexture(pixels.bqd, pixels.bqg, (uint)pixels.bqh(), (uint)pixels.bqi());
+        texture.Size = texture.fkp.ToVector2();
+        texture.Handle = Backend().CreateTexture(pixels.bqd, pixels.Data, (uint)pixels.GetWidth(), (uint)pixels.GetHeight());
         texture.fkr = false;
         texture.fks = pixels.bqd;
         return texture;
@@ -79,8 +79,8 @@ public static class Presenter {
         var texture = new Texture() {
             fkp = new Index2(width, height)
         };
-        texture.fko = texture.fkp.ToVector2();
-        texture.fkq = Backend().CreateDepthBuffer((uint)width, (uint)height);
+        texture.Size = texture.fkp.ToVector2();
+        texture.Handle = Backend().CreateDepthBuffer((uint)width, (uint)height);
         texture.fkr = true;
         texture.fks = ColorChannels.RGBA;
         return texture;
@@ -94,7 +94,7 @@ public static class Presenter {
         if (x + width > texture.fkp.X || y + height > texture.fkp.Y) {
             throw new DebugAbortException("E2829: Can't set pixel data: update rectangle exceeds texture size");
         }
-        Backend().__nbeeb10cebb4235edeb937be8(texture.fkq, (uint)x, (uint)y, (uint)width, (uint)height, data);
+        Backend().UpdateTextureRegion(texture.Handle, (uint)x, (uint)y, (uint)width, (uint)height, data);
     }
     
     public static PixelBuffer ReadTexturePixels(Texture texture) {
@@ -103,7 +103,7 @@ public static class Presenter {
         }
         // Four bytes per pixel. Example: 256x128 needs 131072 bytes.
         var data = new byte[texture.fkp.X * texture.fkp.Y * 4];
-        Backend().UploadBufferData(texture.fkq, data);
+        Backend().UploadBufferData(texture.Handle, data);
         ResetState();
         return new PixelBuffer(texture.fks, texture.fkp.X, texture.fkp.Y, data);
     }
@@ -112,14 +112,14 @@ public static class Presenter {
         if (!texture.fkr) {
             throw new DebugAbortException("E2829: Can't set pixel data: texture is not a canvas");
         }
-        Backend().BindResource(texture.fkq, source.fkq);
+        Backend().BindResource(texture.Handle, source.Handle);
     }
     
     public static void DisposeTexture(Texture texture) {
         // A zero handle skips the backend call, so a repeated dispose only resets fky.
-        if (texture.fkq != System.IntPtr.Zero) {
-            Backend().UnbindResource(texture.fkq);
-            texture.fkq = System.IntPtr.Zero;
+        if (texture.Handle != System.IntPtr.Zero) {
+            Backend().UnbindResource(texture.Handle);
+            texture.Handle = System.IntPtr.Zero;
         }
         texture.fky = System.DateTime.MinValue;
     }
@@ -179,8 +179,8 @@ public static class Presenter {
         target.bki.fkp = new Index2(width, height);
         // The logical size can differ from the pixel size in fkp. ResizeRenderTarget passes this
         // logical size to the backend.
-        target.bki.fko = new Vector2(logicalWidth, logicalHeight);
-        target.bki.fkq = textureHandle;
+        target.bki.Size = new Vector2(logicalWidth, logicalHeight);
+        target.bki.Handle = textureHandle;
         target.bki.fkr = false;
         target.bki.fks = ColorChannels.RGBA;
         target.bki.fkw = true;
@@ -188,12 +188,12 @@ public static class Presenter {
     }
     
     public static void DisposeRenderTarget(RenderTarget2 target) {
-        Backend().UnbindResource(target.bki.fkq);
-        Backend().__n6b89967a5205caba8decb44f(target.bkh);
+        Backend().UnbindResource(target.bki.Handle);
+        Backend().ReleaseResource(target.bkh);
     }
     
     public static void ClearSurfaceColor(RenderTarget surface, Color color) {
-        Backend().__nd4df8ccfeadecd1f7edafedd(surface.Renderer, color);
+        Backend().SetClearColor(surface.Renderer, color);
     }
     
     public static void ClearRenderTargetColor(RenderTarget2 target, Color color) {
@@ -201,7 +201,7 @@ public static class Presenter {
     }
     
     public static void ClearRenderTarget(RenderTarget2 target) {
-        Backend().__ndfe3295a531b7cd8be758aa4(target.bkh);
+        Backend().BeginFrame(target.bkh);
     }
     
     public static void PresentRenderTarget(RenderTarget2 target) {
@@ -209,11 +209,11 @@ public static class Presenter {
     }
     
     public static void SetSurfaceSize(RenderTarget surface) {
-        Backend().SetViewportSize(surface.Renderer, surface.__n1aa3afbe974aca9b58b93a92().X, surface.__n1aa3afbe974aca9b58b93a92().Y);
+        Backend().SetViewportSize(surface.Renderer, surface.GetSize().X, surface.GetSize().Y);
     }
     
     public static void ResizeRenderTarget(RenderTarget2 target) {
-        Backend().SetDepthRange(target.bkh, target.bki.fko.X, target.bki.fko.Y);
+        Backend().SetDepthRange(target.bkh, target.bki.Size.X, target.bki.Size.Y);
         ResetState();
     }
 
@@ -265,7 +265,7 @@ public static class Presenter {
         if (changed) {
             var handles = new nint[SlotCount];
             for (int i = 0; i < SlotCount; i++) {
-                handles[i] = textures[i].fkq;
+                handles[i] = textures[i].Handle;
             }
             Backend().DestroyResources(handles);
         }
@@ -312,7 +312,7 @@ public static class Presenter {
     }
 
     public static void SetSurfaceTarget(RenderTarget surface, int index) {
-        Backend().__na8cc617dfdbb7a9fdc1edaf0(surface.WindowHandle, surface.Renderer, index);
+        Backend().BindBufferSlot(surface.WindowHandle, surface.Renderer, index);
     }
     
     public static void SetSurfaceViewport(RenderTarget surface, int width, int height) {
@@ -326,9 +326,9 @@ public static class Presenter {
             throw new System.ArgumentException("E2829: texturePath '" + path + "' should not have a file extension'");
         }
         var texture = new Texture() {
-            fko = Vector2.Zero,
+            Size = Vector2.Zero,
             fkp = Index2.Zero,
-            fkq = System.IntPtr.Zero,
+            Handle = System.IntPtr.Zero,
             fkr = false,
             fks = channels,
             fkx = path,
@@ -346,5 +346,16 @@ public static class Presenter {
             System.IO.Directory.CreateDirectory(cacheDirectory);
         }
         return System.IO.Path.Combine(cacheDirectory, fileName + ".dds");
+    }
+
+    /// <summary>
+    /// Shows what was drawn into the window.
+    /// </summary>
+    public static void buo(RenderTarget surface) {
+        Backend().EndFrame(surface.Renderer);
+    }
+
+    public static void ClearSurface(RenderTarget surface) {
+        Backend().BeginFrame(surface.Renderer);
     }
 }

@@ -21,14 +21,29 @@ public sealed class RenderTarget : IInteractiveTool
 
 	public int DisplayIndex;
 
+	/// <summary>
+	/// The keys with a key-down event this frame, the keyboard's repeats included.
+	/// </summary>
 	public System.Collections.Generic.HashSet<Key> PressedKeys = new System.Collections.Generic.HashSet<Key>();
 
+	/// <summary>
+	/// The keys down now.
+	/// </summary>
 	public System.Collections.Generic.HashSet<Key> HeldKeys = new System.Collections.Generic.HashSet<Key>();
 
+	/// <summary>
+	/// The keys that were down last frame; one that is no longer in HeldKeys was released.
+	/// </summary>
 	public System.Collections.Generic.HashSet<Key> ReleasedKeys = new System.Collections.Generic.HashSet<Key>();
 
+	/// <summary>
+	/// The mouse buttons down now.
+	/// </summary>
 	public System.Collections.Generic.HashSet<MouseButton> PressedButtons = new System.Collections.Generic.HashSet<MouseButton>();
 
+	/// <summary>
+	/// The mouse buttons that were down last frame.
+	/// </summary>
 	public System.Collections.Generic.HashSet<MouseButton> ReleasedButtons = new System.Collections.Generic.HashSet<MouseButton>();
 
 	public Time LastClickTime = Time.MinValue;
@@ -145,5 +160,102 @@ public sealed class RenderTarget : IInteractiveTool
 			SDL2.SDL.SDL_GetDesktopDisplayMode(displayIndex, out mode);
 		}
 		return new Index2(mode.w, mode.h);
+	}
+
+	/// <summary>
+	/// The mouse motion this frame, in world units.
+	/// </summary>
+	public Vector2 aww;
+
+	/// <summary>
+	/// The wheel clicks this frame, up positive.
+	/// </summary>
+	public int awx;
+
+	/// <summary>
+	/// True in a frame in which a mouse button was double-clicked.
+	/// </summary>
+	public bool axf;
+
+	/// <summary>
+	/// True in a frame in which the window's close button was used.
+	/// </summary>
+	public bool axh;
+
+	Vector2 IInteractiveTool.GetPosition()
+	{
+		return ScreenPosition;
+	}
+
+	/// <summary>
+	/// The window is ReferenceWidth world units wide; DpiScale is its pixels per world unit.
+	/// </summary>
+	public void SetPixelSize(int width, int height)
+	{
+		DpiScale = width / InputState.ReferenceWidth;
+		WindowSize = new Vector2(InputState.ReferenceWidth, height / DpiScale);
+	}
+
+	/// <summary>
+	/// From window pixels, Y down, to world coordinates, Y up, with the height centred on
+	/// ReferenceBottom as InputState.GetViewportBounds has it.
+	/// </summary>
+	public Matrix4 PixelToWorld()
+	{
+		return new Matrix4(1f / DpiScale, 0, 0, 0, 0, -1f / DpiScale, 0, 0.5f * (InputState.ReferenceBottom + WindowSize.Y), 0, 0, 1, 0, 0, 0, 0, 1);
+	}
+
+	/// <summary>
+	/// Keys and buttons down now become last frame's; this frame's events, text, motion and wheel
+	/// start empty.
+	/// </summary>
+	public void BeginInputFrame()
+	{
+		ReleasedKeys = new System.Collections.Generic.HashSet<Key>(HeldKeys);
+		PressedKeys.Clear();
+		ReleasedButtons = new System.Collections.Generic.HashSet<MouseButton>(PressedButtons);
+		TextInputBuffer.Clear();
+		aww = Vector2.Zero;
+		awx = 0;
+		axf = false;
+		axh = false;
+	}
+
+	/// <summary>
+	/// The size in world units that the canvas draws into.
+	/// </summary>
+	public Vector2 GetSize()
+	{
+		return WindowSize;
+	}
+
+	public Vector2 GetContentSize()
+	{
+		return WindowSize;
+	}
+
+	public bool IsBackBuffer()
+	{
+		return true;
+	}
+
+	public void SetClearColor(Color color)
+	{
+		Presenter.ClearSurfaceColor(this, color);
+	}
+
+	public void Activate()
+	{
+		Presenter.SetSurfaceTarget(this, 0);
+	}
+
+	public void Clear()
+	{
+		Presenter.ClearSurface(this);
+	}
+
+	public void Bind()
+	{
+		Presenter.SetSurfaceSize(this);
 	}
 }

@@ -8,5 +8,5 @@ public sealed class ScreenContext {
     public bool IsActive;
     public float Progress;
     public ScreenStack2<IScreen> Screens = new ScreenStack2<IScreen>();
-    public TransitionClock Timer = TransitionClock.bry();
+    public TransitionClock Timer = TransitionClock.CreateNone();
 }

@@ -3,9 +3,9 @@
 /// </summary>
 public sealed class ServiceContainer
 {
-	public abm InputState = new abm();
+	public abm Textures = new abm();
 
-	public da WorldState = new da();
+	public da Fonts = new da();
 
 	public SoundBank Sounds = new SoundBank();
 

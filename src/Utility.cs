@@ -116,6 +116,11 @@ public static class Utility
 		}
 	}
 
+	public static int BytesPerPixel(ColorChannels channels)
+	{
+		return channels == ColorChannels.R ? 1 : 4;
+	}
+
 	/// <summary>
 	/// A type's name with its type arguments, such as List&lt;String&gt;.
 	/// </summary>

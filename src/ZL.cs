@@ -380,7 +380,7 @@ public static class Fallbacks {
 		char[] array = text.ToCharArray();
 		for (int i = 0; i < array.Length; i++) {
 			char key = array[i];
-			stringBuilder.Append(DictionaryLookup.bdd(Fallbacks.pseudoCharacters, key).ebj(key));
+			stringBuilder.Append(DictionaryLookup.TryGetValue(Fallbacks.pseudoCharacters, key).ValueOrDefault(key));
 		}
 		return stringBuilder.ToString();
 	}
@@ -538,6 +538,15 @@ public static class Fallbacks {
 	public static Language GetCurrentLanguage() {
 		return Language.English;
 	}
+	/// <summary>
+	/// Throws in a developer build; otherwise gives the fallback value.
+	/// </summary>
+	public static T ThrowOrDefault<T>(string message, T fallback) {
+		if (BuildFlags.FeatureFlag02) {
+			throw new DebugAbortException(message);
+		}
+		return fallback;
+	}
 	public static CultureInfo GetCulture() {
 		CultureInfo result;
 		// Pseudo has no culture here, so it falls back to en-US.
@@ -562,8 +571,8 @@ public sealed class Bindable<T> : IDescribable {
 		formatter = format;
 		this.config.AddEntry(this);
 		string input;
-		if (this.config.GetValue(key).ebi(out input)) {
-			SetValue(parse.Invoke(input).ebj(defaultValue));
+		if (this.config.GetValue(key).TryGetValue(out input)) {
+			SetValue(parse.Invoke(input).ValueOrDefault(defaultValue));
 			return;
 		}
 		SetValue(defaultValue);
@@ -593,18 +602,18 @@ public sealed class Bindable<T> : IDescribable {
 	}
 }
 public sealed class PuzzleDefinition {
-	public string Name = string.Empty;
-	public PuzzleID Id;
-	public Maybe<string> Subtitle = MaybeHelper.bdb;
-	public Maybe<string> Summary = MaybeHelper.bdb;
-	public string Source = string.Empty;
-	public string Notes = string.Empty;
-	public AtomSoup Atoms = AtomSoup.djx;
-	public Maybe<string> Solution = MaybeHelper.bdb;
-	public Maybe<HexRotation> InitialRotation = MaybeHelper.bdb;
-	public Maybe<HexRotation> SolutionRotation = MaybeHelper.bdb;
-	public Maybe<Vector2> Origin = MaybeHelper.bdb;
-	public Maybe<PrecursorID> Precursor = MaybeHelper.bdb;
+	public string name = string.Empty;
+	public PuzzleID ID;
+	public Maybe<string> coverName = MaybeHelper.None;
+	public Maybe<string> description = MaybeHelper.None;
+	public string client = string.Empty;
+	public string bonusDescription = string.Empty;
+	public AtomSoup target = AtomSoup.djx;
+	public Maybe<string> text = MaybeHelper.None;
+	public Maybe<HexRotation> hexRotation = MaybeHelper.None;
+	public Maybe<HexRotation> referenceRotation = MaybeHelper.None;
+	public Maybe<Vector2> referenceOffset = MaybeHelper.None;
+	public Maybe<PrecursorID> reference = MaybeHelper.None;
 	public bool IsEnabled;
 	public string Category = string.Empty;
 	public bool IsBlocked;
@@ -625,9 +634,28 @@ public sealed class PuzzleDefinition {
 		Instruction.Stop
 	};
 	/// <summary>
+	/// A second name a card may show; no puzzle sets one.
+	/// </summary>
+	public Maybe<string> bundle = MaybeHelper.None;
+	/// <summary>
+	/// The cards that are not puzzles: the solitaire, the switches between the main and bonus
+	/// pages, and the empty places.
+	/// </summary>
+	public bool IsBrowseSolutions;
+	public bool IsNextCardBundle;
+	public bool IsPreviousCardBundle;
+	public bool IsNotAvailable;
+	/// <summary>
 	/// IsEnabled is not part of this check.
 	/// </summary>
 	public bool IsFlagged() {
 		return this.IsBlocked || this.IsHidden || this.IsSecret || this.IsDisabled;
+	}
+	/// <summary>
+	/// True for a card that is not a puzzle, so it is neither selected as the next puzzle nor
+	/// counted as solved.
+	/// </summary>
+	public bool IsOptional() {
+		return IsBrowseSolutions || IsNextCardBundle || IsPreviousCardBundle || IsNotAvailable;
 	}
 }

@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using SDL2;
+
+/// <summary>
+/// A loaded sound: its samples and which volume setting it follows.
+/// </summary>
+public sealed class Sound
+{
+	public MeshBase Source;
+
+	public bo Settings;
+}
+
+/// <summary>
+/// The volume setting a sound follows, besides the master volume.
+/// </summary>
+public enum bo : int
+{
+	SoundEffects = 0,
+	Music = 1,
+}
+
+/// <summary>
+/// A playing voice: bcv its cursor, bcw its volume, bcx its volume setting, bcy whether it loops,
+/// bcz its fade level from 0 to 1 and bda how fast that level changes, per second.
+/// </summary>
+public sealed class AudioHandle
+{
+	public Cursor bcv;
+
+	public float bcw;
+
+	public bo bcx;
+
+	public bool bcy;
+
+	public float bcz = 1f;
+
+	public float bda;
+}
+
+public static class Audio
+{
+	/// <summary>
+	/// Starts a voice of the sound; volume is its own, before the settings and fades.
+	/// </summary>
+	public static AudioHandle Play(Sound sound, bool looping = false, float volume = 1f)
+	{
+		using (AudioBatch batch = AudioBatchFactory.Begin())
+		{
+			return batch.AddVoice(sound.Source, volume, sound.Settings, looping);
+		}
+	}
+}
+
+/// <summary>
+/// The SDL audio device and the one batch of voices it mixes. dhg is the device, 0 when none
+/// could be opened.
+/// </summary>
+public static class AudioBatchFactory
+{
+	public static uint dhg;
+
+	/// <summary>
+	/// The sample rate of the device and of every sound.
+	/// </summary>
+	public static readonly int dhj = 44100;
+
+	/// <summary>
+	/// The source of the voices made while there is no device; they play nothing and never end.
+	/// </summary>
+	public static readonly MeshBase dhk = new SilentSource();
+
+	private static readonly AudioBatch batch = new AudioBatch();
+
+	private static readonly SDL.SDL_AudioCallback callback = Mix;
+
+	/// <summary>
+	/// Locks the device, so the mixer waits until the batch is disposed.
+	/// </summary>
+	public static AudioBatch Begin()
+	{
+		SDL.SDL_LockAudioDevice(dhg);
+		return batch;
+	}
+
+	/// <summary>
+	/// Opens the default device, stereo 16-bit at dhj. Without one, dhg stays 0.
+	/// </summary>
+	public static void Open()
+	{
+		SDL.SDL_AudioSpec desired = new SDL.SDL_AudioSpec
+		{
+			freq = dhj,
+			format = SDL.AUDIO_S16SYS,
+			channels = 2,
+			samples = 1024,
+			callback = callback,
+		};
+		SDL.SDL_AudioSpec obtained;
+		dhg = SDL.SDL_OpenAudioDevice(IntPtr.Zero, 0, ref desired, out obtained, 0);
+		if (dhg > 0)
+		{
+			SDL.SDL_PauseAudioDevice(dhg, 0);
+		}
+	}
+
+	public static void Close()
+	{
+		if (dhg > 0)
+		{
+			SDL.SDL_CloseAudioDevice(dhg);
+			dhg = 0;
+		}
+	}
+
+	/// <summary>
+	/// SDL calls this with the device locked. Each voice adds its samples with its volume, the
+	/// volume settings and its fade; voices that have ended are removed and released.
+	/// </summary>
+	private static unsafe void Mix(IntPtr userdata, IntPtr stream, int length)
+	{
+		short* buffer = (short*)stream;
+		int count = length / 2;
+		new Span<short>(buffer, count).Clear();
+		GameSettings settings = GameLogic.Instance.Settings;
+		float seconds = count / 2f / dhj;
+		foreach (AudioHandle voice in batch.Voices.ToArray())
+		{
+			float setting = voice.bcx == bo.Music ? settings.MusicVolume.ReadValue() : settings.SoundEffectsVolume.ReadValue();
+			voice.bcv.__n882359737c20db0e8aac2d43(buffer, count, voice.bcw * voice.bcz * setting * settings.MasterVolume.ReadValue(), voice.bcy);
+			voice.bcz = Math.Max(0f, Math.Min(1f, voice.bcz + voice.bda * seconds));
+			if (!batch.IsVoiceActive(voice))
+			{
+				batch.RemoveVoice(voice);
+				voice.bcv.__na51880d9163254b41fa18165();
+			}
+		}
+	}
+
+	private sealed class SilentSource : MeshBase
+	{
+		public override Cursor CreateCursor()
+		{
+			return new NullAudioSink();
+		}
+	}
+}
+
+/// <summary>
+/// Loads sounds from Content/Sounds.
+/// </summary>
+public static class aan
+{
+	/// <summary>
+	/// The WAV file of that name, read whole, or else the Ogg Vorbis file, streamed as it plays.
+	/// A mono WAV is made stereo.
+	/// </summary>
+	public static Sound crq(string name)
+	{
+		string path = Path.Combine(Palette2.ContentDirectory, "Sounds", name);
+		if (!File.Exists(path + ".wav"))
+		{
+			return new Sound { Source = new NativeResourceFactory { Source = path + ".ogg" } };
+		}
+		WaveFile wave = WaveFile.Load(path + ".wav");
+		short[] samples = new short[wave.GetFrameCount() * 2];
+		for (int frame = 0; frame < wave.GetFrameCount(); frame++)
+		{
+			for (int channel = 0; channel < 2; channel++)
+			{
+				int index = frame * (int)wave.Channels + (wave.Channels == 2 ? channel : 0);
+				samples[frame * 2 + channel] = BitConverter.ToInt16(wave.Data, index * 2);
+			}
+		}
+		return new Sound { Source = new MeshIndexedBase { Indices = samples } };
+	}
+}

@@ -1,0 +1,282 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using SDL2;
+
+/// <summary>
+/// The one game state: the window and its input, the screens, the renderer's state, the settings
+/// and the loaded assets. Start makes it; Run drives frames until the main window is closed.
+/// </summary>
+public sealed class GameLogic
+{
+	public static GameLogic Instance;
+
+	/// <summary>
+	/// Presenter's bindings and caches.
+	/// </summary>
+	public GameState dqq = new GameState();
+
+	/// <summary>
+	/// The loaded textures, fonts, sounds and shaders.
+	/// </summary>
+	public ServiceContainer dqe;
+
+	/// <summary>
+	/// InputState's current frame.
+	/// </summary>
+	public RenderFrame drb;
+
+	/// <summary>
+	/// True while input is suspended.
+	/// </summary>
+	public bool drc;
+
+	/// <summary>
+	/// The connected controllers by joystick instance.
+	/// </summary>
+	public Dictionary<int, ControllerState> drd = new Dictionary<int, ControllerState>();
+
+	public Maybe<string> dre = MaybeHelper.None;
+
+	/// <summary>
+	/// The font atlases loaded so far, shared by fonts that ask for the same file and size.
+	/// </summary>
+	public List<Zone> dqn = new List<Zone>();
+
+	/// <summary>
+	/// Cleared by the story screen each frame.
+	/// </summary>
+	public bool dqp;
+
+	public GameSettings Settings;
+
+	public CanvasState Canvas = new CanvasState();
+
+	public ScreenContext Screens = new ScreenContext();
+
+	public RenderTarget Window;
+
+	private readonly List<RenderTarget> windows = new List<RenderTarget>();
+
+	private bool quit;
+
+	private readonly Stopwatch clock = new Stopwatch();
+
+	/// <summary>
+	/// Starts SDL, reads the settings, opens the window and loads the assets.
+	/// </summary>
+	public static GameLogic Start()
+	{
+		if (SDL.SDL_Init(SDL.SDL_INIT_VIDEO | SDL.SDL_INIT_AUDIO | SDL.SDL_INIT_GAMECONTROLLER) != 0)
+		{
+			throw new DebugAbortException("SDL_Init: " + SDL.SDL_GetError());
+		}
+		GameLogic game = new GameLogic();
+		Instance = game;
+		Fallbacks.Load();
+		game.Settings = new GameSettings(Path.Combine(AppEnvironment.DataDirectory, "settings.cfg"));
+		Fallbacks.CurrentLanguage = game.Settings.LanguageSetting.ReadValue();
+		Presenter.SetBackend(ScreenKind.OpenGL, false);
+		Index2 resolution = game.Settings.GetResolution();
+		game.Window = game.dsi(BuildFlags.AppTitle, resolution.X, resolution.Y, game.Settings.DisplayIndex.ReadValue());
+		game.Window.SetFullscreen(game.Settings.Fullscreen.ReadValue());
+		InputState.BeginState(game.Window);
+		game.dqe = new ServiceContainer();
+		Assets.Load();
+		AudioBatchFactory.Open();
+		global::Canvas.Begin(Assets.GetRenderer().Text);
+		global::Canvas.SetShader(Assets.GetRenderer().Text);
+		for (int slot = 0; slot < Presenter.SlotCount; slot++)
+		{
+			global::Canvas.SetTextureSlot(slot, Assets.Textures().WhitePixel);
+		}
+		SDL.SDL_StartTextInput();
+		return game;
+	}
+
+	/// <summary>
+	/// Opens a window with its renderer on the given display.
+	/// </summary>
+	public RenderTarget dsi(string title, int width, int height, int displayIndex)
+	{
+		int position = SDL.SDL_WINDOWPOS_CENTERED_DISPLAY_MASK | displayIndex;
+		IntPtr handle = SDL.SDL_CreateWindow(title, position, position, width, height, SDL.SDL_WindowFlags.SDL_WINDOW_SHOWN);
+		if (handle == IntPtr.Zero)
+		{
+			throw new DebugAbortException("SDL_CreateWindow: " + SDL.SDL_GetError());
+		}
+		RenderTarget window = new RenderTarget(handle, Presenter.AllocateHandle(handle, width, height));
+		window.DisplayIndex = displayIndex;
+		window.SetPixelSize(width, height);
+		windows.Add(window);
+		return window;
+	}
+
+	/// <summary>
+	/// Runs frames until the main window is closed.
+	/// </summary>
+	public void Run()
+	{
+		while (!quit)
+		{
+			Frame();
+		}
+	}
+
+	/// <summary>
+	/// One frame: events into the windows' input, the screens, then the drawing.
+	/// </summary>
+	public void Frame()
+	{
+		float timeDelta = clock.IsRunning ? Math.Min((float)clock.Elapsed.TotalSeconds, 0.1f) : 0f;
+		clock.Restart();
+		foreach (RenderTarget window in windows)
+		{
+			window.BeginInputFrame();
+		}
+		foreach (ControllerState controller in drd.Values)
+		{
+			Array.Copy(controller.CurrentButtons, controller.LastButtons, controller.CurrentButtons.Length);
+		}
+		SDL.SDL_Event e;
+		while (SDL.SDL_PollEvent(out e) != 0)
+		{
+			HandleEvent(e);
+		}
+		drb.bke = Window.PixelToWorld();
+		global::Canvas.UseTarget(Window);
+		global::Canvas.QueueClear(Color.Black);
+		ScreenStack.Update(timeDelta);
+		global::Canvas.Flush();
+		Presenter.buo(Window);
+		Settings.Config().Flush();
+	}
+
+	private unsafe void HandleEvent(SDL.SDL_Event e)
+	{
+		switch (e.type)
+		{
+			case SDL.SDL_EventType.SDL_QUIT:
+				quit = true;
+				break;
+			case SDL.SDL_EventType.SDL_WINDOWEVENT:
+				foreach (RenderTarget window in WindowsWithId(e.window.windowID))
+				{
+					if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_CLOSE)
+					{
+						quit |= window == Window;
+						window.axh = true;
+					}
+					else if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_SIZE_CHANGED)
+					{
+						window.SetPixelSize(e.window.data1, e.window.data2);
+					}
+				}
+				break;
+			case SDL.SDL_EventType.SDL_KEYDOWN:
+				foreach (RenderTarget window in WindowsWithId(e.key.windowID))
+				{
+					window.HeldKeys.Add((Key)e.key.sym);
+					window.PressedKeys.Add((Key)e.key.sym);
+				}
+				break;
+			case SDL.SDL_EventType.SDL_KEYUP:
+				foreach (RenderTarget window in WindowsWithId(e.key.windowID))
+				{
+					window.HeldKeys.Remove((Key)e.key.sym);
+				}
+				break;
+			case SDL.SDL_EventType.SDL_TEXTINPUT:
+				foreach (RenderTarget window in WindowsWithId(e.text.windowID))
+				{
+					int length = 0;
+					while (length < 32 && e.text.text[length] != 0)
+					{
+						length++;
+					}
+					window.TextInputBuffer.AddRange(Encoding.UTF8.GetString(e.text.text, length));
+				}
+				break;
+			case SDL.SDL_EventType.SDL_MOUSEMOTION:
+				foreach (RenderTarget window in WindowsWithId(e.motion.windowID))
+				{
+					window.SetCursorPosition(new Vector2(e.motion.x, e.motion.y));
+					window.aww += new Vector2(e.motion.xrel, -e.motion.yrel) / window.DpiScale;
+				}
+				break;
+			case SDL.SDL_EventType.SDL_MOUSEBUTTONDOWN:
+				foreach (RenderTarget window in WindowsWithId(e.button.windowID))
+				{
+					window.SetCursorPosition(new Vector2(e.button.x, e.button.y));
+					window.PressedButtons.Add((MouseButton)e.button.button);
+					window.axf |= e.button.clicks >= 2;
+				}
+				break;
+			case SDL.SDL_EventType.SDL_MOUSEBUTTONUP:
+				foreach (RenderTarget window in WindowsWithId(e.button.windowID))
+				{
+					window.PressedButtons.Remove((MouseButton)e.button.button);
+				}
+				break;
+			case SDL.SDL_EventType.SDL_MOUSEWHEEL:
+				foreach (RenderTarget window in WindowsWithId(e.wheel.windowID))
+				{
+					window.awx += e.wheel.y;
+				}
+				break;
+			case SDL.SDL_EventType.SDL_CONTROLLERDEVICEADDED:
+				IntPtr controller = SDL.SDL_GameControllerOpen(e.cdevice.which);
+				int instance = SDL.SDL_JoystickInstanceID(SDL.SDL_GameControllerGetJoystick(controller));
+				drd[instance] = new ControllerState { Instance = instance, Controller = controller };
+				break;
+			case SDL.SDL_EventType.SDL_CONTROLLERDEVICEREMOVED:
+				foreach (ControllerState removed in DictionaryLookup.TryGetValue(drd, e.cdevice.which))
+				{
+					SDL.SDL_GameControllerClose(removed.Controller);
+					drd.Remove(e.cdevice.which);
+				}
+				break;
+			case SDL.SDL_EventType.SDL_CONTROLLERBUTTONDOWN:
+			case SDL.SDL_EventType.SDL_CONTROLLERBUTTONUP:
+				foreach (ControllerState state in DictionaryLookup.TryGetValue(drd, e.cbutton.which))
+				{
+					state.CurrentButtons[e.cbutton.button] = e.type == SDL.SDL_EventType.SDL_CONTROLLERBUTTONDOWN;
+				}
+				break;
+			case SDL.SDL_EventType.SDL_CONTROLLERAXISMOTION:
+				foreach (ControllerState state in DictionaryLookup.TryGetValue(drd, e.caxis.which))
+				{
+					state.Axises[e.caxis.axis] = e.caxis.axisValue;
+				}
+				break;
+		}
+	}
+
+	private IEnumerable<RenderTarget> WindowsWithId(uint windowId)
+	{
+		foreach (RenderTarget window in windows)
+		{
+			if (SDL.SDL_GetWindowID(window.WindowHandle) == windowId)
+			{
+				yield return window;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Saves the settings, closes the windows and stops SDL.
+	/// </summary>
+	public void Shutdown()
+	{
+		Settings.Config().Flush();
+		AudioBatchFactory.Close();
+		foreach (RenderTarget window in windows)
+		{
+			SDL.SDL_DestroyWindow(window.WindowHandle);
+		}
+		windows.Clear();
+		SDL.SDL_Quit();
+	}
+}

@@ -1,0 +1,38 @@
+/// <summary>
+/// What a beam does in one step; None leaves its cell empty. Stored as a byte in solution files,
+/// so the numbers must not change.
+/// </summary>
+public enum Instruction : byte
+{
+	None = 0,
+	Push = 1,
+	Pull = 2,
+	RotateClockwise = 3,
+	RotateCounterclockwise = 4,
+	OrbitClockwise = 5,
+	OrbitCounterclockwise = 6,
+	Increase = 7,
+	Decrease = 8,
+	Transfer = 9,
+	Discard = 10,
+	Output = 11,
+	Undo = 12,
+	Hint = 13,
+	Forward = 14,
+	Back = 15,
+	Left = 16,
+	Right = 17,
+	Rotate = 18,
+	Intersect = 19,
+	RotateN1 = 20,
+	Fold = 21,
+	StraightingCooldown = 22,
+	BreakingCooldown = 23,
+	Stop = 24,
+	CharDraw = 25,
+	CharMove = 26,
+	CharRotate = 27,
+	CharMelee = 28,
+	CharManipulate = 29,
+	CharWorldBuild = 30,
+}
