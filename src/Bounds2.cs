@@ -49,6 +49,17 @@ public struct Bounds2
 
 	public Vector2 BottomRight => new Vector2(Max.X, Min.Y);
 
+	public Vector2 GetEdgePosition(ade edge)
+	{
+		switch (edge)
+		{
+			case ade.TopRight:
+				return TopRight;
+			default:
+				throw new UnknownCaseException();
+		}
+	}
+
 	public bool Contains(Vector2 point)
 	{
 		return point.X >= Min.X && point.X < Max.X && point.Y >= Min.Y && point.Y < Max.Y;
@@ -86,4 +97,12 @@ public struct Bounds2
 	{
 		return UnionedWith(WithCorners(new Vector2(x, y), new Vector2(x, y)));
 	}
+}
+
+/// <summary>
+/// A point on a rectangle's edge.
+/// </summary>
+public enum ade
+{
+	TopRight,
 }

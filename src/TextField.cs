@@ -25,7 +25,7 @@ public static class TextField
 			{
 				if (text.Length < maxLength)
 				{
-					text += ch.ToString().cva();
+					text += ch.ToString().SanitizeText();
 					dirty = true;
 					CursorBlink.ResetCursorBlink();
 				}
@@ -43,12 +43,12 @@ public static class TextField
 
 		// The default caret is 0.7 line heights wide and exactly one line high, which the centring
 		// below relies on.
-		if (!cursorSize.ebd())
+		if (!cursorSize.HasValue())
 		{
 			cursorSize = new Vector2(font.Extent.Y * 0.7f, font.Extent.Y); // Looks okay. Height MUST be Y.
 		}
 
-		var str = text.Length == 0 ? StringTable.dab(-320490599) : text.fqa();
+		var str = text.Length == 0 ? StringTable.dab(-320490599) : text.SanitizeText();
 
 		// Editable fields trim from the front so the end and caret stay visible, while others trim
 		// from the back. The marker goes on the trimmed side, and room for the caret is reserved
@@ -59,7 +59,7 @@ public static class TextField
 			var remainingSpace = maxWidth;
 			if (editable)
 			{
-				remainingSpace -= cursorSize.ebf().X;
+				remainingSpace -= cursorSize.Value().X;
 			}
 			while (true)
 			{
@@ -81,7 +81,7 @@ public static class TextField
 
 			if (overflow && editable)
 			{
-				position.X -= cursorSize.ebf().X / 2f;
+				position.X -= cursorSize.Value().X / 2f;
 			}
 		}
 
@@ -93,7 +93,7 @@ public static class TextField
 		if (editable)
 		{
 			// Draw the cursor.
-			CursorBlink.DrawCursor(actualBounds.GetEdgePosition(ade.TopRight) + new Vector2(1f, -1f) + new Vector2(0f, (font.Extent.Y - cursorSize.ebf().Y) / 2f), cursorSize.ebf(), color);
+			CursorBlink.DrawCursor(actualBounds.GetEdgePosition(ade.TopRight) + new Vector2(1f, -1f) + new Vector2(0f, (font.Extent.Y - cursorSize.Value().Y) / 2f), cursorSize.Value(), color);
 		}
 		return dirty;
 	}
@@ -115,7 +115,7 @@ public static class TextField
 					// Typed text replaces the selected range, and the caret ends just after the
 					// new character.
 					text = text.Remove(selection.cmz, selection.cnc());
-					text = text.Insert(selection.cmz, ch.ToString().cva());
+					text = text.Insert(selection.cmz, ch.ToString().SanitizeText());
 					selection = zl.cnd(selection.cmz + 1, 0);
 					dirty = true;
 					CursorBlink.ResetCursorBlink();
@@ -156,7 +156,7 @@ public static class TextField
 				CursorBlink.ResetCursorBlink();
 			}
 
-			if ((InputState.IsMouseButtonPressed(MouseButton.Left)) && (InputState.GetMouseWorldPosition().Y >= position.Y && InputState.GetMouseWorldPosition().Y < (position.Y + font.Extent.Y)))
+			if ((InputState.IsMouseButtonPressed(MouseButton.LeftButton)) && (InputState.GetMouseWorldPosition().Y >= position.Y && InputState.GetMouseWorldPosition().Y < (position.Y + font.Extent.Y)))
 			{
 				// Example: with Extent.X of 8, a click 20 px right of position gives column 2,
 				// clamped to 0..text.Length.

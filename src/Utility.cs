@@ -116,6 +116,14 @@ public static class Utility
 		}
 	}
 
+	/// <summary>
+	/// Makes a string safe to draw: glyphs the regular font lacks are replaced or dropped.
+	/// </summary>
+	public static string SanitizeText(this string text)
+	{
+		return text.ReplaceUnsupportedGlyphs(Assets.Fonts().Regular);
+	}
+
 	public static int BytesPerPixel(ColorChannels channels)
 	{
 		return channels == ColorChannels.R ? 1 : 4;
