@@ -27,7 +27,7 @@ public sealed class FlashAnimation
 		var texByIdx = new System.Collections.Generic.Dictionary<ushort, Texture>();
 		foreach (var tex in textures)
 		{
-			var texIdx = (ushort)ushort.Parse(System.IO.Path.GetFileNameWithoutExtension(tex.fkx.ebf()));
+			var texIdx = (ushort)ushort.Parse(System.IO.Path.GetFileNameWithoutExtension(tex.fkx.Value()));
 			texByIdx[texIdx] = tex;
 		}
 		DataReader loader = new DataReader(System.IO.File.ReadAllBytes(System.IO.Path.Combine(Palette2.DataDirectory, fileName)));
@@ -55,16 +55,16 @@ public sealed class FlashAnimation
 				// file order, each scaled to 0..1.
 				outputBitmap.Color = new Color
 				(
-					loader.bfa() / 255f,
-					loader.bfa() / 255f,
-					loader.bfa() / 255f,
-					loader.bfa() / 255f
+					loader.getByte() / 255f,
+					loader.getByte() / 255f,
+					loader.getByte() / 255f,
+					loader.getByte() / 255f
 				);
 				// Six file values fill columns 1, 2 and 4 of the first two rows, read row by row.
 				outputBitmap.Transform = new Matrix4
 				(
-					loader.bfk(), loader.bfk(), 0, loader.bfk(),
-					loader.bfk(), loader.bfk(), 0, loader.bfk(),
+					loader.ReadFloat(), loader.ReadFloat(), 0, loader.ReadFloat(),
+					loader.ReadFloat(), loader.ReadFloat(), 0, loader.ReadFloat(),
 							0,          0,    1,          0,
 							0,          0,    0,          1
 				);
@@ -98,10 +98,10 @@ public sealed class FlashAnimation
 				// Products apply right to left, so the bitmap transform acts after the
 				// texture-sized terms and before the flip and position.
 				var matrix = Matrix4.eal(new Vector2(0, Size.Y) + position)
-						   * Matrix4.eaq(new Vector3(1, -1, 1)) // Ensure bitmap stays upright.
+						   * Matrix4.Scale(new Vector3(1, -1, 1)) // Ensure bitmap stays upright.
 						   * bitmap.Transform
-						   * Matrix4.eal(new Vector2(0, tex.fla()))
-						   * Matrix4.eaq(new Vector3(tex.fkz(), -tex.fla(), 0));
+						   * Matrix4.eal(new Vector2(0, tex.GetHeight()))
+						   * Matrix4.Scale(new Vector3(tex.GetWidth(), -tex.GetHeight(), 0));
 				Canvas.DrawTextureTransformed(tex, bitmap.Color * tint, matrix);
 			}
 		}

@@ -1,5 +1,5 @@
 /// <summary>
-/// Generates animated GIFs from <see cref="er"/> pixel buffers.
+/// Generates animated GIFs from <see cref="PixelBuffer"/> pixel buffers.
 /// </summary>
 public sealed class GifWriter
 {
@@ -99,15 +99,15 @@ public sealed class GifWriter
 	/// Size is taken from the first frame, and every later frame must match it because the buffers
 	/// are sized only once.
 	/// </summary>
-	public void WriteFrame(er frame)
+	public void WriteFrame(PixelBuffer frame)
 	{
 		if (!initialized)
 		{
-			imageWidth = frame.bqh();
-			imageHeight = frame.bqi();
+			imageWidth = frame.GetWidth();
+			imageHeight = frame.GetHeight();
 			initialized = true;
 		}
-		rgbaPixels = frame.bqg;
+		rgbaPixels = frame.Data;
 		ConvertToRgb();
 		QuantizePixels();
 		// The screen descriptor, palette and loop block are written once, after the header and
