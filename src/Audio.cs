@@ -44,13 +44,16 @@ public sealed class AudioHandle
 public static class Audio
 {
 	/// <summary>
-	/// Starts a voice of the sound; volume is its own, before the settings and fades.
+	/// Starts a voice of the sound; volume is its starting fade level (bcz), which FadeIn and
+	/// FadeOut then move, so a voice started at 0 and faded in is heard.
 	/// </summary>
 	public static AudioHandle Play(Sound sound, bool looping = false, float volume = 1f)
 	{
 		using (AudioBatch batch = AudioBatchFactory.Begin())
 		{
-			return batch.AddVoice(sound.Source, volume, sound.Settings, looping);
+			AudioHandle handle = batch.AddVoice(sound.Source, 1f, sound.Settings, looping);
+			handle.bcz = volume;
+			return handle;
 		}
 	}
 }
@@ -120,7 +123,7 @@ public static class AudioBatchFactory
 	/// SDL calls this with the device locked. Each voice adds its samples with its volume, the
 	/// volume settings and its fade; voices that have ended are removed and released.
 	/// </summary>
-	private static unsafe void Mix(IntPtr userdata, IntPtr stream, int length)
+	public static unsafe void Mix(IntPtr userdata, IntPtr stream, int length)
 	{
 		short* buffer = (short*)stream;
 		int count = length / 2;
