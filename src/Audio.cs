@@ -90,10 +90,12 @@ public static class AudioBatchFactory
 	}
 
 	/// <summary>
-	/// Opens the default device, stereo 16-bit at dhj. Without one, dhg stays 0.
+	/// Starts SDL's audio and opens the default device, stereo 16-bit at dhj. Without an audio
+	/// driver or a device, dhg stays 0 and the game runs silent.
 	/// </summary>
 	public static void Open()
 	{
+		SDL.SDL_Init(SDL.SDL_INIT_AUDIO);
 		SDL.SDL_AudioSpec desired = new SDL.SDL_AudioSpec
 		{
 			freq = dhj,

@@ -69,7 +69,7 @@ public sealed class GameLogic
 	/// </summary>
 	public static GameLogic Start()
 	{
-		if (SDL.SDL_Init(SDL.SDL_INIT_VIDEO | SDL.SDL_INIT_AUDIO | SDL.SDL_INIT_GAMECONTROLLER) != 0)
+		if (SDL.SDL_Init(SDL.SDL_INIT_VIDEO | SDL.SDL_INIT_GAMECONTROLLER) != 0)
 		{
 			throw new DebugAbortException("SDL_Init: " + SDL.SDL_GetError());
 		}
