@@ -18,9 +18,9 @@ public sealed class DebugOverlay {
     public void PrepareFrame() {
         if (target == null) {
             // Created once, on first use, at 1200x1000.
-            target = GameLogic.dpv.dsi("DeveloperLog", 1200, 1000, 0);
+            target = GameLogic.Instance.dsi("DeveloperLog", 1200, 1000, 0);
         }
-        target.axp();
+        target.Show();
         active = true;
     }
     public void ClearAll() {
@@ -62,7 +62,7 @@ public sealed class DebugOverlay {
         using (RenderFrame textureCanvas = InputState.PushState()) {
             textureCanvas.bjz = target;
             if (target.axh) {
-                target.axq();
+                target.Hide();
                 active = false;
             }
             lock (sync) {
@@ -73,19 +73,19 @@ public sealed class DebugOverlay {
                     // Newest entry first, 13 px per line; the time is in a 72 px column.
                     for (int i = entries.Count - 1; i >= 0; i--) {
                         ConsoleEntry line = entries[i];
-                        Canvas.CreateTextOptionsAt(line.bqz.ToString("HH:mm:ss.fff"), pos, Assets.atf().bjs, Palette.did).Draw();
-                        Canvas.CreateTextOptionsAt(line.bqy, pos + new Vector2(72, 0), Assets.atf().bjs, line.bra).Draw();
+                        Canvas.CreateTextOptionsAt(line.bqz.ToString("HH:mm:ss.fff"), pos, Assets.Fonts().bjs, Palette2.did).Draw();
+                        Canvas.CreateTextOptionsAt(line.bqy, pos + new Vector2(72, 0), Assets.Fonts().bjs, line.bra).Draw();
                         pos.Y += 13;
                     }
-                    Canvas.CreateTextOptionsAt("alt+click to clear", target.__n1aa3afbe974aca9b58b93a92() - new Vector2(160, 12), Assets.atf().bjs, Color.LightGray).Draw();
-                    if (InputState.IsKeyPressedWithModifiers(InputDevice.Ctrl_Shift, Key.l)) {
+                    Canvas.CreateTextOptionsAt("alt+click to clear", target.GetSize() - new Vector2(160, 12), Assets.Fonts().bjs, Color.LightGray).Draw();
+                    if (InputState.IsKeyPressedWithModifiers(InputDevice.ControlShift, Key.l)) {
                         ClearAll();
                     }
                     Color bgColor = Color.FromHex(0x153147);
                     Color prefixBgColor = Color.FromHex(0x222222);
                     // Groups start 28 px below axk and each line steps pos.Y down by the label
                     // height plus 4.
-                    pos = new Vector2(12, target.axk() - 28);
+                    pos = new Vector2(12, target.GetSize().Y - 28);
                     foreach (var blob in groups) {
                         Bounds2 prefixBounds = DrawLabel(blob.boa, bgColor, pos);
                         foreach (var aNewLine in blob.bob) {
@@ -101,11 +101,28 @@ public sealed class DebugOverlay {
         }
     }
     static Bounds2 DrawLabel(string str, Color prefixBgColor, Vector2 pos) {
-        TextDrawingOptions td = Canvas.CreateTextOptionsAt(str, pos, Assets.atf().bjr, Color.White);
+        TextDrawingOptions td = Canvas.CreateTextOptionsAt(str, pos, Assets.Fonts().bjr, Color.White);
         // The background is the text bounds grown by 6 horizontally and 4 vertically.
         Bounds2 prefixBounds = td.Measure().Expanded(6, 4);
         Canvas.FillBounds(prefixBgColor, prefixBounds);
         td.WithPosition(pos + new Vector2(0, 16)).Draw();
         return prefixBounds;
     }
+}
+
+/// <summary>
+/// One console line: its text, when it was added and its colour.
+/// </summary>
+public sealed class ConsoleEntry {
+    public string bqy;
+    public DateTime bqz;
+    public Color bra;
+}
+
+/// <summary>
+/// A named group of console lines, replaced as a whole.
+/// </summary>
+public sealed class ConsoleGroup {
+    public string boa;
+    public List<string> bob;
 }

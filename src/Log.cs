@@ -12,7 +12,7 @@ public static class Log
 {
     public static void ClearConsole()
     {
-        GameLogic.Campaign.DiagnosticMemory().Clear();
+        GameLogic.Instance.DiagnosticMemory().ClearAll();
     }
 
     public static void LogInfo(string key)
@@ -32,7 +32,7 @@ public static class Log
         // key is used as a composite format string, so braces in it must be valid placeholders for
         // args, or string.Format throws.
         string message = string.Format(key, args);
-        GameLogic.Campaign.DiagnosticMemory().DisplayMessage(color, message);
+        GameLogic.Instance.DiagnosticMemory().AddEntry(color, message);
         AppEnvironment.Output.Write(StringTable.Get(-320489768) + message);
     }
 
@@ -60,7 +60,7 @@ public static class Log
         {
             values.Add(Describe(current));
         }
-        GameLogic.Campaign.DiagnosticMemory().DisplayMessage(key, values);
+        GameLogic.Instance.DiagnosticMemory().SetGroupLines(key, values);
         AppEnvironment.Output.Write(string.Format(StringTable.Get(-320489735), key, string.Join(StringTable.Get(-320510731), values)));
     }
 
@@ -85,7 +85,7 @@ public static class Log
         LogValue(key, quotedValue);
         List<string> message = new List<string>();
         message.Add(quotedValue);
-        GameLogic.Campaign.DiagnosticMemory().DisplayMessage(key, message);
+        GameLogic.Instance.DiagnosticMemory().SetGroupLines(key, message);
     }
 
     /// <summary>

@@ -16,4 +16,9 @@ public static class Palette2
 	public static readonly float DefaultScale = 0.5f;
 
 	public static readonly Color GhostColor = Color.White.WithAlpha(0.15f);
+
+	/// <summary>
+	/// The time column of the developer console.
+	/// </summary>
+	public static readonly Color did = Color.Gray(128);
 }
