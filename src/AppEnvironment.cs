@@ -14,6 +14,11 @@ public static class AppEnvironment
 	/// </summary>
 	public static string DataDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), BuildFlags.AppName);
 
+	/// <summary>
+	/// The usage log's folder under DataDirectory, made when first asked for.
+	/// </summary>
+	public static string bna => Directory.CreateDirectory(Path.Combine(DataDirectory, "UsageLog")).FullName;
+
 	public static Random Random = new Random();
 
 	public static TextWriter Output = Console.Out;

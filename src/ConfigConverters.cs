@@ -70,6 +70,16 @@ public static class ConfigConverters
 		return value.ToString();
 	}
 
+	public static Maybe<string> LoadString(string text)
+	{
+		return text;
+	}
+
+	public static string SaveString(string value)
+	{
+		return value;
+	}
+
 	/// <summary>
 	/// Only a member's name is taken, not a number.
 	/// </summary>

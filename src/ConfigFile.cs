@@ -160,4 +160,13 @@ public sealed class ConfigFile
       this, key, defaultValue,
       ConfigConverters.LoadControlMode, ConfigConverters.SaveControlMode);
   }
+
+  /// <summary>Instantiates a new <see cref="Bindable{T}"/> using the specified parameters.</summary>
+  /// <returns>The newly created <see cref="Bindable{T}"/>.</returns>
+  public Bindable<string> StringValue(string key, string defaultValue)
+  {
+    return new Bindable<string>(
+      this, key, defaultValue,
+      ConfigConverters.LoadString, ConfigConverters.SaveString);
+  }
 }

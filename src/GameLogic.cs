@@ -58,6 +58,24 @@ public sealed class GameLogic
 
 	public RenderTarget Window;
 
+	/// <summary>
+	/// The usage log. The launch, language and settings lines are written at start; the puzzle
+	/// screen writes LogPuzzleStart and LogPuzzleComplete.
+	/// </summary>
+	public UsageLogger UsageLog = new UsageLogger();
+
+	/// <summary>
+	/// Sends the usage logs; its replies run in Frame.
+	/// </summary>
+	public Uploader drg = new Uploader();
+
+	/// <summary>
+	/// Names this run in the usage log's lines, standing in for the progress's cqm().
+	/// </summary>
+	public string SessionId = Utility.RandomString(AppEnvironment.Random, 8);
+
+	private readonly DebugOverlay console = new DebugOverlay();
+
 	private readonly List<RenderTarget> windows = new List<RenderTarget>();
 
 	private bool quit;
@@ -93,6 +111,9 @@ public sealed class GameLogic
 			global::Canvas.SetTextureSlot(slot, Assets.Textures().WhitePixel);
 		}
 		SDL.SDL_StartTextInput();
+		game.UsageLog.LogWindowChange(game.Settings.Fullscreen.ReadValue(), resolution, RenderTarget.GetDisplaySize(game.Settings.DisplayIndex.ReadValue()));
+		game.UsageLog.LogLanguageChange(Fallbacks.CurrentLanguage, Fallbacks.LocalizedLabels[Fallbacks.CurrentLanguage]);
+		game.UsageLog.LogSettingsChange(game.Settings.AutoLaunchFinalResults.ReadValue(), game.Settings.ShowDebugOverlay.ReadValue(), game.Settings.ShowTutorial.ReadValue());
 		return game;
 	}
 
@@ -112,6 +133,14 @@ public sealed class GameLogic
 		window.SetPixelSize(width, height);
 		windows.Add(window);
 		return window;
+	}
+
+	/// <summary>
+	/// The developer console, which Log writes to.
+	/// </summary>
+	public DebugOverlay DiagnosticMemory()
+	{
+		return console;
 	}
 
 	/// <summary>
@@ -151,6 +180,13 @@ public sealed class GameLogic
 		ScreenStack.Update(timeDelta);
 		global::Canvas.Flush();
 		Presenter.buo(Window);
+		if (Settings.ShowDebugOverlay.ReadValue())
+		{
+			console.PrepareFrame();
+			console.DrawOverlay();
+		}
+		drg.RunCallbacks();
+		UsageLog.FlushIfDue();
 		Settings.Config().Flush();
 	}
 

@@ -43,6 +43,11 @@ public sealed class GameSettings
 
 	public Bindable<bool> AutoLaunchFinalResults;
 
+	/// <summary>
+	/// Where the uploader posts the usage logs; empty, the default, makes every upload fail.
+	/// </summary>
+	public Bindable<string> UploadAddress;
+
 	public Index2 GetResolution()
 	{
 		return new Index2(ResolutionWidth.ReadValue(), ResolutionHeight.ReadValue());
@@ -79,6 +84,7 @@ public sealed class GameSettings
 		ControlMode = Config().TintValue(StringTable.dab(-320473867), default(KeyboardLayout));
 		HighTextureQuality = Config().BoolValue("HighTextureQuality", true);
 		AutoLaunchFinalResults = Config().BoolValue("AutoLaunchFinalResults", true);
+		UploadAddress = Config().StringValue("UploadAddress", "");
 
 		// When nothing is stored, width and height default to the saved display's size, so
 		// DisplayIndex must be read first.

@@ -55,14 +55,14 @@ public sealed class UsageLogger {
     /// </summary>
     public void WriteLogEntry(string[] parts) {
         using (StreamWriter fileStream = File.AppendText(LogFilePath())) {
-            string logEntry = string.Format("{0:HH:mm:ss.fff}\t|\t{1}\t|\t{2}\t|\t{3}", DateTime.UtcNow, GameLogic.dpv.dqw.cqm(), BuildFlags.BuildVersion, string.Join("\t", parts));
+            string logEntry = string.Format("{0:HH:mm:ss.fff}\t|\t{1}\t|\t{2}\t|\t{3}", DateTime.UtcNow, GameLogic.Instance.SessionId, BuildFlags.BuildVersion, string.Join("\t", parts));
             fileStream.WriteLine(logEntry);
         }
     }
     public void FlushIfDue() {
         // The timestamp is reset before uploading, so if the upload throws, the full interval
         // still has to pass before the next try.
-        if ((Time.Now() - lastUpload).bej() >= UploadInterval) {
+        if ((Time.Now() - lastUpload).ToSeconds() >= UploadInterval) {
             lastUpload = Time.Now();
             UploadPendingLogs();
         }
@@ -75,7 +75,7 @@ public sealed class UsageLogger {
         }
         // The file is written before the log is deleted, so entries survive if compressing or
         // writing fails. Later entries then start a fresh log.
-        File.WriteAllBytes(Path.Combine(AppEnvironment.bna, "OFFLINE_" + Utility.foz(AppEnvironment.bnc, 6) + ".bornToDie"), ZlibStream.CompressBuffer(File.ReadAllBytes(LogFilePath())));
+        File.WriteAllBytes(Path.Combine(AppEnvironment.bna, "OFFLINE_" + Utility.RandomString(AppEnvironment.Random, 6) + ".bornToDie"), ZlibStream.CompressBuffer(File.ReadAllBytes(LogFilePath())));
         File.Delete(LogFilePath());
         // This also picks up files left by earlier uploads that failed or got no answer.
         foreach (var file in Directory.GetFiles(AppEnvironment.bna, "OFFLINE_*")) {
@@ -85,7 +85,7 @@ public sealed class UsageLogger {
             if (!pendingUploads.Contains(handler.FilePath)) {
                 pendingUploads.Add(handler.FilePath);
                 byte[] data = File.ReadAllBytes(handler.FilePath);
-                GameLogic.dpv.drg.dvo(UploadName(), data, new Action<byte[]>(handler.HandleUploadResponse), new Action(handler.HandleUploadFailure));
+                GameLogic.Instance.drg.dvo(UploadName(), data, new Action<byte[]>(handler.HandleUploadResponse), new Action(handler.HandleUploadFailure));
             }
         }
     }
