@@ -253,19 +253,29 @@ public sealed class AtomSoup
 	{
 		foreach (Bond bond in djv)
 		{
-			Vector2 from = origin + HexLayout.Default.ToPixel(bond.dnl) * scale;
-			Vector2 to = origin + HexLayout.Default.ToPixel(bond.dnm) * scale;
-			Canvas.DrawLine(from, to, 2f * bond.dnn * scale, Color.Gray(160).WithAlpha(alpha));
+			DrawBond(bond, origin + HexLayout.Default.ToPixel(bond.dnl) * scale, origin + HexLayout.Default.ToPixel(bond.dnm) * scale, scale, alpha);
 		}
 		foreach (Atom atom in dju)
 		{
-			Vector2 centre = origin + HexLayout.Default.ToPixel(atom.djq) * scale;
-			Canvas.FillSquareAt(Color.Gray(60).WithAlpha(alpha), centre, 11f * scale);
-			if (scale >= 1f)
-			{
-				string label = (atom.djr == AtomType.Chlorine ? "Cl" : atom.djr.ToString().Substring(0, 1)) + (atom.djs > 0 ? atom.djs.ToString() : string.Empty);
-				Canvas.CreateTextOptionsAt(label, centre, Assets.Fonts().small, Color.White.WithAlpha(alpha)).AlignedCenter().AlignedCenterVertically().Draw();
-			}
+			DrawAtom(atom, origin + HexLayout.Default.ToPixel(atom.djq) * scale, scale, alpha);
+		}
+	}
+
+	public static void DrawBond(Bond bond, Vector2 from, Vector2 to, float scale, float alpha)
+	{
+		Canvas.DrawLine(from, to, 2f * bond.dnn * scale, Color.Gray(160).WithAlpha(alpha));
+	}
+
+	/// <summary>
+	/// A square with, at full scale, the element and its hydrogens.
+	/// </summary>
+	public static void DrawAtom(Atom atom, Vector2 centre, float scale, float alpha)
+	{
+		Canvas.FillSquareAt(Color.Gray(60).WithAlpha(alpha), centre, 11f * scale);
+		if (scale >= 1f)
+		{
+			string label = (atom.djr == AtomType.Chlorine ? "Cl" : atom.djr.ToString().Substring(0, 1)) + (atom.djs > 0 ? atom.djs.ToString() : string.Empty);
+			Canvas.CreateTextOptionsAt(label, centre, Assets.Fonts().small, Color.White.WithAlpha(alpha)).AlignedCenter().AlignedCenterVertically().Draw();
 		}
 	}
 }

@@ -46,17 +46,29 @@ public sealed class GameLogic
 	public List<Zone> dqn = new List<Zone>();
 
 	/// <summary>
-	/// Cleared by the story screen each frame.
+	/// Set when a puzzle screen makes a correct product; the story screen clears it each frame.
 	/// </summary>
 	public bool dqp;
 
 	public GameSettings Settings;
+
+	public CampaignProgress PuzzleState;
+
+	/// <summary>
+	/// Every saved solution, in the order they were made.
+	/// </summary>
+	public List<Solution> solutions;
 
 	public CanvasState Canvas = new CanvasState();
 
 	public ScreenContext Screens = new ScreenContext();
 
 	public RenderTarget Window;
+
+	/// <summary>
+	/// Cleared by the level select while its intro or its fade-out plays.
+	/// </summary>
+	public bool PauseMenuEnabled = true;
 
 	private readonly List<RenderTarget> windows = new List<RenderTarget>();
 
@@ -78,6 +90,11 @@ public sealed class GameLogic
 		Fallbacks.Load();
 		game.Settings = new GameSettings(Path.Combine(AppEnvironment.DataDirectory, "settings.cfg"));
 		Fallbacks.CurrentLanguage = game.Settings.LanguageSetting.ReadValue();
+		PuzzleRegistry.InitializeDefinitions();
+		PartTypeRegistry.InitializeDefaults();
+		Directory.CreateDirectory(AppEnvironment.DataDirectory);
+		game.PuzzleState = CampaignProgress.Load(Path.Combine(AppEnvironment.DataDirectory, "progress.json"));
+		game.solutions = SolutionManager.LoadAll();
 		Presenter.SetBackend(ScreenKind.OpenGL, false);
 		Index2 resolution = game.Settings.GetResolution();
 		game.Window = game.dsi(BuildFlags.AppTitle, resolution.X, resolution.Y, game.Settings.DisplayIndex.ReadValue());
@@ -112,6 +129,26 @@ public sealed class GameLogic
 		window.SetPixelSize(width, height);
 		windows.Add(window);
 		return window;
+	}
+
+	/// <summary>
+	/// Called when a puzzle screen makes a correct product.
+	/// </summary>
+	public void dsn()
+	{
+		dqp = true;
+	}
+
+	/// <summary>
+	/// Pops the screens above the given depth; at 0 nothing is left and the game ends.
+	/// </summary>
+	public void NavigateToLevel(int depth)
+	{
+		while (Screens.Screens.Count() > depth)
+		{
+			ScreenStack.Pop();
+		}
+		quit |= depth == 0;
 	}
 
 	/// <summary>

@@ -40,7 +40,7 @@ public sealed class LevelSelectScreen : IScreen
         }
         else
         {
-            Audio.Play(Assets.Sounds().title);
+            Audio.Play(Assets.GetSounds().Sound01);
         }
 
         SelectLatestPuzzle();
@@ -49,12 +49,12 @@ public sealed class LevelSelectScreen : IScreen
         // later are queued and played with a sound in OnActivate.
         shownUnlocks.UnionWith(PuzzleCatalog.GetUnlockEvents());
 
-        musicHandle = Audio.Play(Assets.Sounds().music.levelSelect, true, 0f);
+        musicHandle = Audio.Play(Assets.GetSounds().ExtraSounds.ExtraSound1, true, 0f);
         using (AudioBatch batch = AudioBatchFactory.Begin())
         {
             // Starts the looping track at a random point between 0 and 4800 seconds so the music
             // does not begin at the same spot on each visit.
-            batch.SetPosition(musicHandle, AppEnvironment.Random.NextFloat(0f, 4800f));
+            batch.SetVoiceParameter(musicHandle, AppEnvironment.Random.NextFloat(0f, 4800f));
             batch.FadeIn(musicHandle, 20f);
         }
     }
@@ -76,7 +76,7 @@ public sealed class LevelSelectScreen : IScreen
 
         // Metrics are recalculated on every activation because a pushed screen may have changed
         // the solved state or the scores.
-        metrics = GameLogic.Campaign.Statistics.CalculateSolvedTimes(selectedPuzzle, selectedSolution);
+        metrics = GameLogic.Instance.PuzzleState.CalculateSolvedTimes(selectedPuzzle, selectedSolution);
 
         if (introFinished)
         {
@@ -87,7 +87,7 @@ public sealed class LevelSelectScreen : IScreen
             foreach (PuzzleEntry card in PuzzleCatalog.MainEntries)
             {
                 if (!PuzzleRegistry.GetDefinition(card.cardIdentifier).IsOptional() &&
-                    GameLogic.Campaign.PuzzleState.GetIsSolved(card.cardIdentifier))
+                    GameLogic.Instance.PuzzleState.GetIsSolved(card.cardIdentifier))
                 {
                     numberOfSolvedPuzzles++;
                 }
@@ -97,7 +97,7 @@ public sealed class LevelSelectScreen : IScreen
             // is not yet marked seen, so at most one story screen is pushed per activation.
             Maybe<LevelInfo> creditRollAvailable = Utility.FirstOrNone(StoryScreen.StoryEntries.Where(i =>
                 i.requiredSolvedPuzzles <= numberOfSolvedPuzzles &&
-                !GameLogic.Campaign.PuzzleState.GetIsCreditRollSeen(i.requiredSolvedPuzzles)));
+                !GameLogic.Instance.PuzzleState.GetIsCreditRollSeen(i.requiredSolvedPuzzles)));
 
             if (creditRollAvailable.HasValue())
             {
@@ -122,13 +122,13 @@ public sealed class LevelSelectScreen : IScreen
         // the campaign moves to level 0.
         if (fadeOutTimer.HasValue())
         {
-            GameLogic.Campaign.PauseMenuEnabled = false;
+            GameLogic.Instance.PauseMenuEnabled = false;
             InputState.Suspend();
 
             fadeOutTimer = fadeOutTimer.Value() + dt;
             if (fadeOutTimer.Value() > 2.0f)
             {
-                GameLogic.Campaign.NavigateToLevel(0);
+                GameLogic.Instance.NavigateToLevel(0);
                 return;
             }
 
@@ -185,11 +185,11 @@ public sealed class LevelSelectScreen : IScreen
                         // Unlocks are revealed every 0.15 s and solves every 0.5 s, counted from
                         // the moment each event is shown.
                         unlockDelay = CardUnlockedScreenDelay;
-                        Audio.Play(Assets.Sounds().unlocked);
+                        Audio.Play(Assets.GetSounds().Sound02);
                         break;
                     case UnlockEventType.Solved:
                         unlockDelay = CardSolvedScreenDelay;
-                        Audio.Play(Assets.Sounds().solve);
+                        Audio.Play(Assets.GetSounds().Sound04);
                         break;
                 }
             }
@@ -297,19 +297,19 @@ public sealed class LevelSelectScreen : IScreen
                         if (types.IsBrowseSolutions)
                         {
                             ScreenStack.Push(new SolitaireScreen());
-                            Audio.Play(Assets.Sounds().select);
+                            Audio.Play(Assets.GetSounds().Sound06);
                         }
                         else if (types.IsNextCardBundle)
                         {
                             showingBonusEntries = true;
                             SelectLatestPuzzle();
-                            Audio.Play(Assets.Sounds().advance);
+                            Audio.Play(Assets.GetSounds().Sound05);
                         }
                         else if (types.IsPreviousCardBundle)
                         {
                             showingBonusEntries = false;
                             SelectLatestPuzzle();
-                            Audio.Play(Assets.Sounds().advance);
+                            Audio.Play(Assets.GetSounds().Sound05);
                         }
                         else if (!types.IsNotAvailable)
                         {
@@ -319,12 +319,12 @@ public sealed class LevelSelectScreen : IScreen
                             if (InputState.IsPointerActive() && selectedSolution.HasValue())
                             {
                                 ScreenStack.Push(new PuzzleScreen(selectedSolution.Value(), false));
-                                Audio.Play(Assets.Sounds().select);
+                                Audio.Play(Assets.GetSounds().Sound06);
                             }
-                            else if (selectedPuzzle != types.whichPuzzle)
+                            else if (selectedPuzzle != types.ID)
                             {
-                                SelectPuzzle(types.whichPuzzle);
-                                Audio.Play(Assets.Sounds().advance);
+                                SelectPuzzle(types.ID);
+                                Audio.Play(Assets.GetSounds().Sound05);
                             }
                         }
                     }
@@ -355,7 +355,7 @@ public sealed class LevelSelectScreen : IScreen
                     blockingMessages.ToString(), new Vector2(707, 473),
                     Assets.Fonts().small, Color.White);
                 blockingMessage.Draw();
-                GameLogic.Campaign.PauseMenuEnabled = false;
+                GameLogic.Instance.PauseMenuEnabled = false;
                 return;
             }
 
@@ -463,10 +463,10 @@ public sealed class LevelSelectScreen : IScreen
                 }
                 else if (hovering)
                 {
-                    Canvas.FillBounds(Palette2.HoverFill, rowBox);
+                    Canvas.FillBounds(Palette2.ButtonHoverShade, rowBox);
                 }
 
-                if (hovering && InputState.IsMouseButtonPressed(MouseButton.Left))
+                if (hovering && InputState.IsMouseButtonPressed(MouseButton.LeftButton))
                 {
                     if (InputState.IsPointerActive() && selectedSolution.HasValue())
                     {
@@ -477,7 +477,7 @@ public sealed class LevelSelectScreen : IScreen
                         SelectSolutionAction(info);
                     }
 
-                    Audio.Play(Assets.Sounds().advance);
+                    Audio.Play(Assets.GetSounds().Sound05);
                 }
 
                 rowPosition.Y -= 34;
@@ -503,7 +503,7 @@ public sealed class LevelSelectScreen : IScreen
         if (button.Clicked(selectedSolution.HasValue(), true, Key.RETURN, false))
         {
             ScreenStack.Push(new PuzzleScreen(selectedSolution.Value(), false));
-            Audio.Play(Assets.Sounds().select);
+            Audio.Play(Assets.GetSounds().Sound06);
         }
         position.Y -= buttonHeight + buttonMargin;
 
@@ -515,7 +515,7 @@ public sealed class LevelSelectScreen : IScreen
             SelectSolutionAction(Solution.Create(selectedPuzzle, false));
             solutionScroll.SetAutoScroll(false);
 
-            Audio.Play(Assets.Sounds().advance);
+            Audio.Play(Assets.GetSounds().Sound05);
         }
         position.Y -= buttonHeight + buttonMargin;
 
@@ -527,7 +527,7 @@ public sealed class LevelSelectScreen : IScreen
             SelectSolutionAction(selectedSolution.Value().Duplicate());
             solutionScroll.SetAutoScroll(false);
 
-            Audio.Play(Assets.Sounds().advance);
+            Audio.Play(Assets.GetSounds().Sound05);
         }
         position.Y -= buttonHeight + buttonMargin;
 
@@ -537,7 +537,7 @@ public sealed class LevelSelectScreen : IScreen
             ScreenStack.Push(PromptDialog.CreateRename(selectedSolution.Value(),
                 newName => selectedSolution.Value().Rename(newName)));
 
-            Audio.Play(Assets.Sounds().advance);
+            Audio.Play(Assets.GetSounds().Sound05);
         }
         position.Y -= buttonHeight + buttonMargin;
 
@@ -569,10 +569,10 @@ public sealed class LevelSelectScreen : IScreen
                 }
             }));
 
-            Audio.Play(Assets.Sounds().advance);
+            Audio.Play(Assets.GetSounds().Sound05);
         }
 
-        if (GameLogic.Campaign.PuzzleState.GetIsSolved(selectedPuzzle))
+        if (GameLogic.Instance.PuzzleState.GetIsSolved(selectedPuzzle))
         {
             // metrics must contain the Cycles, Modules and Symbols keys for a solved puzzle, or
             // the dictionary lookup throws.
@@ -588,7 +588,7 @@ public sealed class LevelSelectScreen : IScreen
             // apart.
             for (int i = 0; i < 3; ++i)
             {
-                Bounds2 messageBox = Bounds2.WithSize(new Vector2(707, 13 + 100 * i), Assets.Textures().placeholderPanel.Extent);
+                Bounds2 messageBox = Bounds2.WithSize(new Vector2(707, 13 + 100 * i), Assets.Textures().placeholderPanel.Size);
                 TextDrawingOptions text = Canvas.CreateTextOptionsAt(StringTable.Get(-320489815), messageBox.Center.Rounded(),
                     Assets.Fonts().small, Color.Gray(50)).AlignedCenter().AlignedCenterVertically();
                 text.Draw();
@@ -603,7 +603,7 @@ public sealed class LevelSelectScreen : IScreen
         {
             ScreenStack.Push(new PauseMenuScreen(this));
 
-            Audio.Play(Assets.Sounds().advance);
+            Audio.Play(Assets.GetSounds().Sound05);
         }
         #endregion
 
@@ -621,17 +621,17 @@ public sealed class LevelSelectScreen : IScreen
         foreach (PuzzleEntry each in showingBonusEntries ? PuzzleCatalog.BonusEntries : PuzzleCatalog.MainEntries)
         {
             PuzzleDefinition types = PuzzleRegistry.GetDefinition(each.cardIdentifier);
-            if (types.IsOptional() || types.whichPuzzle == PuzzleID.LevelEditor) continue;
+            if (types.IsOptional() || types.ID == PuzzleID.LevelEditor) continue;
 
             SelectPuzzle(each.cardIdentifier);
 
-            if (!GameLogic.Campaign.PuzzleState.GetIsSolved(each.cardIdentifier)) break;
+            if (!GameLogic.Instance.PuzzleState.GetIsSolved(each.cardIdentifier)) break;
         }
     }
 
     public void FadeOutAmbience()
     {
-        Audio.Play(Assets.Sounds().transition, false, 0f);
+        Audio.Play(Assets.GetSounds().Sound07, false, 0f);
 
         // Starting the timer hands control to Update's fade-out branch, which navigates away after
         // 2 seconds.
@@ -673,8 +673,8 @@ public sealed class LevelSelectScreen : IScreen
                     Canvas.DrawFrameBounds(Color.Gray(180), cardBounds, 1);
                 }
 
-                string title = Utility.LocalizeTitle(types.title.ValueOrDefault(types.bundle.ValueOrDefault(
-                    types.identifier)).ToUpper());
+                string title = Utility.Localize(types.coverName.ValueOrDefault(types.bundle.ValueOrDefault(
+                    types.name)).ToUpper());
 
                 // The title is drawn 27 px below the card center, under the icon, which sits 7 px
                 // above the center.
@@ -686,17 +686,17 @@ public sealed class LevelSelectScreen : IScreen
                 if (types.IsBrowseSolutions)
                 {
                     Canvas.DrawTexture(Assets.Textures().browseIcon, Color.Gray(230),
-                        (cardBounds.Center + new Vector2(0, +7) - Assets.Textures().browseIcon.Extent / 2).Rounded());
+                        (cardBounds.Center + new Vector2(0, +7) - Assets.Textures().browseIcon.Size / 2).Rounded());
                 }
                 else if (types.IsNextCardBundle)
                 {
                     Canvas.DrawTexture(Assets.Textures().bundleIcon, Color.White,
-                        (cardBounds.Center + new Vector2(0, +7) - Assets.Textures().bundleIcon.Extent / 2).Rounded());
+                        (cardBounds.Center + new Vector2(0, +7) - Assets.Textures().bundleIcon.Size / 2).Rounded());
                 }
                 else if (types.IsPreviousCardBundle)
                 {
                     Canvas.DrawTexture(Assets.Textures().bundlePrevIcon, Color.White,
-                        (cardBounds.Center + new Vector2(0, +7) - Assets.Textures().bundlePrevIcon.Extent / 2).Rounded());
+                        (cardBounds.Center + new Vector2(0, +7) - Assets.Textures().bundlePrevIcon.Size / 2).Rounded());
                 }
                 else
                 {
@@ -706,19 +706,19 @@ public sealed class LevelSelectScreen : IScreen
                         ? MaybeHelper.Some(selectionTime)
                         : MaybeHelper.None;
 
-                    bool hasCustomIcon = types.whichPuzzle == PuzzleID.Bithionol;
-                    var customIconShift = types.whichPuzzle == PuzzleID.Bithionol
+                    bool hasCustomIcon = types.ID == PuzzleID.Bithionol;
+                    var customIconShift = types.ID == PuzzleID.Bithionol
                         ? new Vector2(0, +8)
                         : new Vector2(0, +7);
-                    types.icon
-                        .AtHex(types.iconRotation.ValueOrDefault(HexRotation.R0), Hex.Zero)
+                    types.target
+                        .AtHex(types.hexRotation.ValueOrDefault(HexRotation.R0), Hex.Zero)
                         .PaintInCoords(cardBounds.Center.Rounded() + customIconShift, solvedTime, hasCustomIcon);
 
                     if (solved)
                     {
                         Canvas.DrawTexture(Assets.Textures().novelty, Color.Gray(230),
                             cardBounds.TopRight -
-                            Assets.Textures().novelty.Extent + new Vector2(-3, -3));
+                            Assets.Textures().novelty.Size + new Vector2(-3, -3));
                     }
                 }
 
@@ -726,7 +726,7 @@ public sealed class LevelSelectScreen : IScreen
                 {
                     Canvas.FillBounds(Color.White.WithAlpha(0.12f), cardBounds);
 
-                    if (InputState.IsMouseButtonPressed(MouseButton.Left))
+                    if (InputState.IsMouseButtonPressed(MouseButton.LeftButton))
                     {
                         return true;
                     }
@@ -763,7 +763,7 @@ public sealed class LevelSelectScreen : IScreen
         Solution[] infos = SolutionManager.SolutionsFor(puzzle).ToArray();
         int solutionIndex = 0;
 
-        string category = GameLogic.Campaign.PuzzleState.GetPreviousSelection(puzzle).ValueOrDefault(string.Empty);
+        string category = GameLogic.Instance.PuzzleState.GetPreviousSelection(puzzle).ValueOrDefault(string.Empty);
 
         // Restores the solution that was last chosen for this puzzle, matched by disk name;
         // otherwise the first solution is selected.
@@ -787,11 +787,11 @@ public sealed class LevelSelectScreen : IScreen
 
         // Metrics depend on the selected solution, so they are recalculated on each change,
         // including a change to none.
-        metrics = GameLogic.Campaign.Statistics.CalculateSolvedTimes(selectedPuzzle, selectedSolution);
+        metrics = GameLogic.Instance.PuzzleState.CalculateSolvedTimes(selectedPuzzle, selectedSolution);
 
         if (solution.HasValue())
         {
-            GameLogic.Campaign.PuzzleState.SetPreviousSelectionRecallName(solution.Value().GetPuzzleId(), solution.Value().diskName.ToString());
+            GameLogic.Instance.PuzzleState.SetPreviousSelectionRecallName(solution.Value().GetPuzzleId(), solution.Value().diskName.ToString());
         }
     }
 
@@ -806,10 +806,10 @@ public sealed class LevelSelectScreen : IScreen
         if (puzzle.HasValue())
         {
             PuzzleDefinition data = PuzzleRegistry.GetDefinition(puzzle.Value());
-            string name = data.identifier.ToUpper();
+            string name = data.name.ToUpper();
             if (!alwaysLongName)
             {
-                name = data.title.ValueOrDefault(name);
+                name = data.coverName.ValueOrDefault(name);
             }
 
             TextDrawingOptions text = Canvas.CreateTextOptionsAt(name, new Vector2(827, 471),

@@ -16,4 +16,9 @@ public static class Palette2
 	public static readonly float DefaultScale = 0.5f;
 
 	public static readonly Color GhostColor = Color.White.WithAlpha(0.15f);
+
+	/// <summary>
+	/// Laid over what the mouse is on.
+	/// </summary>
+	public static readonly Color ButtonHoverShade = Color.White.WithAlpha(0.12f);
 }

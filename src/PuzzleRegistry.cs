@@ -64,7 +64,7 @@ public static class PuzzleRegistry
         // in defineNode. Any definition stored before this call is dropped.
         puzzleDefs = new PuzzleDefinition[256];
 
-        // The only entry that sets meleeElements, and one of two that set both reference and
+        // The only entry that sets AllowedInstructions, and one of two that set both reference and
         // referenceOffset.
         defineNode(new PuzzleDefinition()
         {
@@ -74,9 +74,9 @@ public static class PuzzleRegistry
             description = StringTable.Get(-320495236),
             client = StringTable.Get(-320495231),
             reference = PrecursorID.Water,
-            target = new AtomSoupBuilder().add(AtomType.Oxygen, 1).move(1, 0).add(AtomType.Oxygen, 1),
+            target = new AtomSoupBuilder().AddAtom(AtomType.Oxygen, 1).AddSingleBond(1, 0).AddAtom(AtomType.Oxygen, 1),
             referenceOffset = new Vector2(0, -1),
-            meleeElements = new HashSet<Instruction>()
+            AllowedInstructions = new HashSet<Instruction>()
             {
                 Instruction.CharDraw,
                 Instruction.CharMove,
@@ -87,8 +87,8 @@ public static class PuzzleRegistry
             }
         });
 
-        // Uses a reference precursor shifted by (0, 2). Its target chain calls shiftOrigin once
-        // between the two add/move groups.
+        // Uses a reference precursor shifted by (0, 2). Its target chain calls Pop once
+        // between the two AddAtom/AddSingleBond groups.
         defineNode(new PuzzleDefinition()
         {
             ID = PuzzleID.Ethanol,
@@ -98,7 +98,7 @@ public static class PuzzleRegistry
             reference = PrecursorID.EthyleneGlycol,
             referenceOffset = new Vector2(0f, 2f),
             target = new AtomSoupBuilder()
-                     .add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Oxygen, 1).shiftOrigin().move(-1, 0).add(AtomType.Carbon, 3)
+                     .AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Oxygen, 1).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 3)
         });
 
         // Defines no reference, so any referenceOffset or referenceRotation stays at its default.
@@ -108,7 +108,7 @@ public static class PuzzleRegistry
             name = "Nitrous Oxide",
             description = StringTable.Get(-320495149),
             client = StringTable.Get(-320495131),
-            target = new AtomSoupBuilder().add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Oxygen, 0).shiftOrigin().move_(-1, 0).add(AtomType.Nitrogen, 0)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Oxygen, 0).Pop().AddDoubleBond(-1, 0).AddAtom(AtomType.Nitrogen, 0)
         });
 
         // This entry and several others share the same client string key (-320495131). Changing
@@ -121,18 +121,18 @@ public static class PuzzleRegistry
             description = StringTable.Get(-320495588),
             client = StringTable.Get(-320495131),
             target = new AtomSoupBuilder()
-                .add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Oxygen, 1).shiftOrigin().move_(-1, 1).add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin()
-                .move(-1, 0).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Oxygen, 1)
+                .AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Oxygen, 1).Pop().AddDoubleBond(-1, 1).AddAtom(AtomType.Oxygen, 0).Pop().Pop()
+                .AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 1)
         });
 
-        // One of two entries that use stepDraw in the target chain.
+        // One of two entries that use AddTripleBond in the target chain.
         defineNode(new PuzzleDefinition()
         {
             ID = PuzzleID.Cyanamide,
             name = "Cyanamide",
             description = StringTable.Get(-320495565),
             client = StringTable.Get(-320495545),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Nitrogen, 2).shiftOrigin().stepDraw(-1, 0).add(AtomType.Nitrogen, 0)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 2).Pop().AddTripleBond(-1, 0).AddAtom(AtomType.Nitrogen, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -142,9 +142,9 @@ public static class PuzzleRegistry
             coverName = StringTable.Get(-320495499),
             description = StringTable.Get(-320495481),
             client = StringTable.Get(-320495478),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 1).move(-1, 1).add(AtomType.Carbon, 2).move(0, -1).shiftOrigin()
-                .shiftOrigin().move(1, -1).add(AtomType.Nitrogen, 2).shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 1).move_(-1, 0).add(AtomType.Carbon, 1).move(0, -1).add(AtomType.Carbon, 1).move_(1, -1)
-                .add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 1).move_(0, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).Pop()
+                .Pop().AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 2).Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, -1)
+                .AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, 1)
         });
 
         // hexRotation is set after target. Object initializer order does not matter here because
@@ -156,9 +156,9 @@ public static class PuzzleRegistry
             description = StringTable.Get(-320495446),
             client = StringTable.Get(-320495430),
             target = new AtomSoupBuilder()
-                .add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Nitrogen, 1).move(0, 1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin()
-                .move(-1, 1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().shiftOrigin().move_(-1, 1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 0).move(-1, 1).add(AtomType.Oxygen, 0).move(0, -1)
-                .add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Oxygen, 0).move(1, 0).add(AtomType.Carbon, 0).move_(0, 1).shiftOrigin().move(1, -1).add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1).move(0, 1),
+                .AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop().Pop()
+                .AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3).Pop().Pop().Pop().AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Oxygen, 0).AddSingleBond(0, -1)
+                .AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Oxygen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(0, 1).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1),
             hexRotation = HexRotation.R300
         });
 
@@ -168,8 +168,8 @@ public static class PuzzleRegistry
             name = "Dimercaprol",
             description = StringTable.Get(-320495385),
             client = StringTable.Get(-320495371),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Sulfur, 1).shiftOrigin().move(-1, 1).add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Sulfur, 1).shiftOrigin().shiftOrigin()
-                .move(0, -1).add(AtomType.Carbon, 2).move(1, -1).add(AtomType.Oxygen, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Sulfur, 1).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Sulfur, 1).Pop().Pop()
+                .AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).AddAtom(AtomType.Oxygen, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -178,10 +178,10 @@ public static class PuzzleRegistry
             name = "Ketamine",
             description = StringTable.Get(-320493808),
             client = StringTable.Get(-320495131),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 2).move(1, -1).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Carbon, 2).move(-1, 1)
-                .add(AtomType.Carbon, 0).move(0, 1).shiftOrigin().move_(-1, 0).add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(0, 1).add(AtomType.Nitrogen, 1).move(1, 0)
-                .add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 0).move_(0, 1).add(AtomType.Carbon, 1).move(-1, 1).add(AtomType.Carbon, 1).move_(-1, 0).add(AtomType.Carbon, 1)
-                .move(0, -1).add(AtomType.Carbon, 1).move_(1, -1).add(AtomType.Carbon, 0).move(1, 0).shiftOrigin().move(0, -1).add(AtomType.Chlorine, 0)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1)
+                .AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).Pop().AddDoubleBond(-1, 0).AddAtom(AtomType.Oxygen, 0).Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(0, 1).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(1, 0)
+                .AddAtom(AtomType.Carbon, 3).Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 1)
+                .AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Chlorine, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -190,9 +190,9 @@ public static class PuzzleRegistry
             name = "Propofol",
             description = StringTable.Get(-320493776),
             client = StringTable.Get(-320493754),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().move(-1, 1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin()
-                .move(1, -1).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move_(-1, 1).add(AtomType.Carbon, 0).move(0, 1).shiftOrigin().move(-1, 0).add(AtomType.Carbon, 1)
-                .move(-1, 1).add(AtomType.Carbon, 3).shiftOrigin().move(0, -1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Oxygen, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3).Pop().Pop()
+                .AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1)
+                .AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 3).Pop().Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Oxygen, 1)
         });
 
         // hexRotation comes before target. Assignment order inside the initializer has no effect
@@ -205,10 +205,10 @@ public static class PuzzleRegistry
             description = StringTable.Get(-320493710),
             client = StringTable.Get(-320493693),
             hexRotation = HexRotation.R120,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 1).move_(0, -1)
-                .add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move_(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Nitrogen, 1).move(-1, 0).add(AtomType.Carbon, 1)
-                .move_(1, -1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Nitrogen, 0).move(-1, 0).add(AtomType.Carbon, 3)
-                .shiftOrigin().move(1, -1).add(AtomType.Carbon, 3)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1)
+                .AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).Pop().Pop().Pop().Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1)
+                .AddDoubleBond(1, -1).Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 3)
+                .Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -217,11 +217,11 @@ public static class PuzzleRegistry
             name = "Phencyclidine",
             description = StringTable.Get(-320493655),
             client = StringTable.Get(-320495131),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 2).move(1, -1).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Carbon, 2).move(-1, 1)
-                .add(AtomType.Carbon, 2).move(0, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(0, 1).add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 2).move(0, 1)
-                .add(AtomType.Carbon, 2).move(-1, 1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 2).move(1, -1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin()
-                .shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Carbon, 0).move(-1, 1).add(AtomType.Carbon, 1).move_(-1, 0).add(AtomType.Carbon, 1).move(0, -1).add(AtomType.Carbon, 1).move_(1, -1)
-                .add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 1).move_(0, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1)
+                .AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(0, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1)
+                .AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).Pop().Pop().Pop().Pop()
+                .Pop().Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, -1)
+                .AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -230,9 +230,9 @@ public static class PuzzleRegistry
             name = "Amphetamine",
             description = StringTable.Get(-320493623),
             client = StringTable.Get(-320493604),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 1)
-                .move(-1, 0).add(AtomType.Carbon, 1).move_(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Carbon, 2).move(-1, 1).add(AtomType.Carbon, 1)
-                .move(0, 1).add(AtomType.Carbon, 3).shiftOrigin().move(-1, 0).add(AtomType.Nitrogen, 2)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1)
+                .AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 1)
+                .AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 2)
         });
 
         defineNode(new PuzzleDefinition()
@@ -241,10 +241,10 @@ public static class PuzzleRegistry
             name = "Barbital",
             description = StringTable.Get(-320493571),
             client = StringTable.Get(-320495180),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 0).move_(0, 1)
-                .add(AtomType.Oxygen, 0).shiftOrigin().move(-1, 0).add(AtomType.Nitrogen, 1).move(0, -1).add(AtomType.Carbon, 0).move_(-1, 0).add(AtomType.Oxygen, 0).shiftOrigin().move(1, -1).add(AtomType.Nitrogen, 1)
-                .move(1, 0).add(AtomType.Carbon, 0).move(0, 1).shiftOrigin().move_(1, -1).add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(1, -1)
-                .add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 3)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(0, 1)
+                .AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 0).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 1)
+                .AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).Pop().AddDoubleBond(1, -1).AddAtom(AtomType.Oxygen, 0).Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(1, -1)
+                .AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -254,8 +254,8 @@ public static class PuzzleRegistry
             coverName = "5-MHA",
             description = StringTable.Get(-320494033),
             client = StringTable.Get(-320493604),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Nitrogen, 2).shiftOrigin().move(1, -1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move(-1, 1)
-                .add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Carbon, 3).shiftOrigin().move(-1, 0).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 3)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Nitrogen, 2).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 3).Pop().Pop().AddSingleBond(-1, 1)
+                .AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -264,10 +264,10 @@ public static class PuzzleRegistry
             name = "Mebicar",
             description = StringTable.Get(-320494016),
             client = StringTable.Get(-320494000),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Nitrogen, 0).move(-1, 1).add(AtomType.Carbon, 3).shiftOrigin().move(1, -1).add(AtomType.Carbon, 0).move_(0, 1).add(AtomType.Oxygen, 0)
-                .shiftOrigin().move(1, -1).add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().move(-1, 0).add(AtomType.Carbon, 1).move(-1, 1).shiftOrigin().move(0, -1)
-                .add(AtomType.Nitrogen, 0).move(-1, 1).add(AtomType.Carbon, 0).move(-1, 1).add(AtomType.Nitrogen, 0).move(1, 0).shiftOrigin().move(-1, 0).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move_(0, -1)
-                .add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Carbon, 3)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(0, 1).AddAtom(AtomType.Oxygen, 0)
+                .Pop().AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 1).Pop().AddSingleBond(0, -1)
+                .AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 3).Pop().Pop().AddDoubleBond(0, -1)
+                .AddAtom(AtomType.Oxygen, 0).Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -276,9 +276,9 @@ public static class PuzzleRegistry
             name = "Metformin",
             description = StringTable.Get(-320493965),
             client = StringTable.Get(-320493951),
-            target = new AtomSoupBuilder().add(AtomType.Nitrogen, 1).move(1, 0).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().move(-1, 1).add(AtomType.Carbon, 3)
-                .shiftOrigin().shiftOrigin().move_(1, -1).add(AtomType.Nitrogen, 1).shiftOrigin().shiftOrigin().move(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Nitrogen, 2).shiftOrigin().move_(1, -1)
-                .add(AtomType.Nitrogen, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Nitrogen, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3)
+                .Pop().Pop().AddDoubleBond(1, -1).AddAtom(AtomType.Nitrogen, 1).Pop().Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 2).Pop().AddDoubleBond(1, -1)
+                .AddAtom(AtomType.Nitrogen, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -288,11 +288,11 @@ public static class PuzzleRegistry
             description = StringTable.Get(-320493907),
             client = StringTable.Get(-320495478),
             hexRotation = HexRotation.R120,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 0)
-                .move(1, 0).add(AtomType.Chlorine, 0).shiftOrigin().move_(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Carbon, 1).move_(-1, 1).shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Chlorine, 0)
-                .shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 1).move(-1, 0)
-                .add(AtomType.Nitrogen, 1).move(-1, 1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Carbon, 0).move(1, 0).shiftOrigin().move_(0, -1).add(AtomType.Carbon, 1).move(1, -1)
-                .add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Carbon, 1).move_(-1, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0)
+                .AddSingleBond(1, 0).AddAtom(AtomType.Chlorine, 0).Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Chlorine, 0)
+                .Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0)
+                .AddAtom(AtomType.Nitrogen, 1).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3).Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1)
+                .AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -301,10 +301,10 @@ public static class PuzzleRegistry
             name = "Aspirin",
             description = StringTable.Get(-320493886),
             client = StringTable.Get(-320493871),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 1).move(-1, 0)
-                .add(AtomType.Carbon, 1).move_(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Oxygen, 1).shiftOrigin().move_(-1, 0)
-                .add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Oxygen, 0).move(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Carbon, 3).shiftOrigin().move_(1, -1)
-                .add(AtomType.Oxygen, 0)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0)
+                .AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).Pop().Pop().Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Oxygen, 1).Pop().AddDoubleBond(-1, 0)
+                .AddAtom(AtomType.Oxygen, 0).Pop().Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 0).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddDoubleBond(1, -1)
+                .AddAtom(AtomType.Oxygen, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -314,11 +314,11 @@ public static class PuzzleRegistry
             description = StringTable.Get(-320493839),
             client = StringTable.Get(-320494336),
             hexRotation = HexRotation.R60,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 0).move_(0, 1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 1).move_(1, -1).add(AtomType.Carbon, 1).move(0, -1).add(AtomType.Carbon, 1)
-                .move_(-1, 0).add(AtomType.Carbon, 1).move(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Sulfur, 0).move_(0, 1).add(AtomType.Oxygen, 0)
-                .shiftOrigin().move(-1, 0).add(AtomType.Carbon, 2).move(-1, 1).add(AtomType.Carbon, 0).move_(0, 1).add(AtomType.Oxygen, 0).shiftOrigin().move(-1, 0).add(AtomType.Nitrogen, 2).shiftOrigin().shiftOrigin().shiftOrigin()
-                .shiftOrigin().move(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1).move(0, 1)
-                .add(AtomType.Carbon, 1).move_(-1, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1)
+                .AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 1).Pop().Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Sulfur, 0).AddDoubleBond(0, 1).AddAtom(AtomType.Oxygen, 0)
+                .Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(0, 1).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 2).Pop().Pop().Pop()
+                .Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1)
+                .AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -328,10 +328,10 @@ public static class PuzzleRegistry
             description = StringTable.Get(-320494302),
             client = StringTable.Get(-320494285),
             hexRotation = HexRotation.R300,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Oxygen, 1).shiftOrigin().move_(0, -1)
-                .add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Carbon, 1).move_(-1, 1).shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin()
-                .move(-1, 0).add(AtomType.Carbon, 1).move(-1, 1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Nitrogen, 1).move(-1, 1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().shiftOrigin().move(0, -1)
-                .add(AtomType.Oxygen, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Oxygen, 1).Pop().AddDoubleBond(0, -1)
+                .AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Oxygen, 1).Pop().Pop().Pop().Pop().Pop()
+                .AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3).Pop().Pop().Pop().AddSingleBond(0, -1)
+                .AddAtom(AtomType.Oxygen, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -340,8 +340,8 @@ public static class PuzzleRegistry
             name = "Pyrazinamide",
             description = StringTable.Get(-320494254),
             client = StringTable.Get(-320494240),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Nitrogen, 2).shiftOrigin().move_(1, -1).add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().move_(-1, 1)
-                .add(AtomType.Nitrogen, 0).move(-1, 0).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Nitrogen, 0).move_(1, 0).add(AtomType.Carbon, 1).move(0, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Nitrogen, 2).Pop().AddDoubleBond(1, -1).AddAtom(AtomType.Oxygen, 0).Pop().Pop().AddDoubleBond(-1, 1)
+                .AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1)
         });
 
         // Sets referenceRotation without a reference, like several later entries. Only the
@@ -353,10 +353,10 @@ public static class PuzzleRegistry
             description = StringTable.Get(-320494205),
             client = StringTable.Get(-320493754),
             referenceRotation = HexRotation.R300,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Oxygen, 0).shiftOrigin().move(-1, 1).add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 2)
-                .move(0, 1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(0, -1)
-                .add(AtomType.Nitrogen, 1).move(0, -1).add(AtomType.Carbon, 0).move_(-1, 0).add(AtomType.Carbon, 0).move(-1, 1).add(AtomType.Carbon, 3).shiftOrigin().move(0, -1).add(AtomType.Carbon, 1).move_(1, -1)
-                .add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 1).move_(0, 1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().move(-1, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2)
+                .AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop().Pop().Pop().Pop().AddSingleBond(0, -1)
+                .AddAtom(AtomType.Nitrogen, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, -1)
+                .AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(-1, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -367,11 +367,11 @@ public static class PuzzleRegistry
             description = StringTable.Get(-320494151),
             client = StringTable.Get(-320494135),
             referenceRotation = HexRotation.R60,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Sulfur, 0).move(1, -1).add(AtomType.Carbon, 1).move_(0, -1)
-                .add(AtomType.Carbon, 1).move(-1, 1).add(AtomType.Carbon, 1).move_(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move_(-1, 1).add(AtomType.Carbon, 1).move(0, 1)
-                .add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().move(-1, 1).add(AtomType.Nitrogen, 0).move(0, 1).add(AtomType.Carbon, 3).shiftOrigin().move(-1, 0).add(AtomType.Carbon, 3).shiftOrigin()
-                .shiftOrigin().shiftOrigin().shiftOrigin().move(0, -1).add(AtomType.Carbon, 0).move(0, -1).add(AtomType.Sulfur, 0).move(1, -1).add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1)
-                .move(-1, 1).add(AtomType.Carbon, 1).move_(-1, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Sulfur, 0).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1)
+                .AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).Pop().Pop().Pop().Pop().Pop().Pop().AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1)
+                .AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 3).Pop()
+                .Pop().Pop().Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, -1).AddAtom(AtomType.Sulfur, 0).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1)
+                .AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -380,9 +380,9 @@ public static class PuzzleRegistry
             name = "Kojic Acid",
             description = StringTable.Get(-320494097),
             client = StringTable.Get(-320495371),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 2).move(1, -1).add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Oxygen, 0).move(-1, 0)
-                .add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Oxygen, 1).shiftOrigin().move(1, -1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 1)
-                .move_(0, 1).shiftOrigin().shiftOrigin().move_(0, -1).add(AtomType.Oxygen, 0)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).AddAtom(AtomType.Oxygen, 1).Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Oxygen, 0).AddSingleBond(-1, 0)
+                .AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 1).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1)
+                .AddDoubleBond(0, 1).Pop().Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Oxygen, 0)
         });
 
         // Has a coverName as a literal string rather than a StringTable lookup, as do GHB, DMT and
@@ -394,7 +394,7 @@ public static class PuzzleRegistry
             coverName = "Dimethyl Sulfoxide",
             description = StringTable.Get(-320494562),
             client = StringTable.Get(-320494547),
-            target = new AtomSoupBuilder().add(AtomType.Sulfur, 0).move_(0, 1).add(AtomType.Oxygen, 0).shiftOrigin().move(-1, 0).add(AtomType.Carbon, 3).shiftOrigin().move(1, -1).add(AtomType.Carbon, 3)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Sulfur, 0).AddDoubleBond(0, 1).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -403,8 +403,8 @@ public static class PuzzleRegistry
             name = "Dimethyl Ether",
             description = StringTable.Get(-320494511),
             client = StringTable.Get(-320493754),
-            target = new AtomSoupBuilder().add(AtomType.Oxygen, 0).move(1, 0).add(AtomType.Carbon, 2).move(1, -1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 2).move(-1, 0)
-                .add(AtomType.Carbon, 3)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Oxygen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 3).Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0)
+                .AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -413,9 +413,9 @@ public static class PuzzleRegistry
             name = "Piracetam",
             description = StringTable.Get(-320494476),
             client = StringTable.Get(-320494336),
-            target = new AtomSoupBuilder().add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Oxygen, 0).shiftOrigin().move(-1, 1).add(AtomType.Carbon, 2).move(-1, 1).add(AtomType.Carbon, 2)
-                .move(0, -1).add(AtomType.Carbon, 2).move(1, -1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(0, -1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Carbon, 0).move(-1, 1)
-                .add(AtomType.Nitrogen, 2).shiftOrigin().move_(0, -1).add(AtomType.Oxygen, 0)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2)
+                .AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).Pop().Pop().Pop().Pop().Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1)
+                .AddAtom(AtomType.Nitrogen, 2).Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Oxygen, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -424,7 +424,7 @@ public static class PuzzleRegistry
             name = "Chloroform",
             description = StringTable.Get(-320494441),
             client = StringTable.Get(-320493754),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Chlorine, 0).shiftOrigin().move(0, -1).add(AtomType.Chlorine, 0).shiftOrigin().move(1, -1).add(AtomType.Chlorine, 0)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Chlorine, 0).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Chlorine, 0).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Chlorine, 0)
         });
 
         // SolitaireMain and SolitaireBonus share the same display name. Only the ID tells them
@@ -433,14 +433,14 @@ public static class PuzzleRegistry
         {
             ID = PuzzleID.SolitaireMain,
             name = "Solitaire",
-            noSub = true
+            IsBrowseSolutions = true
         });
 
         defineNode(new PuzzleDefinition()
         {
             ID = PuzzleID.SolitaireBonus,
             name = "Solitaire",
-            noSub = true
+            IsBrowseSolutions = true
         });
 
         defineNode(new PuzzleDefinition()
@@ -449,9 +449,9 @@ public static class PuzzleRegistry
             name = "Valnoctamide",
             description = StringTable.Get(-320494396),
             client = StringTable.Get(-320494390),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move(-1, 1)
-                .add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Carbon, 0).move_(-1, 1).add(AtomType.Oxygen, 0).shiftOrigin().move(0, -1).add(AtomType.Nitrogen, 2).shiftOrigin().shiftOrigin()
-                .move(1, -1).add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 3)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop().Pop().AddSingleBond(-1, 1)
+                .AddAtom(AtomType.Carbon, 3).Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 1).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Nitrogen, 2).Pop().Pop()
+                .AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -462,11 +462,11 @@ public static class PuzzleRegistry
             client = StringTable.Get(-320492797),
             referenceRotation = HexRotation.R300,
             hexRotation = HexRotation.R60,
-            target = new AtomSoupBuilder().add(AtomType.Oxygen, 0).move(0, 1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 1)
-                .move_(0, -1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move_(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 1).move_(-1, 0)
-                .add(AtomType.Carbon, 1).move(0, -1).add(AtomType.Carbon, 1).move_(1, -1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Carbon, 2)
-                .move(0, -1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Oxygen, 1).shiftOrigin().move(1, -1).add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Nitrogen, 1).move(1, -1).add(AtomType.Carbon, 1)
-                .move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().move(0, -1).add(AtomType.Carbon, 3)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Oxygen, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1)
+                .AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).Pop().Pop().Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 0)
+                .AddAtom(AtomType.Carbon, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, -1).Pop().Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2)
+                .AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 1).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1)
+                .AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -475,12 +475,12 @@ public static class PuzzleRegistry
             name = "Diazepam",
             description = StringTable.Get(-320492755),
             client = StringTable.Get(-320494000),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Nitrogen, 0).move(0, 1).add(AtomType.Carbon, 3).shiftOrigin().move(1, -1).add(AtomType.Carbon, 0)
-                .move_(1, 0).add(AtomType.Oxygen, 0).shiftOrigin().move(0, -1).add(AtomType.Carbon, 2).move(-1, 1).add(AtomType.Nitrogen, 0).move_(0, -1).add(AtomType.Carbon, 0).move(-1, 1).shiftOrigin()
-                .move(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1)
-                .move(0, 1).add(AtomType.Carbon, 1).move_(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin()
-                .move_(-1, 1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Chlorine, 0).shiftOrigin().move(1, -1).add(AtomType.Carbon, 1)
-                .move_(1, 0)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0)
+                .AddDoubleBond(1, 0).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1).AddAtom(AtomType.Nitrogen, 0).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1).Pop()
+                .AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1)
+                .AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).Pop().Pop().Pop().Pop().Pop().Pop().Pop().Pop().Pop().Pop().Pop().Pop()
+                .AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Chlorine, 0).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1)
+                .AddDoubleBond(1, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -490,11 +490,11 @@ public static class PuzzleRegistry
             description = StringTable.Get(-320492723),
             client = StringTable.Get(-320494240),
             hexRotation = HexRotation.R120,
-            target = new AtomSoupBuilder().add(AtomType.Sulfur, 0).move(1, 0).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 0)
-                .move(1, 0).add(AtomType.Nitrogen, 2).shiftOrigin().move_(0, -1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move_(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin()
-                .shiftOrigin().shiftOrigin().move_(0, 1).add(AtomType.Oxygen, 0).shiftOrigin().move(-1, 0).add(AtomType.Carbon, 0).move_(-1, 1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move_(0, -1)
-                .add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Nitrogen, 2).shiftOrigin().move(1, -1).add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1).move(0, 1)
-                .shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move_(0, -1).add(AtomType.Oxygen, 0)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Sulfur, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0)
+                .AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 2).Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).Pop().Pop().Pop().Pop().Pop()
+                .Pop().Pop().AddDoubleBond(0, 1).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1)
+                .AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 2).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1)
+                .Pop().Pop().Pop().Pop().Pop().Pop().Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Oxygen, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -504,10 +504,10 @@ public static class PuzzleRegistry
             description = StringTable.Get(-320492689),
             client = StringTable.Get(-320492673),
             referenceRotation = HexRotation.R120,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 1).move(-1, 1).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Nitrogen, 2).shiftOrigin().shiftOrigin()
-                .shiftOrigin().move_(-1, 0).add(AtomType.Carbon, 1).move(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Oxygen, 0).move(-1, 1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move_(1, -1)
-                .add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 0).move_(0, 1).shiftOrigin().move(1, -1).add(AtomType.Oxygen, 0).move(0, -1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().shiftOrigin().move(0, -1)
-                .add(AtomType.Oxygen, 0).move(-1, 0).add(AtomType.Carbon, 3)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Nitrogen, 2).Pop().Pop()
+                .Pop().AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3).Pop().Pop().AddDoubleBond(1, -1)
+                .AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(0, 1).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Oxygen, 0).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 3).Pop().Pop().Pop().AddSingleBond(0, -1)
+                .AddAtom(AtomType.Oxygen, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -517,9 +517,9 @@ public static class PuzzleRegistry
             coverName = "BZP",
             description = StringTable.Get(-320492629),
             client = StringTable.Get(-320493604),
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Nitrogen, 0).move(-1, 1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Nitrogen, 1).move(1, -1)
-                .add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 2).move(0, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Carbon, 0)
-                .move(1, 0).add(AtomType.Carbon, 1).move_(1, -1).add(AtomType.Carbon, 1).move(0, -1).add(AtomType.Carbon, 1).move_(-1, 0).add(AtomType.Carbon, 1).move(-1, 1).add(AtomType.Carbon, 1).move_(0, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(1, -1)
+                .AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).Pop().Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0)
+                .AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, 1)
         });
 
         // Marker entries for the switch between the main and bonus sets. They carry flags and a
@@ -528,14 +528,14 @@ public static class PuzzleRegistry
         {
             ID = PuzzleID.SwitchToBonus,
             name = "Switching to 9 of 10 Clubs",
-            switchToBonus = true
+            IsNextCardBundle = true
         });
 
         defineNode(new PuzzleDefinition()
         {
             ID = PuzzleID.SwitchToMain,
             name = "Switching to Solitaire",
-            switchToMain = true
+            IsPreviousCardBundle = true
         });
 
         // The name is set to an empty string on purpose, and the entry is flagged as a
@@ -544,7 +544,7 @@ public static class PuzzleRegistry
         {
             ID = PuzzleID.Placeholder,
             name = "",
-            isPlaceholder = true
+            IsNotAvailable = true
         });
 
         // Hidden entries from here on use bonusDescription in place of description.
@@ -555,18 +555,18 @@ public static class PuzzleRegistry
             client = StringTable.Get(-320492559),
             bonusDescription = StringTable.Get(-320493047),
             hexRotation = HexRotation.R240,
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 2).move(1, -1).add(AtomType.Carbon, 1).move(1, 0)
-                .add(AtomType.Carbon, 3).shiftOrigin().move(0, -1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().shiftOrigin().move_(-1, 1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1)
-                .move_(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Carbon, 1).move(-1, 1).add(AtomType.Carbon, 0).move_(0, 1).add(AtomType.Oxygen, 0).shiftOrigin().move(-1, 0).add(AtomType.Oxygen, 1)
-                .shiftOrigin().shiftOrigin().move(0, -1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move(1, -1)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0)
+                .AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 3).Pop().Pop().Pop().AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1)
+                .AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(0, 1).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 1)
+                .Pop().Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 3).Pop().Pop().AddSingleBond(1, -1)
         });
 
         // Hidden and without a target. description and client use the same string key.
         defineNode(new PuzzleDefinition()
         {
             ID = PuzzleID.LevelEditor,
-            hidden = true,
+            IsHidden = true,
             name = "Level Editor",
             description = StringTable.Get(-320510724),
             client = StringTable.Get(-320510724)
@@ -582,12 +582,12 @@ public static class PuzzleRegistry
             coverName = "PTU",
             client = StringTable.Get(-320492971),
             bonusDescription = StringTable.Get(-320492953),
-            hidden = true,
+            IsHidden = true,
             target = new AtomSoupBuilder()
-                .   add(AtomType.Carbon, 0).move_(0, 1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 0).move_(0, 1).add(AtomType.Oxygen, 0).shiftOrigin().move(1, -1).add(AtomType.Nitrogen, 1)
-                    .move(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Nitrogen, 1).move(-1, 1).shiftOrigin().shiftOrigin()
-                    .move_(1, -1).add(AtomType.Sulfur, 0).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Carbon, 2).move(-1, 1)
-                    .add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Carbon, 3)
+                .   AddAtom(AtomType.Carbon, 0).AddDoubleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(0, 1).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 1)
+                    .AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(-1, 1).Pop().Pop()
+                    .AddDoubleBond(1, -1).AddAtom(AtomType.Sulfur, 0).Pop().Pop().Pop().Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1)
+                    .AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -596,10 +596,10 @@ public static class PuzzleRegistry
             name = "Isoflurane",
             client = StringTable.Get(-320492927),
             bonusDescription = StringTable.Get(-320492909),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Chlorine, 0).shiftOrigin().move(1, -1).add(AtomType.Oxygen, 0)
-                .move(1, 0).add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Fluorine, 0).shiftOrigin().move(1, -1).add(AtomType.Fluorine, 0).shiftOrigin().shiftOrigin().shiftOrigin()
-                .shiftOrigin().move(-1, 1).add(AtomType.Fluorine, 0).shiftOrigin().move(-1, 0).add(AtomType.Fluorine, 0).shiftOrigin().move(0, -1).add(AtomType.Fluorine, 0)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Chlorine, 0).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Oxygen, 0)
+                .AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Fluorine, 0).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Fluorine, 0).Pop().Pop().Pop()
+                .Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Fluorine, 0).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Fluorine, 0).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Fluorine, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -608,10 +608,10 @@ public static class PuzzleRegistry
             name = "Inositol",
             client = StringTable.Get(-320492879),
             bonusDescription = StringTable.Get(-320492851),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Oxygen, 1).shiftOrigin().move(1, -1).add(AtomType.Carbon, 1).move(1, 0)
-                .add(AtomType.Oxygen, 1).shiftOrigin().move(0, -1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move(-1, 1).shiftOrigin().move(0, -1).add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin()
-                .move(1, -1).add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Oxygen, 1)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Oxygen, 1).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0)
+                .AddAtom(AtomType.Oxygen, 1).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 1).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Oxygen, 1).Pop().Pop()
+                .AddSingleBond(1, -1).AddAtom(AtomType.Oxygen, 1).Pop().Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Oxygen, 1).Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -620,12 +620,12 @@ public static class PuzzleRegistry
             name = "Pyridoxal Phosphate",
             client = StringTable.Get(-320492817),
             bonusDescription = StringTable.Get(-320492851),
-            hidden = true,
+            IsHidden = true,
             hexRotation = HexRotation.R300,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 2).move(1, -1).add(AtomType.Oxygen, 0).move(1, 0).add(AtomType.Phosphorus, 0).move_(1, 0).add(AtomType.Oxygen, 0).shiftOrigin().move(0, 1)
-                .add(AtomType.Oxygen, 1).shiftOrigin().move(1, -1).add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 1)
-                .move_(-1, 1).add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().move_(-1, 0).add(AtomType.Carbon, 0).move(-1, 1).add(AtomType.Oxygen, 1).shiftOrigin().move(0, -1).add(AtomType.Carbon, 0).move(-1, 0)
-                .add(AtomType.Carbon, 3).shiftOrigin().move_(1, -1).add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 1).move_(0, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).AddAtom(AtomType.Oxygen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Phosphorus, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(0, 1)
+                .AddAtom(AtomType.Oxygen, 1).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Oxygen, 1).Pop().Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1)
+                .AddDoubleBond(-1, 1).AddAtom(AtomType.Oxygen, 0).Pop().Pop().AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Oxygen, 1).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0)
+                .AddAtom(AtomType.Carbon, 3).Pop().AddDoubleBond(1, -1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -635,9 +635,9 @@ public static class PuzzleRegistry
             coverName = "Freon 116",
             client = StringTable.Get(-320493754),
             bonusDescription = StringTable.Get(-320493267),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Sulfur, 0).move(1, 0).add(AtomType.Fluorine, 0).shiftOrigin().move(0, 1).add(AtomType.Fluorine, 0).shiftOrigin().move(-1, 1).add(AtomType.Fluorine, 0).shiftOrigin()
-                .move(-1, 0).add(AtomType.Fluorine, 0).shiftOrigin().move(0, -1).add(AtomType.Fluorine, 0).shiftOrigin().move(1, -1).add(AtomType.Fluorine, 0)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Sulfur, 0).AddSingleBond(1, 0).AddAtom(AtomType.Fluorine, 0).Pop().AddSingleBond(0, 1).AddAtom(AtomType.Fluorine, 0).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Fluorine, 0).Pop()
+                .AddSingleBond(-1, 0).AddAtom(AtomType.Fluorine, 0).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Fluorine, 0).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Fluorine, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -647,14 +647,14 @@ public static class PuzzleRegistry
             coverName = "Microzide",
             client = StringTable.Get(-320493222),
             bonusDescription = StringTable.Get(-320493205),
-            hidden = true,
+            IsHidden = true,
             hexRotation = HexRotation.R60,
             target = new AtomSoupBuilder()
-                .   add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Nitrogen, 1).move(1, -1).add(AtomType.Carbon, 2).move(0, -1)
-                    .add(AtomType.Nitrogen, 1).move(-1, 0).add(AtomType.Sulfur, 0).move(-1, 1).shiftOrigin().move_(0, -1).add(AtomType.Oxygen, 0).shiftOrigin().move_(1, -1).add(AtomType.Oxygen, 0)
-                    .shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move_(-1, 1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 0).move(-1, 1).add(AtomType.Chlorine, 0)
-                    .shiftOrigin().move_(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Sulfur, 0).move(-1, 1).add(AtomType.Nitrogen, 2).shiftOrigin().move_(-1, 0).add(AtomType.Oxygen, 0).shiftOrigin()
-                    .move_(0, -1).add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().move(1, -1)
+                .   AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1)
+                    .AddAtom(AtomType.Nitrogen, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Sulfur, 0).AddSingleBond(-1, 1).Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Oxygen, 0).Pop().AddDoubleBond(1, -1).AddAtom(AtomType.Oxygen, 0)
+                    .Pop().Pop().Pop().Pop().Pop().AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Chlorine, 0)
+                    .Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Sulfur, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Nitrogen, 2).Pop().AddDoubleBond(-1, 0).AddAtom(AtomType.Oxygen, 0).Pop()
+                    .AddDoubleBond(0, -1).AddAtom(AtomType.Oxygen, 0).Pop().Pop().AddSingleBond(1, -1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -663,12 +663,12 @@ public static class PuzzleRegistry
             name = "Mianserin",
             client = StringTable.Get(-320495478),
             bonusDescription = StringTable.Get(-320493174),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1)
-                .move_(-1, 1).add(AtomType.Carbon, 0).move(0, 1).shiftOrigin().move(-1, 1).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 0).move(-1, 1).add(AtomType.Carbon, 0).move(0, 1)
-                .add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Nitrogen, 0).move(0, 1).add(AtomType.Carbon, 2).move(-1, 1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Nitrogen, 0).move(-1, 1).add(AtomType.Carbon, 3)
-                .shiftOrigin().move(0, -1).add(AtomType.Carbon, 2).move(1, -1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(1, -1).shiftOrigin().shiftOrigin().shiftOrigin().move_(-1, 0)
-                .add(AtomType.Carbon, 1).move(0, -1).add(AtomType.Carbon, 1).move_(1, -1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 1).move_(0, 1)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1)
+                .AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1)
+                .AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3)
+                .Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).Pop().Pop().Pop().Pop().Pop().AddSingleBond(1, -1).Pop().Pop().Pop().AddDoubleBond(-1, 0)
+                .AddAtom(AtomType.Carbon, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -677,10 +677,10 @@ public static class PuzzleRegistry
             name = "Fluorouracil",
             client = StringTable.Get(-320493129),
             bonusDescription = StringTable.Get(-320493174),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Nitrogen, 1).move(0, 1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Fluorine, 0).shiftOrigin().move_(1, -1).add(AtomType.Carbon, 1)
-                .move(0, -1).add(AtomType.Nitrogen, 1).move(-1, 0).add(AtomType.Carbon, 0).move(-1, 1).shiftOrigin().move_(0, -1).add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin()
-                .shiftOrigin().move_(-1, 1).add(AtomType.Oxygen, 0)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Nitrogen, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Fluorine, 0).Pop().AddDoubleBond(1, -1).AddAtom(AtomType.Carbon, 1)
+                .AddSingleBond(0, -1).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1).Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Oxygen, 0).Pop().Pop().Pop().Pop()
+                .Pop().AddDoubleBond(-1, 1).AddAtom(AtomType.Oxygen, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -689,13 +689,13 @@ public static class PuzzleRegistry
             name = "Cytophosphane",
             client = StringTable.Get(-320493129),
             bonusDescription = StringTable.Get(-320493174),
-            hidden = true,
+            IsHidden = true,
             referenceRotation = HexRotation.R300,
             target = new AtomSoupBuilder()
-                .   add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Chlorine, 0).shiftOrigin().shiftOrigin().shiftOrigin()
-                    .move(-1, 1).add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Carbon, 2).move(-1, 1).add(AtomType.Chlorine, 0).shiftOrigin().shiftOrigin().shiftOrigin().move(0, -1)
-                    .add(AtomType.Phosphorus, 0).move(1, 0).add(AtomType.Nitrogen, 1).move(1, -1).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Carbon, 2)
-                    .move(-1, 1).add(AtomType.Oxygen, 0).move(0, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move_(-1, 0).add(AtomType.Oxygen, 0)
+                .   AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Chlorine, 0).Pop().Pop().Pop()
+                    .AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1).AddAtom(AtomType.Chlorine, 0).Pop().Pop().Pop().AddSingleBond(0, -1)
+                    .AddAtom(AtomType.Phosphorus, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2)
+                    .AddSingleBond(-1, 1).AddAtom(AtomType.Oxygen, 0).AddSingleBond(0, 1).Pop().Pop().Pop().Pop().Pop().Pop().AddDoubleBond(-1, 0).AddAtom(AtomType.Oxygen, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -704,13 +704,13 @@ public static class PuzzleRegistry
             name = "Ethambutol",
             client = StringTable.Get(-320493075),
             bonusDescription = StringTable.Get(-320493061),
-            hidden = true,
+            IsHidden = true,
             referenceRotation = HexRotation.R60,
             target = new AtomSoupBuilder()
-                .   add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 2).move(1, -1).add(AtomType.Nitrogen, 1).move(0, -1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 2).move(-1, 1)
-                    .add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin()
-                    .shiftOrigin().move(-1, 1).add(AtomType.Nitrogen, 1).move(0, 1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 2).move(1, -1).add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin()
-                    .move(-1, 1).add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Carbon, 3)
+                .   AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1)
+                    .AddAtom(AtomType.Oxygen, 1).Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 3).Pop().Pop().Pop().Pop()
+                    .Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).AddAtom(AtomType.Oxygen, 1).Pop().Pop()
+                    .AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -719,12 +719,12 @@ public static class PuzzleRegistry
             name = "Nitroglycerin",
             client = StringTable.Get(-320493530),
             bonusDescription = StringTable.Get(-320493520),
-            hidden = true,
+            IsHidden = true,
             referenceRotation = HexRotation.R120,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Oxygen, 0).move(1, 0).add(AtomType.Nitrogen, 0).move(0, 1).add(AtomType.Oxygen, 0).shiftOrigin().move(1, -1)
-                .add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Oxygen, 0).move(-1, 1).add(AtomType.Nitrogen, 0).move(0, 1)
-                .add(AtomType.Oxygen, 0).shiftOrigin().move(-1, 0).add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(0, -1).add(AtomType.Carbon, 2).move(1, -1)
-                .add(AtomType.Oxygen, 0).move(0, -1).add(AtomType.Nitrogen, 0).move(-1, 0).add(AtomType.Oxygen, 0).shiftOrigin().move(1, -1).add(AtomType.Oxygen, 0)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Oxygen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(0, 1).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(1, -1)
+                .AddAtom(AtomType.Oxygen, 0).Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Oxygen, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(0, 1)
+                .AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 0).Pop().Pop().Pop().Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1)
+                .AddAtom(AtomType.Oxygen, 0).AddSingleBond(0, -1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Oxygen, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -733,10 +733,10 @@ public static class PuzzleRegistry
             name = "Fosfomycin",
             client = StringTable.Get(-320494240),
             bonusDescription = StringTable.Get(-320493488),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 1).move(-1, 1).add(AtomType.Oxygen, 0).move(0, -1).shiftOrigin().shiftOrigin().move(1, -1)
-                .add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move(0, -1).add(AtomType.Phosphorus, 0).move(-1, 0).add(AtomType.Oxygen, 1).shiftOrigin().move_(0, -1).add(AtomType.Oxygen, 0).shiftOrigin()
-                .move(1, -1).add(AtomType.Oxygen, 1)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 1).AddAtom(AtomType.Oxygen, 0).AddSingleBond(0, -1).Pop().Pop().AddSingleBond(1, -1)
+                .AddAtom(AtomType.Carbon, 3).Pop().Pop().AddSingleBond(0, -1).AddAtom(AtomType.Phosphorus, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 1).Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Oxygen, 0).Pop()
+                .AddSingleBond(1, -1).AddAtom(AtomType.Oxygen, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -745,9 +745,9 @@ public static class PuzzleRegistry
             name = "Sulfur Mustard",
             client = StringTable.Get(-320493454),
             bonusDescription = StringTable.Get(-320492909),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Sulfur, 0).move(0, 1).add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Chlorine, 0).shiftOrigin().shiftOrigin().shiftOrigin()
-                .move(-1, 0).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Chlorine, 0)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Sulfur, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Chlorine, 0).Pop().Pop().Pop()
+                .AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Chlorine, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -756,9 +756,9 @@ public static class PuzzleRegistry
             name = "Sarin",
             client = StringTable.Get(-320493422),
             bonusDescription = StringTable.Get(-320493396),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Oxygen, 0).move(1, 0).add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Carbon, 3).shiftOrigin().move(1, -1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin()
-                .move(0, -1).add(AtomType.Phosphorus, 0).move(-1, 1).add(AtomType.Fluorine, 0).shiftOrigin().move_(-1, 0).add(AtomType.Oxygen, 0).shiftOrigin().move(1, -1).add(AtomType.Carbon, 3)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Oxygen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 3).Pop().Pop()
+                .AddSingleBond(0, -1).AddAtom(AtomType.Phosphorus, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Fluorine, 0).Pop().AddDoubleBond(-1, 0).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -768,10 +768,10 @@ public static class PuzzleRegistry
             client = StringTable.Get(-320493871),
             bonusDescription = StringTable.Get(-320493364),
             hexRotation = HexRotation.R60,
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Nitrogen, 1).move(1, -1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().move_(0, -1).add(AtomType.Oxygen, 0)
-                    .shiftOrigin().shiftOrigin().shiftOrigin().move_(-1, 1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Oxygen, 1).shiftOrigin().move(1, -1)
-                    .add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1).move(0, 1)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Oxygen, 0)
+                    .Pop().Pop().Pop().AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 1).Pop().AddSingleBond(1, -1)
+                    .AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -780,11 +780,11 @@ public static class PuzzleRegistry
             name = "Caffeine",
             client = StringTable.Get(-320493604),
             bonusDescription = StringTable.Get(-320492909),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Nitrogen, 0).move_(-1, 1).add(AtomType.Carbon, 1).move(-1, 1).add(AtomType.Nitrogen, 0).move(0, 1).add(AtomType.Carbon, 3)
-                .shiftOrigin().move(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Carbon, 0).move_(-1, 1).add(AtomType.Oxygen, 0).shiftOrigin().move(0, -1).add(AtomType.Nitrogen, 0).move(-1, 0).add(AtomType.Carbon, 3)
-                .shiftOrigin().move(1, -1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Nitrogen, 0).move(0, 1).shiftOrigin().move(1, -1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin()
-                .move_(0, -1).add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move_(1, -1)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 0).AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3)
+                .Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 1).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 3)
+                .Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(0, 1).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 3).Pop().Pop()
+                .AddDoubleBond(0, -1).AddAtom(AtomType.Oxygen, 0).Pop().Pop().Pop().Pop().AddDoubleBond(1, -1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -793,10 +793,10 @@ public static class PuzzleRegistry
             name = "Clodronic Acid",
             client = StringTable.Get(-320493314),
             bonusDescription = StringTable.Get(-320492909),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Phosphorus, 0).move(1, 0).add(AtomType.Oxygen, 1).shiftOrigin().move_(0, 1).add(AtomType.Oxygen, 0).shiftOrigin().move(1, -1)
-                .add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Phosphorus, 0).move_(0, 1).add(AtomType.Oxygen, 0).shiftOrigin().move(-1, 1).add(AtomType.Oxygen, 1).shiftOrigin()
-                .move(-1, 0).add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Chlorine, 0).shiftOrigin().move(1, -1).add(AtomType.Chlorine, 0)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Phosphorus, 0).AddSingleBond(1, 0).AddAtom(AtomType.Oxygen, 1).Pop().AddDoubleBond(0, 1).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(1, -1)
+                .AddAtom(AtomType.Oxygen, 1).Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Phosphorus, 0).AddDoubleBond(0, 1).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Oxygen, 1).Pop()
+                .AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 1).Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Chlorine, 0).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Chlorine, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -805,13 +805,13 @@ public static class PuzzleRegistry
             name = "Lamotrigine",
             client = StringTable.Get(-320494390),
             bonusDescription = StringTable.Get(-320492909),
-            hidden = true,
+            IsHidden = true,
             referenceRotation = HexRotation.R240,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Nitrogen, 2).shiftOrigin().move_(-1, 1).add(AtomType.Nitrogen, 0).move(-1, 0)
-                    .add(AtomType.Carbon, 0).move(-1, 1).add(AtomType.Nitrogen, 2).shiftOrigin().move_(0, -1).add(AtomType.Nitrogen, 0).move(1, -1).add(AtomType.Nitrogen, 0).move_(1, 0).shiftOrigin().shiftOrigin()
-                    .shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 1).move_(0, -1)
-                    .add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 0).move_(-1, 1).add(AtomType.Carbon, 0).move(0, 1).shiftOrigin().move(-1, 0).add(AtomType.Chlorine, 0).shiftOrigin().shiftOrigin()
-                    .move(0, -1).add(AtomType.Chlorine, 0)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 2).Pop().AddDoubleBond(-1, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 0)
+                    .AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Nitrogen, 2).Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 0).AddDoubleBond(1, 0).Pop().Pop()
+                    .Pop().Pop().Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1)
+                    .AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Chlorine, 0).Pop().Pop()
+                    .AddSingleBond(0, -1).AddAtom(AtomType.Chlorine, 0)
         });
 
         defineNode(new PuzzleDefinition()
@@ -820,13 +820,13 @@ public static class PuzzleRegistry
             name = "Methaqualone",
             client = StringTable.Get(-320495180),
             bonusDescription = StringTable.Get(-320491715),
-            hidden = true,
+            IsHidden = true,
             hexRotation = HexRotation.R240,
-            target = new AtomSoupBuilder().add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 1)
-                    .move_(0, -1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move_(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 3)
-                    .shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 3).shiftOrigin().move_(-1, 0).add(AtomType.Nitrogen, 0).move(0, -1).add(AtomType.Carbon, 0)
-                    .move_(-1, 0).add(AtomType.Carbon, 1).move(0, -1).add(AtomType.Carbon, 1).move_(1, -1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 1).move_(0, 1).add(AtomType.Carbon, 0).move(1, 0)
-                    .add(AtomType.Carbon, 0).move(0, 1).shiftOrigin().move_(1, -1).add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().move(-1, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1)
+                    .AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).Pop().Pop().Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3)
+                    .Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop().AddDoubleBond(-1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0)
+                    .AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0)
+                    .AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).Pop().AddDoubleBond(1, -1).AddAtom(AtomType.Oxygen, 0).Pop().Pop().AddSingleBond(-1, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -835,14 +835,14 @@ public static class PuzzleRegistry
             name = "Hexestrol",
             client = StringTable.Get(-320491693),
             bonusDescription = StringTable.Get(-320493267),
-            hidden = true,
+            IsHidden = true,
             referenceRotation = HexRotation.R120,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 1).move_(0, 1).add(AtomType.Carbon, 1)
-                    .move(-1, 1).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Oxygen, 1).shiftOrigin().move_(-1, 0).add(AtomType.Carbon, 1).move(0, -1).add(AtomType.Carbon, 1).move_(1, -1).shiftOrigin()
-                    .shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin()
-                    .shiftOrigin().move(-1, 1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Carbon, 1)
-                    .move_(0, -1).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Carbon, 1).move_(-1, 1).shiftOrigin().shiftOrigin()
-                    .shiftOrigin().move(0, -1).add(AtomType.Oxygen, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, 1).AddAtom(AtomType.Carbon, 1)
+                    .AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Oxygen, 1).Pop().AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, -1).Pop()
+                    .Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().Pop()
+                    .Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 3).Pop().Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1)
+                    .AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).Pop().Pop()
+                    .Pop().AddSingleBond(0, -1).AddAtom(AtomType.Oxygen, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -851,10 +851,10 @@ public static class PuzzleRegistry
             name = "Thiotepa",
             client = StringTable.Get(-320493129),
             bonusDescription = StringTable.Get(-320491663),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Phosphorus, 0).move_(1, 0).add(AtomType.Sulfur, 0).shiftOrigin().move(0, 1).add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 2).move(-1, 1)
-                .add(AtomType.Carbon, 2).move(0, -1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Nitrogen, 0).move(-1, 1).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 2)
-                    .move(1, 0).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Nitrogen, 0).move(0, -1).add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 2).move(-1, 1)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Phosphorus, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Sulfur, 0).Pop().AddSingleBond(0, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1)
+                .AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).Pop().Pop().Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2)
+                    .AddSingleBond(1, 0).Pop().Pop().Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -863,11 +863,11 @@ public static class PuzzleRegistry
             name = "Nicotine",
             client = StringTable.Get(-320493604),
             bonusDescription = StringTable.Get(-320491631),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().move(-1, 1)
-                .add(AtomType.Carbon, 2).move(-1, 1).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 2).move(1, -1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin()
-                    .move_(-1, 0).add(AtomType.Carbon, 1).move(0, -1).add(AtomType.Carbon, 1).move_(1, -1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Nitrogen, 0).move_(0, 1).add(AtomType.Carbon, 1)
-                    .move(-1, 1)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(-1, 1)
+                .AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).Pop().Pop().Pop().Pop().Pop().Pop()
+                    .AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 0).AddDoubleBond(0, 1).AddAtom(AtomType.Carbon, 1)
+                    .AddSingleBond(-1, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -876,11 +876,11 @@ public static class PuzzleRegistry
             name = "Mexiletine",
             client = StringTable.Get(-320491600),
             bonusDescription = StringTable.Get(-320492909),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Oxygen, 0).move(-1, 0).add(AtomType.Carbon, 0).move_(-1, 1).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 3).shiftOrigin().move(-1, 0).add(AtomType.Carbon, 1)
-                .move_(0, -1).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 0).move(0, 1).shiftOrigin().move(1, -1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin()
-                    .shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Carbon, 3).shiftOrigin()
-                    .move(1, -1).add(AtomType.Nitrogen, 2)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Oxygen, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1)
+                .AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 3).Pop().Pop()
+                    .Pop().Pop().Pop().Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop()
+                    .AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 2)
         });
 
         defineNode(new PuzzleDefinition()
@@ -889,14 +889,14 @@ public static class PuzzleRegistry
             name = "Promazine",
             client = StringTable.Get(-320491554),
             bonusDescription = StringTable.Get(-320493047),
-            hidden = true,
+            IsHidden = true,
             referenceRotation = HexRotation.R60,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Carbon, 1)
-                    .move(1, -1).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move_(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin()
-                    .move(-1, 1).add(AtomType.Sulfur, 0).move(-1, 0).add(AtomType.Carbon, 0).move_(-1, 1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 1)
-                    .move(1, -1).add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 0).move(0, 1).shiftOrigin().move(1, -1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin()
-                    .shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 2).move(1, -1).add(AtomType.Nitrogen, 0)
-                    .move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().move(0, -1).add(AtomType.Carbon, 3)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1)
+                    .AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(-1, 1).Pop().Pop().Pop().Pop().Pop()
+                    .AddSingleBond(-1, 1).AddAtom(AtomType.Sulfur, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1)
+                    .AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).Pop().AddSingleBond(1, -1).Pop().Pop().Pop().Pop().Pop()
+                    .Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 0)
+                    .AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -905,11 +905,11 @@ public static class PuzzleRegistry
             name = "Altretamine",
             client = StringTable.Get(-320493129),
             bonusDescription = StringTable.Get(-320493061),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move_(0, 1).add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().move(-1, 1)
-                .add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().move_(1, -1).add(AtomType.Nitrogen, 0).move(0, -1).add(AtomType.Carbon, 0).move_(-1, 0).add(AtomType.Nitrogen, 0).move(-1, 1).shiftOrigin()
-                    .shiftOrigin().move(1, -1).add(AtomType.Nitrogen, 0).move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().move(0, -1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin()
-                     .shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Nitrogen, 0).move(-1, 1).add(AtomType.Carbon, 3).shiftOrigin().move(0, -1).add(AtomType.Carbon, 3)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddDoubleBond(0, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(-1, 1)
+                .AddAtom(AtomType.Carbon, 3).Pop().Pop().AddDoubleBond(1, -1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 1).Pop()
+                    .Pop().AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 3).Pop().Pop().Pop().Pop()
+                     .Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -918,13 +918,13 @@ public static class PuzzleRegistry
             name = "Pyrimethamine",
             client = StringTable.Get(-320492016),
             bonusDescription = StringTable.Get(-320491988),
-            hidden = true,
+            IsHidden = true,
             hexRotation = HexRotation.R60,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Nitrogen, 0).move(1, -1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Nitrogen, 2).shiftOrigin()
-                    .move_(0, -1).add(AtomType.Nitrogen, 0).move(-1, 0).add(AtomType.Carbon, 0).move_(-1, 1).shiftOrigin().move(0, -1).add(AtomType.Nitrogen, 2).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin()
-                    .shiftOrigin().move(-1, 1).add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Carbon, 0).move_(-1, 1)
-                    .add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Chlorine, 0).shiftOrigin().move(1, -1).add(AtomType.Carbon, 1)
-                    .move_(1, 0).add(AtomType.Carbon, 1).move(0, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 2).Pop()
+                    .AddDoubleBond(0, -1).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 1).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Nitrogen, 2).Pop().Pop().Pop().Pop()
+                    .Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 3).Pop().Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 1)
+                    .AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Chlorine, 0).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 1)
+                    .AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -933,11 +933,11 @@ public static class PuzzleRegistry
             name = "Lysine",
             client = StringTable.Get(-320491968),
             bonusDescription = StringTable.Get(-320491988),
-            hidden = true,
+            IsHidden = true,
             hexRotation = HexRotation.R240,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 2).move(0, 1).add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Oxygen, 0)
-                .shiftOrigin().move(-1, 1).add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Nitrogen, 2).shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 0).add(AtomType.Carbon, 2)
-                .move(0, -1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Nitrogen, 2)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Oxygen, 0)
+                .Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Oxygen, 1).Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 2).Pop().Pop().Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2)
+                .AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Nitrogen, 2)
         });
 
         defineNode(new PuzzleDefinition()
@@ -946,12 +946,12 @@ public static class PuzzleRegistry
             name = "Vitamin C",
             client = StringTable.Get(-320492817),
             bonusDescription = StringTable.Get(-320491988),
-            hidden = true,
+            IsHidden = true,
             referenceRotation = HexRotation.R300,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Oxygen, 1).shiftOrigin().move(-1, 1).add(AtomType.Carbon, 2).move(0, 1)
-                    .add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin().shiftOrigin().move(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Oxygen, 1).shiftOrigin().move_(1, -1).add(AtomType.Carbon, 0)
-                    .move(1, 0).add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Oxygen, 0).shiftOrigin().move(-1, 1).add(AtomType.Oxygen, 0).move(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin().move(0, -1)
-                    .add(AtomType.Oxygen, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Oxygen, 1).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, 1)
+                    .AddAtom(AtomType.Oxygen, 1).Pop().Pop().Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Oxygen, 1).Pop().AddDoubleBond(1, -1).AddAtom(AtomType.Carbon, 0)
+                    .AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Oxygen, 0).AddSingleBond(-1, 1).Pop().Pop().Pop().AddSingleBond(0, -1)
+                    .AddAtom(AtomType.Oxygen, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -960,12 +960,12 @@ public static class PuzzleRegistry
             name = "Fluperazine",
             client = StringTable.Get(-320493693),
             bonusDescription = StringTable.Get(-320491631),
-            hidden = true,
+            IsHidden = true,
             hexRotation = HexRotation.R60,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Nitrogen, 0).move(0, 1).add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 2).move(1, -1).add(AtomType.Nitrogen, 1)
-                    .move(0, -1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Carbon, 2).move(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin()
-                    .move_(-1, 1).add(AtomType.Carbon, 1).move(-1, 0).add(AtomType.Carbon, 1).move_(0, -1).add(AtomType.Carbon, 0).move(-1, 0).add(AtomType.Fluorine, 0).shiftOrigin().move(1, -1)
-                    .add(AtomType.Carbon, 1).move_(1, 0).add(AtomType.Carbon, 1).move(0, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, -1).AddAtom(AtomType.Nitrogen, 1)
+                    .AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1).Pop().Pop().Pop().Pop().Pop().Pop().Pop()
+                    .AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Fluorine, 0).Pop().AddSingleBond(1, -1)
+                    .AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1)
         });
 
         defineNode(new PuzzleDefinition()
@@ -974,11 +974,11 @@ public static class PuzzleRegistry
             name = "Neramexane",
             client = StringTable.Get(-320494336),
             bonusDescription = StringTable.Get(-320491631),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 2).move(1, 0).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Nitrogen, 2).shiftOrigin().move(-1, 1)
-                .add(AtomType.Carbon, 3).shiftOrigin().move(1, -1).add(AtomType.Carbon, 2).move(0, -1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 3).shiftOrigin().move(-1, 0)
-                    .add(AtomType.Carbon, 2).move(-1, 1).shiftOrigin().shiftOrigin().move(0, -1).add(AtomType.Carbon, 3).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 3)
-                    .shiftOrigin().move(0, -1).add(AtomType.Carbon, 3)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 2).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 2).Pop().AddSingleBond(-1, 1)
+                .AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 3).Pop().AddSingleBond(-1, 0)
+                    .AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1).Pop().Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 3).Pop().Pop().Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 3)
+                    .Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -987,22 +987,22 @@ public static class PuzzleRegistry
             name = "Chloral Hydrate",
             client = StringTable.Get(-320495180),
             bonusDescription = StringTable.Get(-320491631),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Oxygen, 1).shiftOrigin().move(-1, 1).add(AtomType.Oxygen, 1).shiftOrigin().shiftOrigin()
-                .move(-1, 0).add(AtomType.Chlorine, 0).shiftOrigin().move(0, -1).add(AtomType.Chlorine, 0).shiftOrigin().move(1, -1).add(AtomType.Chlorine, 0)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Oxygen, 1).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Oxygen, 1).Pop().Pop()
+                .AddSingleBond(-1, 0).AddAtom(AtomType.Chlorine, 0).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Chlorine, 0).Pop().AddSingleBond(1, -1).AddAtom(AtomType.Chlorine, 0)
         });
 
-        // The second entry that uses stepDraw in its target chain.
+        // The second entry that uses AddTripleBond in its target chain.
         defineNode(new PuzzleDefinition()
         {
             ID = PuzzleID.Ethchlorvynol,
             name = "Ethchlorvynol",
             client = StringTable.Get(-320495180),
             bonusDescription = StringTable.Get(-320491631),
-            hidden = true,
-            target = new AtomSoupBuilder().add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 1).move_(0, 1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Chlorine, 0).shiftOrigin().shiftOrigin().shiftOrigin()
-                .move(0, 1).add(AtomType.Oxygen, 1).shiftOrigin().move(-1, 1).add(AtomType.Carbon, 0).stepDraw(-1, 1).add(AtomType.Carbon, 1).shiftOrigin().shiftOrigin().move(0, -1).add(AtomType.Carbon, 2)
-                .move(-1, 0).add(AtomType.Carbon, 3)
+            IsHidden = true,
+            target = new AtomSoupBuilder().AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Chlorine, 0).Pop().Pop().Pop()
+                .AddSingleBond(0, 1).AddAtom(AtomType.Oxygen, 1).Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddTripleBond(-1, 1).AddAtom(AtomType.Carbon, 1).Pop().Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2)
+                .AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 3)
         });
 
         defineNode(new PuzzleDefinition()
@@ -1011,13 +1011,13 @@ public static class PuzzleRegistry
             name = "Thalidomide",
             client = StringTable.Get(-320493129),
             bonusDescription = StringTable.Get(-320491838),
-            hidden = true,
+            IsHidden = true,
             hexRotation = HexRotation.R60,
-            target = new AtomSoupBuilder().add(AtomType.Nitrogen, 0).move(0, 1).add(AtomType.Carbon, 1).move(0, 1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Nitrogen, 1).move(1, -1).add(AtomType.Carbon, 0)
-                    .move_(1, 0).add(AtomType.Oxygen, 0).shiftOrigin().move(0, -1).add(AtomType.Carbon, 2).move(-1, 0).add(AtomType.Carbon, 2).move(-1, 1).shiftOrigin().shiftOrigin().shiftOrigin()
-                    .shiftOrigin().shiftOrigin().move_(-1, 1).add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().shiftOrigin().move(-1, 1).add(AtomType.Carbon, 0).move_(-1, 1).add(AtomType.Oxygen, 0)
-                    .shiftOrigin().move(0, -1).add(AtomType.Carbon, 0).move_(-1, 0).add(AtomType.Carbon, 1).move(0, -1).add(AtomType.Carbon, 1).move_(1, -1).add(AtomType.Carbon, 1).move(1, 0).add(AtomType.Carbon, 1)
-                    .move_(0, 1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Carbon, 0).move(-1, 1).shiftOrigin().move_(1, -1).add(AtomType.Oxygen, 0).shiftOrigin().shiftOrigin().move(-1, 1)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Nitrogen, 0).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Nitrogen, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0)
+                    .AddDoubleBond(1, 0).AddAtom(AtomType.Oxygen, 0).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 2).AddSingleBond(-1, 1).Pop().Pop().Pop()
+                    .Pop().Pop().AddDoubleBond(-1, 1).AddAtom(AtomType.Oxygen, 0).Pop().Pop().Pop().AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 1).AddAtom(AtomType.Oxygen, 0)
+                    .Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(1, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 1)
+                    .AddDoubleBond(0, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1).Pop().AddDoubleBond(1, -1).AddAtom(AtomType.Oxygen, 0).Pop().Pop().AddSingleBond(-1, 1)
         });
 
         // The only entry that sets a literal multi-line text. It sets both hexRotation and
@@ -1028,15 +1028,15 @@ public static class PuzzleRegistry
             name = "Bithionol",
             client = StringTable.Get(-320492016),
             bonusDescription = StringTable.Get(-320491806),
-            hidden = true,
+            IsHidden = true,
             hexRotation = HexRotation.R300,
             referenceRotation = HexRotation.R180,
             text = "You only need to modify the\ntop half of the original molecule",
-            target = new AtomSoupBuilder().add(AtomType.Sulfur, 0).move(-1, 0).add(AtomType.Carbon, 0).move_(-1, 1).add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Oxygen, 1).shiftOrigin().move(-1, 0).add(AtomType.Carbon, 0)
-                    .move(-1, 1).add(AtomType.Chlorine, 0).shiftOrigin().move_(0, -1).add(AtomType.Carbon, 1).move(1, -1).add(AtomType.Carbon, 0).move_(1, 0).add(AtomType.Carbon, 1).move(0, 1).shiftOrigin()
-                    .shiftOrigin().move(0, -1).add(AtomType.Chlorine, 0).shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().shiftOrigin().move(1, -1).add(AtomType.Carbon, 0).move(1, 0)
-                    .add(AtomType.Carbon, 0).move(0, 1).add(AtomType.Oxygen, 1).shiftOrigin().move_(1, -1).add(AtomType.Carbon, 0).move(1, 0).add(AtomType.Chlorine, 0).shiftOrigin().move(0, -1).add(AtomType.Carbon, 1)
-                    .move_(-1, 0).add(AtomType.Carbon, 0).move(-1, 1).add(AtomType.Carbon, 1).move_(0, 1).shiftOrigin().shiftOrigin().move(0, -1).add(AtomType.Chlorine, 0)
+            target = new AtomSoupBuilder().AddAtom(AtomType.Sulfur, 0).AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddDoubleBond(-1, 1).AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Oxygen, 1).Pop().AddSingleBond(-1, 0).AddAtom(AtomType.Carbon, 0)
+                    .AddSingleBond(-1, 1).AddAtom(AtomType.Chlorine, 0).Pop().AddDoubleBond(0, -1).AddAtom(AtomType.Carbon, 1).AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddDoubleBond(1, 0).AddAtom(AtomType.Carbon, 1).AddSingleBond(0, 1).Pop()
+                    .Pop().AddSingleBond(0, -1).AddAtom(AtomType.Chlorine, 0).Pop().Pop().Pop().Pop().Pop().Pop().AddSingleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0)
+                    .AddAtom(AtomType.Carbon, 0).AddSingleBond(0, 1).AddAtom(AtomType.Oxygen, 1).Pop().AddDoubleBond(1, -1).AddAtom(AtomType.Carbon, 0).AddSingleBond(1, 0).AddAtom(AtomType.Chlorine, 0).Pop().AddSingleBond(0, -1).AddAtom(AtomType.Carbon, 1)
+                    .AddDoubleBond(-1, 0).AddAtom(AtomType.Carbon, 0).AddSingleBond(-1, 1).AddAtom(AtomType.Carbon, 1).AddDoubleBond(0, 1).Pop().Pop().AddSingleBond(0, -1).AddAtom(AtomType.Chlorine, 0)
         });
     }
 }

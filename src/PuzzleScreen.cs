@@ -30,7 +30,7 @@ public sealed class PuzzleScreen : IScreen
 	private bool IsRunning() => ( m_stage != PhaseKind.Stopped );
 	#endregion
 	#region HasFailure
-	public bool HasFailure() => ( GetState().bgc.ebd() || GetState().bgb.ebd() );
+	public bool HasFailure() => ( GetState().bgc.HasValue() || GetState().bgb.HasValue() );
 	#endregion
 	#region IsPlacing
 	private bool IsPlacing() => !m_placerTransition.cns();
@@ -47,6 +47,289 @@ public sealed class PuzzleScreen : IScreen
 	#endregion
 	#region OnReload
 	public void OnReload() { }
+	#endregion
+	#region Update
+	public void Update( float deltaTime )
+	{
+		if ( m_state == null )
+			ResetState();
+		if ( IsRunning() )
+			AdvanceRun( deltaTime );
+		Canvas.QueueClear( Color.Black );
+		DrawBoard( deltaTime );
+		UpdateGrid();
+		if ( !IsRunning() )
+			UpdatePlacement();
+		UpdateControls();
+		if ( InputState.IsKeyPressed( Key.ESCAPE ) )
+		{
+			if ( IsPlacing() )
+				m_placerTransition = PlacementState.cnn();
+			else
+			{
+				ScreenStack.Pop();
+				Audio.Play( Assets.GetSounds().Sound03 );
+			}
+		}
+	}
+	#endregion
+	#region AdvanceRun
+	/// <summary>
+	/// Each step goes through its phases in order: inputs fade in, atoms move, products fade out.
+	/// The step's methods run where a phase starts or ends, and a stepped run pauses after one
+	/// whole step.
+	/// </summary>
+	private void AdvanceRun( float deltaTime )
+	{
+		if ( m_stage != PhaseKind.Running )
+			return;
+		GetState().bfr += deltaTime / GetStepDuration();
+		if ( GetState().bfq == ModeKind.Motion && GetState().bgc.HasValue() && GetState().bfr >= GetState().bgc.Value().Scale )
+		{
+			// A collision stops the atoms where they met.
+			GetState().bfr = GetState().bgc.Value().Scale;
+			m_stage = PhaseKind.Paused;
+			return;
+		}
+		if ( GetState().bfr < 1f )
+			return;
+		GetState().bfr = 0f;
+		if ( GetState().bfq == ModeKind.FadeIn )
+		{
+			GetState().bfv.cpw();
+			GetState().bfq = ModeKind.Motion;
+			BeginStep();
+		}
+		else if ( GetState().bfq == ModeKind.Motion )
+		{
+			FinishStep();
+			GetState().bfq = ModeKind.FadeOut;
+		}
+		else
+		{
+			RemoveConsumed();
+			SpawnInputs( InputSpawnMode.SpawnAndMark );
+			GetState().bfq = ModeKind.FadeIn;
+			if ( m_solvingSpeed == SpeedMode.Step && m_stage == PhaseKind.Running )
+				m_stage = PhaseKind.Paused;
+		}
+	}
+	#endregion
+	#region DrawBoard
+	private void DrawBoard( float deltaTime )
+	{
+		for ( int radius = 0; radius <= OuterRingRadius; ++radius )
+		{
+			foreach ( Hex hex in Hex.EnumerateRing( Hex.Zero, radius ) )
+				Canvas.FillSquareAt( Color.Gray( radius == OuterRingRadius ? 90 : 40 ), HexToScreen( hex ), 2f );
+		}
+		Part[] parts = CurrentSolution.parts.Where( part => part != GetPlacedPart() ).ToArray();
+		for ( int layer = 0; layer < 4; ++layer )
+		{
+			if ( layer == 1 )
+				DrawAtoms();
+			foreach ( Part part in parts )
+				DrawPart( deltaTime, part, HexToScreen( GetPartHex( part ) ), layer );
+			foreach ( Part held in GetPlacedPart() )
+				DrawPart( deltaTime, held, InputState.GetMouseWorldPosition(), layer );
+		}
+		if ( InputState.IsKeyHeld( GetInstructionKey( Instruction.Hint ) ) || InputState.IsKeyDown( GetInstructionKey( Instruction.Hint ) ) )
+			PuzzleRegistry.GetDefinition( CurrentSolution.GetPuzzleId() ).target.dkq( GetBoardCenter(), true );
+		foreach ( BoardSnapshot collision in GetState().bgc )
+			Canvas.DrawFrameBounds( Color.Red, Bounds2.WithSize( collision.Offset - new Vector2( 10f, 10f ), new Vector2( 20f, 20f ) ), 2f );
+		foreach ( AtomSoup product in GetState().bgb )
+		{
+			foreach ( Atom atom in product.dju )
+				Canvas.DrawFrameBounds( Color.Red, Bounds2.WithSize( HexToScreen( atom.djq ) - new Vector2( 12f, 12f ), new Vector2( 24f, 24f ) ), 1f );
+		}
+	}
+	#endregion
+	#region DrawAtoms
+	private void DrawAtoms()
+	{
+		AtomSoup board = GetState().bfo;
+		foreach ( Bond bond in board.djv )
+			AtomSoup.DrawBond( bond, GetCurrentAtomPose( bond.dnl ).avo, GetCurrentAtomPose( bond.dnm ).avo, 1f, Math.Min( GetCurrentOpacity( bond.dnl ), GetCurrentOpacity( bond.dnm ) ) );
+		foreach ( Atom atom in board.dju )
+		{
+			AtomPose pose = GetCurrentAtomPose( atom.djq );
+			AtomSoup.DrawAtom( atom, pose.avo, 1f, GetCurrentOpacity( atom.djq ) * ( pose.avq ? 0.3f : 1f ) );
+		}
+	}
+	#endregion
+	#region UpdateGrid
+	/// <summary>
+	/// Draws the instruction cells. While stopped, a key from GetInstructionKey sets the hovered
+	/// cell or the selection, Delete or Backspace clears it, a drag selects cells, Ctrl+C copies
+	/// them, Ctrl+V pastes at the hovered cell, and the Undo key steps back one edit.
+	/// </summary>
+	private void UpdateGrid()
+	{
+		Part[] beams = GetBeams();
+		Maybe<Index2> hovered = GetCellAt( InputState.GetMouseWorldPosition() );
+		Range2 selection = m_placerTransition.cnv() ? GetSelectionRange() : m_selection;
+		for ( int x = 0; x < BeamCount; ++x )
+		{
+			for ( int y = 0; y < Part.InstructionCount; ++y )
+			{
+				Index2 cell = new Index2( x, y );
+				Bounds2 bounds = GetCellBounds( cell );
+				Instruction instruction = GetInstructionAt( cell );
+				bool selected = x >= selection.Start.X && x < selection.End.X && y >= selection.Start.Y && y < selection.End.Y;
+				bool current = IsRunning() && y == GetState().bfp;
+				Canvas.DrawFrameBounds( current ? Color.White : GetInstructionColor( instruction ), bounds, 1f );
+				if ( instruction != Instruction.None )
+					Canvas.DrawTextureAt( GetInstructionTexture( instruction ), bounds.Min );
+				if ( selected || hovered == cell )
+					Canvas.FillBounds( Palette2.ButtonHoverShade, bounds );
+			}
+		}
+		foreach ( Part beam in beams )
+		{
+			TextDrawingOptions name = Canvas.CreateTextOptionsAt( beam.ecd(), GetCellBounds( new Index2( beam.timeSlot, 0 ) ).Center + new Vector2( 0f, 14f ), Assets.Fonts().small, Color.White );
+			name.AlignedCenter().Draw();
+		}
+		if ( IsRunning() )
+			return;
+		if ( m_placerTransition.cnv() && !InputState.IsMouseButtonHeld( MouseButton.LeftButton ) )
+		{
+			m_selection = GetSelectionRange();
+			m_placerTransition = PlacementState.cnn();
+		}
+		else if ( m_placerTransition.cns() && InputState.IsMouseButtonPressed( MouseButton.LeftButton ) && InputState.GetMouseWorldPosition().X <= MaxSelectionX && hovered.HasValue() )
+		{
+			m_placerTransition = PlacementState.Select( InputState.GetMouseWorldPosition() );
+			m_selection = Range2.Empty;
+		}
+		List<Index2> targets = new List<Index2>();
+		for ( int x = selection.Start.X; x < selection.End.X; ++x )
+		{
+			for ( int y = selection.Start.Y; y < selection.End.Y; ++y )
+				targets.Add( new Index2( x, y ) );
+		}
+		if ( targets.Count == 0 )
+			targets.AddRange( hovered );
+		foreach ( Instruction instruction in new[] { Instruction.Push, Instruction.Pull, Instruction.RotateClockwise, Instruction.RotateCounterclockwise, Instruction.OrbitClockwise,
+			Instruction.OrbitCounterclockwise, Instruction.Increase, Instruction.Decrease, Instruction.Transfer, Instruction.Discard, Instruction.Output } )
+		{
+			if ( targets.Count > 0 && InputState.IsKeyPressed( GetInstructionKey( instruction ) ) )
+			{
+				targets.ForEach( cell => SetInstructionAt( cell, instruction ) );
+				RecordEdit();
+			}
+		}
+		if ( targets.Count > 0 && ( InputState.IsKeyPressed( Key.DELETE ) || InputState.IsKeyPressed( Key.BACKSPACE ) ) )
+		{
+			targets.ForEach( cell => SetInstructionAt( cell, Instruction.None ) );
+			RecordEdit();
+		}
+		if ( targets.Count > 0 && InputState.IsKeyPressedWithModifiers( InputDevice.Control, Key.c ) )
+		{
+			Index2 origin = new Index2( targets.Min( cell => cell.X ), targets.Min( cell => cell.Y ) );
+			m_clipboard = targets.ToDictionary( cell => cell - origin, cell => GetInstructionAt( cell ) );
+		}
+		if ( hovered.HasValue() && InputState.IsKeyPressedWithModifiers( InputDevice.Control, Key.v ) )
+		{
+			PasteInstructions( m_clipboard.Where( pair => IsValidCell( pair.Key + hovered.Value() ) ).ToDictionary( pair => pair.Key, pair => pair.Value ), hovered.Value() );
+			RecordEdit();
+		}
+		if ( InputState.IsKeyPressed( GetInstructionKey( Instruction.Undo ) ) )
+		{
+			foreach ( SolutionSnapshot snapshot in CurrentSolution.snapshotHistory.Undo() )
+			{
+				CurrentSolution.parts = snapshot.parts.Select( part => part.clone() ).ToList();
+				CurrentSolution.Save();
+				ResetState();
+			}
+		}
+	}
+	#endregion
+	#region UpdatePlacement
+	/// <summary>
+	/// A precursor's button takes a new input, and a click on an input picks it up. A held input
+	/// turns with the wheel and drops where its hexes fit within reach and clear of the other
+	/// inputs; dropped anywhere else it is gone.
+	/// </summary>
+	private void UpdatePlacement()
+	{
+		PrecursorID[] precursors = (PrecursorID[])Enum.GetValues( typeof( PrecursorID ) );
+		for ( int i = 1; i < precursors.Length; ++i )
+		{
+			Vector2 position = new Vector2( 700f + 125f * ( ( i - 1 ) % 2 ), 440f - 20f * ( ( i - 1 ) / 2 ) );
+			if ( Theme.Button( precursors[ i ].ToString(), position, new Vector2( 120f, 18f ) ).Clicked( !IsPlacing(), true, null ) )
+			{
+				BeginPlacement( precursors[ i ], HexRotation.R0, InputState.GetMouseWorldPosition() );
+				Audio.Play( Assets.GetSounds().Sound05 );
+				return;
+			}
+		}
+		Hex mouseHex = ScreenToHex( InputState.GetMouseWorldPosition() );
+		if ( !IsPlacing() )
+		{
+			Maybe<Part> picked = Utility.FirstOrNone( CurrentSolution.parts.Where( part => part.type == PartTypeID.Input && GetPartHexes( part ).Contains( mouseHex ) ) );
+			if ( picked.HasValue() && InputState.IsMouseButtonPressed( MouseButton.LeftButton ) )
+			{
+				CurrentSolution.parts.Remove( picked.Value() );
+				m_placerTransition = PlacementState.cno( picked.Value(), true, picked.Value().dir, InputState.GetMouseWorldPosition() );
+				RecordEdit();
+			}
+			return;
+		}
+		Part held = GetPlacedPart().Value();
+		if ( InputState.GetMouseWheel() != 0 )
+			held.dir = new HexRotation( held.dir.GetNumberOfTurns() + Math.Sign( InputState.GetMouseWheel() ) );
+		if ( InputState.IsMouseButtonPressed( MouseButton.Right ) )
+			m_placerTransition = PlacementState.cnn();
+		else if ( InputState.IsMouseButtonPressed( MouseButton.LeftButton ) )
+		{
+			HexSet footprint = GetPartHexesAt( held, mouseHex );
+			bool fits = footprint.All( hex => IsWithinReach( hex ) ) && !CurrentSolution.parts.Any( part => part.type == PartTypeID.Input && GetPartHexes( part ).cpv( footprint ) );
+			if ( fits )
+			{
+				held.pos = mouseHex;
+				CurrentSolution.parts.Add( held );
+				RecordEdit();
+				Audio.Play( Assets.GetSounds().Sound06 );
+			}
+			m_placerTransition = PlacementState.cnn();
+		}
+	}
+	#endregion
+	#region UpdateControls
+	private void UpdateControls()
+	{
+		if ( Theme.Button( ">", new Vector2( 700f, 40f ), new Vector2( 58f, 25f ) ).Clicked( m_stage != PhaseKind.Running || m_solvingSpeed == SpeedMode.Step, true, Key.SPACE ) )
+		{
+			if ( !IsRunning() )
+				ResetState();
+			StartRunning();
+		}
+		if ( Theme.Button( ">|", new Vector2( 763f, 40f ), new Vector2( 58f, 25f ) ).Clicked( m_stage != PhaseKind.Running, true, null ) )
+		{
+			if ( !IsRunning() )
+				ResetState();
+			StartStepped();
+		}
+		if ( Theme.Button( "||", new Vector2( 826f, 40f ), new Vector2( 58f, 25f ) ).Clicked( m_stage == PhaseKind.Running, true, null ) )
+			Resume();
+		if ( Theme.Button( "[]", new Vector2( 889f, 40f ), new Vector2( 58f, 25f ) ).Clicked( IsRunning(), true, null ) )
+		{
+			Stop();
+			ResetState();
+		}
+	}
+	#endregion
+	#region RecordEdit
+	/// <summary>
+	/// Saves the solution and keeps its new state in the history, and shows the board as it now
+	/// starts.
+	/// </summary>
+	private void RecordEdit()
+	{
+		CurrentSolution.Save();
+		CurrentSolution.snapshotHistory.put( CurrentSolution.ToSnapshot() );
+		ResetState();
+	}
 	#endregion
 
 	/////////////
@@ -74,13 +357,17 @@ public sealed class PuzzleScreen : IScreen
 	private bool m_haveRunningPrecursors;
 	private bool m_haveProductPrecursors;
 	private bool m_botThinksItsDone;
-	private Maybe<AudioHandle> m_glassChimeLoop = MaybeHelper.bdb;
+	private Maybe<AudioHandle> m_glassChimeLoop = MaybeHelper.None;
 	#endregion
 	#region m_atomSoup
 	private AtomSoup m_atomSoup = AtomSoup.djx;
 	#endregion
 	#region m_animatedPartHex
-	private Maybe<Hex> m_animatedPartHex = MaybeHelper.bdb;
+	private Maybe<Hex> m_animatedPartHex = MaybeHelper.None;
+	#endregion
+	#region m_selection
+	private Range2 m_selection = Range2.Empty;
+	private Dictionary<Index2, Instruction> m_clipboard = new Dictionary<Index2, Instruction>();
 	#endregion
 	#region CurrentSolution
 	public readonly Solution CurrentSolution;
@@ -112,10 +399,10 @@ public sealed class PuzzleScreen : IScreen
 	// METHODS //
 	/////////////
 	#region HexToScreen
-	public static Vector2 HexToScreen( Hex hex ) => HexMath.ckt.ckw( hex, GetBoardCenter() );
+	public static Vector2 HexToScreen( Hex hex ) => HexLayout.Default.ToPixelWithOrigin( hex, GetBoardCenter() );
 	#endregion
 	#region ScreenToHex
-	public static Hex ScreenToHex( Vector2 position ) => HexMath.ckt.cky( position, GetBoardCenter() );
+	public static Hex ScreenToHex( Vector2 position ) => HexLayout.Default.PixelToHex( position, GetBoardCenter() );
 	#endregion
 	#region GetAtomPose
 	private AtomPose GetAtomPose( Hex hex, float progress )
@@ -124,9 +411,9 @@ public sealed class PuzzleScreen : IScreen
 		// Atoms with no motion this step stay at their hex centre. A moving atom is first
 		// translated by its offset scaled by progress, then rotated about the pivot by the same
 		// fraction of its angle.
-		foreach ( AtomMotion motion in DictionaryLookup.bdd( GetState().bft, hex ) )
+		foreach ( AtomMotion motion in DictionaryLookup.TryGetValue( GetState().bft, hex ) )
 		{
-			pose.avo += HexMath.ckt.ckx( motion.bhn ) * progress;
+			pose.avo += HexLayout.Default.ToPixel( motion.bhn ) * progress;
 			Vector2 pivot = HexToScreen( motion.bhl );
 			float num = motion.bhm.ToRadians();
 			// Angles above pi are remapped to the negative equivalent, so a 300 degree rotation
@@ -138,14 +425,14 @@ public sealed class PuzzleScreen : IScreen
 		// While a produced-molecule snapshot exists, only atoms in that soup stay fully shown.
 		// While a collision snapshot exists, only atoms in a molecule that contains a colliding
 		// cell stay shown.
-		if ( GetState().bgb.ebd() )
-			pose.avq = !GetState().bgb.ebf().dju.Any( atom => atom.djq == hex );
-		if ( GetState().bgc.ebd() )
+		if ( GetState().bgb.HasValue() )
+			pose.avq = !GetState().bgb.Value().dju.Any( atom => atom.djq == hex );
+		if ( GetState().bgc.HasValue() )
 		{
 			pose.avq = true;
-			foreach ( Hex cell in GetState().bgc.ebf().Cells )
+			foreach ( Hex cell in GetState().bgc.Value().Cells )
 			{
-				if ( GetState().bfo.dkl( cell ).__n300b00f93168a0ffda636719( hex ) )
+				if ( GetState().bfo.dkl( cell ).Contains( hex ) )
 				{
 					pose.avq = false;
 					break;
@@ -158,9 +445,9 @@ public sealed class PuzzleScreen : IScreen
 	#region GetHexOpacity
 	private float GetHexOpacity( Hex hex )
 	{
-		if ( GetState().bfv.__n300b00f93168a0ffda636719( hex ) && GetState().bfq == ModeKind.FadeIn )
+		if ( GetState().bfv.Contains( hex ) && GetState().bfq == ModeKind.FadeIn )
 			return GetState().bfr;
-		if ( GetState().bfw.__n300b00f93168a0ffda636719( hex ) && GetState().bfq == ModeKind.FadeOut )
+		if ( GetState().bfw.Contains( hex ) && GetState().bfq == ModeKind.FadeOut )
 			return 1f - GetState().bfr;
 		return 1f;
 	}
@@ -173,25 +460,25 @@ public sealed class PuzzleScreen : IScreen
 		position = position.Rounded();
 		// The offset centres the beam texture on the part position, then shifts it one pixel left;
 		// the result is rounded so sprites land on whole pixels.
-		Vector2 offset = -( Assets.ate().cwv.fko / 2 ).Rounded().Translated( -1f, 0.0f );
+		Vector2 offset = -( Assets.Textures().cwv.Size / 2 ).Rounded().Translated( -1f, 0.0f );
 		Vector2 drawPosition = position + offset;
-		if ( part.ebv == PartTypeID.Input )
+		if ( part.type == PartTypeID.Input )
 		{
-			AtomSoup atomSoup = GetPrecursorSoup( part ).dkb( part.ebx, Hex.Zero );
+			AtomSoup atomSoup = GetPrecursorSoup( part ).AtHex( part.dir, Hex.Zero );
 			if ( layer == 0 )
 			{
 				HexSet hexSet = atomSoup.dkk();
 				foreach ( Hex hex in hexSet )
 				{
-					Vector2 pos = position + HexMath.ckt.ckx( hex ) + offset;
-					Canvas.DrawTextureAt( Assets.ate().cxg, pos );
+					Vector2 pos = position + HexLayout.Default.ToPixel( hex ) + offset;
+					Canvas.DrawTextureAt( Assets.Textures().cxg, pos );
 					// Draws an edge on each of the six sides whose neighbour is not part of the
 					// same input, which outlines the footprint of the input shape.
 					for ( int index = 0; index < 6; ++index )
 					{
 						Hex key = hex + Hex.AdjacentOffsets[index];
-						if ( !hexSet.__n300b00f93168a0ffda636719( key ) )
-							Canvas.DrawTexture( Assets.ate().cxx[ index ], Color.Gray( 80 ), pos );
+						if ( !hexSet.Contains( key ) )
+							Canvas.DrawTexture( Assets.Textures().cxx[ index ], Color.Gray( 80 ), pos );
 					}
 				}
 			}
@@ -200,24 +487,24 @@ public sealed class PuzzleScreen : IScreen
 		}
 		else
 		{
-			if ( part.ebv != PartTypeID.Beam )
+			if ( part.type != PartTypeID.Beam )
 				return;
 			// Inactive beams are hidden during a run; while editing they draw at 0.4 alpha.
-			bool isActive = part.ece() | isHeld;
+			bool isActive = part.isComplete() | isHeld;
 			if ( !isActive && IsRunning() )
 				return;
 			if ( layer == 0 )
 			{
 				float alpha = isActive ? 1f : 0.4f;
-				Canvas.DrawTexture( Assets.ate().cwu, Color.Gray( 20 ), drawPosition );
-				Canvas.DrawTexture( Assets.ate().cwv, Color.Gray( (int)( 210f * alpha ) ), drawPosition );
+				Canvas.DrawTexture( Assets.Textures().cwu, Color.Gray( 20 ), drawPosition );
+				Canvas.DrawTexture( Assets.Textures().cwv, Color.Gray( (int)( 210f * alpha ) ), drawPosition );
 				// The turn count is reduced modulo 6, so rotations past a full turn or negative
 				// ones still pick one of the six beam sprites.
-				int turns = Utility.fom( part.ebx.GetNumberOfTurns(), 6 );
-				Canvas.DrawTexture( Assets.ate().cxy[ turns ], Color.White.WithAlpha( alpha ), drawPosition );
+				int turns = Utility.Mod( part.dir.GetNumberOfTurns(), 6 );
+				Canvas.DrawTexture( Assets.Textures().cxy[ turns ], Color.White.WithAlpha( alpha ), drawPosition );
 				if ( LabelsHidden )
 					return;
-				TextDrawingOptions textDrawingOptions = Canvas.CreateTextOptionsAt( part.ecd(), position + new Vector2( 2f, -5f ), Assets.atf().bju,
+				TextDrawingOptions textDrawingOptions = Canvas.CreateTextOptionsAt( part.ecd(), position + new Vector2( 2f, -5f ), Assets.Fonts().bju,
 					Color.White.WithAlpha( alpha ) );
 				textDrawingOptions = textDrawingOptions.AlignedCenter();
 				textDrawingOptions.Draw();
@@ -229,7 +516,7 @@ public sealed class PuzzleScreen : IScreen
 			{
 				if ( !isActive )
 					return;
-				Vector2 step = HexMath.ckt.ckx( part.ebx.AsOffset() );
+				Vector2 step = HexLayout.Default.ToPixel( part.dir.AsOffset() );
 				Vector2 dotPosition = position + step * 0.6f;
 				Hex firstBlocked;
 				Hex secondBlocked;
@@ -242,8 +529,8 @@ public sealed class PuzzleScreen : IScreen
 				}
 				else
 				{
-					firstBlocked = FindAtomAlong( GetPartHex( part ), part.ebx ).ebj( new Hex( 1000, 1000 ) );
-					secondBlocked = FindAtomAlong( GetPartTargetHex( part ), part.ebx ).ebj( new Hex( 1000, 1000 ) );
+					firstBlocked = FindAtomAlong( GetPartHex( part ), part.dir ).ValueOrDefault( new Hex( 1000, 1000 ) );
+					secondBlocked = FindAtomAlong( GetPartTargetHex( part ), part.dir ).ValueOrDefault( new Hex( 1000, 1000 ) );
 				}
 				bool blink = false;
 				bool moving = false;
@@ -256,8 +543,8 @@ public sealed class PuzzleScreen : IScreen
 						// blockers move one hex along the beam so the trace follows the moving
 						// atom.
 						dotPosition += ( progress - 1f ) * step;
-						firstBlocked += part.ebx.AsOffset();
-						secondBlocked += part.ebx.AsOffset();
+						firstBlocked += part.dir.AsOffset();
+						secondBlocked += part.dir.AsOffset();
 						moving = true;
 					}
 					else if ( stepAction.atk == ActionKind.Pull )
@@ -279,8 +566,8 @@ public sealed class PuzzleScreen : IScreen
 				Hex[] otherBeamHexes = CurrentSolution.parts.Where(
 					other =>
 						other != part &&
-						other.ebv == PartTypeID.Beam &&
-						( !IsRunning() || other.ece() ) ).Select( other => GetBeamHex( other ) )
+						other.type == PartTypeID.Beam &&
+						( !IsRunning() || other.isComplete() ) ).Select( other => GetBeamHex( other ) )
 				                                      .ToArray();
 				// The dot trace walks outward from 0.6 of a hex in steps of 0.2 hexes. It stops at
 				// the outer ring, at the first atom hit, at another beam (except while this beam
@@ -292,7 +579,7 @@ public sealed class PuzzleScreen : IScreen
 					     hex == firstBlocked ||
 					     hex == secondBlocked ||
 					     otherBeamHexes.Contains( hex ) && !isHeld ||
-					     GetState().bfv.__n300b00f93168a0ffda636719( hex ) )
+					     GetState().bfv.Contains( hex ) )
 						break;
 					// While the beam itself moves, dots on its own hex are skipped so they do not
 					// draw over the beam.
@@ -300,7 +587,7 @@ public sealed class PuzzleScreen : IScreen
 					{
 						if ( blink )
 						{
-							Canvas.DrawTextureAt( Assets.ate().cwl,
+							Canvas.DrawTextureAt( Assets.Textures().cwl,
 								dotPosition.Rounded() + new Vector2( -1f, -1f ) );
 						}
 						else
@@ -314,11 +601,11 @@ public sealed class PuzzleScreen : IScreen
 			else if ( layer == 3 && GetState().bfs.TryGetValue( part, out PartAction drawAction ) )
 			{
 				float progress = GetPhaseProgress();
-				Maybe<Vector2> maybe = MaybeHelper.bdb;
+				Maybe<Vector2> maybe = MaybeHelper.None;
 				if ( drawAction.atk == ActionKind.Increase || drawAction.atk == ActionKind.Decrease )
 				{
 					bool isIncrease = drawAction.atk == ActionKind.Increase;
-					Vector2 step = HexMath.ckt.ckx( part.ebx.AsOffset() );
+					Vector2 step = HexLayout.Default.ToPixel( part.dir.AsOffset() );
 					Vector2 start = position + step * 0.6f;
 					Vector2 end;
 					if ( isIncrease )
@@ -327,18 +614,18 @@ public sealed class PuzzleScreen : IScreen
 						end = HexToScreen( drawAction.atm ) - step * 0.6f;
 					// An increase draws the marker travelling out to the atom, and a decrease runs
 					// the same path backward by using 1 - progress.
-					maybe = Utility.fos( start, end, isIncrease ? progress : 1f - progress );
+					maybe = Utility.Lerp( start, end, isIncrease ? progress : 1f - progress );
 				}
 				else if ( drawAction.atk == ActionKind.Transfer )
 				{
 					Vector2 start = HexToScreen( drawAction.atl );
 					Vector2 end = GetAtomPose( drawAction.atm, progress ).avo;
-					maybe = Utility.fos( start, end, progress );
+					maybe = Utility.Lerp( start, end, progress );
 				}
-				if ( !maybe.ebd() )
+				if ( !maybe.HasValue() )
 					return;
-				Texture texture = Assets.ate().cwd;
-				offset = maybe.ebf() - texture.fko / 2;
+				Texture texture = Assets.Textures().cwd;
+				offset = maybe.Value() - texture.Size / 2;
 				Vector2 pos = offset.Rounded();
 				Canvas.DrawTextureAt( texture, pos );
 			}
@@ -357,7 +644,7 @@ public sealed class PuzzleScreen : IScreen
 			if ( GetState().bfo.dju.Any( atom => atom.djq == hex ) )
 				return hex;
 		}
-		return MaybeHelper.bdb;
+		return MaybeHelper.None;
 	}
 	#endregion
 	#region ResetState
@@ -365,9 +652,9 @@ public sealed class PuzzleScreen : IScreen
 	{
 		// Beam slots are indexed by ecb, so each beam's ecb must lie in 0..BeamCount-1 or this
 		// array write throws.
-		cz[] czArray = new cz[BeamCount];
+		CellSegment[] czArray = new CellSegment[BeamCount];
 		foreach ( Part part in GetBeams() )
-			czArray[ part.ecb ] = new cz( part.ebw );
+			czArray[ part.timeSlot ] = new CellSegment( part.pos );
 		SetState( new PuzzleState( AtomSoup.djx.dkh( czArray ) ) );
 		SpawnInputs( InputSpawnMode.Spawn );
 	}
@@ -379,27 +666,27 @@ public sealed class PuzzleScreen : IScreen
 		// queued first, then charge changes apply, then motions. Lower-numbered beams claim atoms
 		// first, because bfu marks atoms that already move.
 		++GetState().bgd;
-		Part[] array = CurrentSolution.parts.Where( part => part.ebv == PartTypeID.Beam )
-		                              .OrderBy( part => part.ecb )
+		Part[] array = CurrentSolution.parts.Where( part => part.type == PartTypeID.Beam )
+		                              .OrderBy( part => part.timeSlot )
 		                              .ToArray();
 		foreach ( Part key in array )
 		{
-			Instruction instruction = DictionaryLookup.bde( key.eca, GetState().bfp ).ebj( Instruction.None );
+			Instruction instruction = DictionaryLookup.bde( key.instructions, GetState().bfp ).ValueOrDefault( Instruction.None );
 			if ( instruction == Instruction.Output || instruction == Instruction.Discard )
 				GetState().bfy.Add( new InstructionRecord() { coy = key, cox = instruction } );
 		}
 		foreach ( Part key in array )
 		{
-			Instruction instruction = DictionaryLookup.bde( key.eca, GetState().bfp ).ebj( Instruction.None );
+			Instruction instruction = DictionaryLookup.bde( key.instructions, GetState().bfp ).ValueOrDefault( Instruction.None );
 			if ( instruction == Instruction.Increase || instruction == Instruction.Decrease )
 			{
 				Hex id;
-				if ( FindAtomAlong( GetPartHex( key ), key.ebx ).ebi( out id ) )
+				if ( FindAtomAlong( GetPartHex( key ), key.dir ).TryGetValue( out id ) )
 				{
 					bool flag = instruction == Instruction.Increase;
 					// An atom already claimed this step is skipped. A decrease also needs a
 					// positive charge, so charge never goes negative.
-					if ( !GetState().bfu.__n300b00f93168a0ffda636719( id ) && ( flag || GetChargeAt( id ) > 0 ) )
+					if ( !GetState().bfu.Contains( id ) && ( flag || GetChargeAt( id ) > 0 ) )
 					{
 						if ( flag )
 						{
@@ -407,47 +694,47 @@ public sealed class PuzzleScreen : IScreen
 							// Decreases apply immediately, so a later beam in the same pass sees
 							// the lowered charge.
 							GetState().bfx.Add( id );
-							GetState().bfz.Add( new HexHighlight() { crs = id, crt = key.ebx } );
+							GetState().bfz.Add( new HexHighlight() { crs = id, crt = key.dir } );
 						}
 						else
 						{
 							ChangeCharge( id, -1 );
-							GetState().bga.Add( new HexHighlight() { crs = id, crt = key.ebx } );
+							GetState().bga.Add( new HexHighlight() { crs = id, crt = key.dir } );
 						}
 						GetState().bfs[ key ] = new PartAction()
 						{
 							atk = flag ? ActionKind.Increase : ActionKind.Decrease,
 							atm = id
 						};
-						PlayStepSound( flag ? Assets.atg().arc : Assets.atg().ard );
+						PlayStepSound( flag ? Assets.GetSounds().Sound10 : Assets.GetSounds().Sound11 );
 					}
 				}
 			}
 			else if ( instruction == Instruction.Transfer )
 			{
 				Hex id1;
-				if ( FindAtomAlong( GetPartHex( key ), key.ebx ).ebi( out id1 ) &&
-				     !GetState().bfu.__n300b00f93168a0ffda636719( id1 ) && GetChargeAt( id1 ) > 0 )
+				if ( FindAtomAlong( GetPartHex( key ), key.dir ).TryGetValue( out id1 ) &&
+				     !GetState().bfu.Contains( id1 ) && GetChargeAt( id1 ) > 0 )
 				{
 					ChangeCharge( id1, -1 );
-					GetState().bga.Add( new HexHighlight() { crs = id1, crt = key.ebx } );
+					GetState().bga.Add( new HexHighlight() { crs = id1, crt = key.dir } );
 					Hex id2;
 					// A transfer moves one unit of charge to the next atom further along the beam.
 					// If there is none, the endpoint runs off past reach only so the marker
 					// animation has a place to fly to.
-					if ( FindAtomAlong( id1, key.ebx ).ebi( out id2 ) )
+					if ( FindAtomAlong( id1, key.dir ).TryGetValue( out id2 ) )
 					{
-						if ( !GetState().bfu.__n300b00f93168a0ffda636719( id2 ) )
+						if ( !GetState().bfu.Contains( id2 ) )
 						{
 							GetState().bfx.Add( id2 );
-							GetState().bfz.Add( new HexHighlight() { crs = id2, crt = key.ebx } );
+							GetState().bfz.Add( new HexHighlight() { crs = id2, crt = key.dir } );
 						}
 					}
 					else
 					{
 						id2 = id1;
 						while ( IsWithinReach( id2 ) )
-							id2 += key.ebx.AsOffset();
+							id2 += key.dir.AsOffset();
 					}
 					GetState().bfs[ key ] = new PartAction()
 					{
@@ -455,19 +742,19 @@ public sealed class PuzzleScreen : IScreen
 						atl = id1,
 						atm = id2
 					};
-					PlayStepSound( Assets.atg().are );
+					PlayStepSound( Assets.GetSounds().Sound12 );
 				}
 			}
 		}
 		foreach ( Part key in array )
 		{
-			Instruction instruction = DictionaryLookup.bde( key.eca, GetState().bfp ).ebj( Instruction.None );
+			Instruction instruction = DictionaryLookup.bde( key.instructions, GetState().bfp ).ValueOrDefault( Instruction.None );
 			if ( instruction == Instruction.Pull || instruction == Instruction.Push )
 			{
 				Hex id;
-				if ( FindAtomAlong( GetPartHex( key ), key.ebx ).ebi( out id ) )
+				if ( FindAtomAlong( GetPartHex( key ), key.dir ).TryGetValue( out id ) )
 				{
-					Hex offset = key.ebx.AsOffset();
+					Hex offset = key.dir.AsOffset();
 					bool flag = instruction == Instruction.Pull;
 					HexSet hexSet = GetState().bfo.dkl( id );
 					// A molecule that shares any atom with one already moving this step is not
@@ -483,17 +770,17 @@ public sealed class PuzzleScreen : IScreen
 							GetState().bga.Add( new HexHighlight()
 							{
 								crs = hex,
-								crt = key.ebx
+								crt = key.dir
 							} );
 						}
-						PlayStepSound( flag ? Assets.atg().ark : Assets.atg().arj );
+						PlayStepSound( flag ? Assets.GetSounds().Sound18 : Assets.GetSounds().Sound17 );
 					}
 				}
 			}
 			else if ( instruction == Instruction.RotateClockwise || instruction == Instruction.RotateCounterclockwise )
 			{
 				Hex id;
-				if ( FindAtomAlong( GetPartHex( key ), key.ebx ).ebi( out id ) )
+				if ( FindAtomAlong( GetPartHex( key ), key.dir ).TryGetValue( out id ) )
 				{
 					HexRotation rotation = instruction == Instruction.RotateCounterclockwise
 						                       ? HexRotation.R60.Negative()
@@ -508,10 +795,10 @@ public sealed class PuzzleScreen : IScreen
 							GetState().bga.Add( new HexHighlight()
 							{
 								crs = hex,
-								crt = key.ebx
+								crt = key.dir
 							} );
 						}
-						PlayStepSound( Assets.atg().arl );
+						PlayStepSound( Assets.GetSounds().Sound19 );
 					}
 				}
 			}
@@ -520,17 +807,17 @@ public sealed class PuzzleScreen : IScreen
 				// The ring list gives each hex an index. Orbit moves the beam to the next or
 				// previous entry, wrapping around with fom, for example from the last index to 0.
 				List<Hex> list = Hex.EnumerateRing( Hex.Zero, OuterRingRadius ).ToList();
-				_ = GetState().bfo.djw[ key.ecb ].bjp;
+				_ = GetState().bfo.djw[ key.timeSlot ].bjp;
 				int index1 = list.IndexOf( GetPartHex( key ) );
 				int num = instruction == Instruction.OrbitCounterclockwise ? -1 : 1;
-				int index2 = Utility.fom( index1 + num, list.Count );
+				int index2 = Utility.Mod( index1 + num, list.Count );
 				GetState().bfs[ key ] = new PartAction()
 				{
 					atk = ActionKind.Orbit,
-					atl = key.ebw,
+					atl = key.pos,
 					atm = list[ index2 ]
 				};
-				PlayStepSound( instruction == Instruction.OrbitCounterclockwise ? Assets.atg().arf : Assets.atg().arg );
+				PlayStepSound( instruction == Instruction.OrbitCounterclockwise ? Assets.GetSounds().Sound13 : Assets.GetSounds().Sound14 );
 			}
 		}
 		Vector2 center = HexToScreen( Hex.Zero );
@@ -560,7 +847,7 @@ public sealed class PuzzleScreen : IScreen
 								        tupleList[ index2 ].Item2
 							        }
 						};
-						Audio.dnd( Assets.atg().arb );
+						Audio.Play( Assets.GetSounds().Sound09 );
 						collisionFound = true;
 					}
 				}
@@ -586,7 +873,7 @@ public sealed class PuzzleScreen : IScreen
 									        tupleList[ index ].Item2
 								        }
 							};
-							Audio.dnd( Assets.atg().arb );
+							Audio.Play( Assets.GetSounds().Sound09 );
 							collisionFound = true;
 						}
 					}
@@ -598,7 +885,7 @@ public sealed class PuzzleScreen : IScreen
 		bool flag1 = false;
 		foreach ( Part part in array )
 		{
-			Instruction instruction = DictionaryLookup.bde( part.eca, GetState().bfp ).ebj( Instruction.None );
+			Instruction instruction = DictionaryLookup.bde( part.instructions, GetState().bfp ).ValueOrDefault( Instruction.None );
 			if ( instruction != Instruction.None && instruction != Instruction.Output && instruction != Instruction.Discard )
 			{
 				flag1 = true;
@@ -665,7 +952,7 @@ public sealed class PuzzleScreen : IScreen
 			Part key = keyValuePair.Key;
 			PartAction action = keyValuePair.Value;
 			if ( action.atk == ActionKind.Orbit )
-				GetState().bfo = GetState().bfo.dkj( key.ecb, action.atm );
+				GetState().bfo = GetState().bfo.dkj( key.timeSlot, action.atm );
 		}
 		GetState().bfs.Clear();
 		++GetState().bfp;
@@ -683,8 +970,8 @@ public sealed class PuzzleScreen : IScreen
 					{
 						if ( Hex.Distance( atom.djq, atom2.djq ) == 1 && GetState().bfo.dkp( atom2.djq ) < GetValence( atom2.djr ) )
 						{
-							int num = Utility.fpj( GetState().bfo.djv.Where( bond => bond.dnl == atom.djq && bond.dnm == atom2.djq || bond.dnl == atom2.djq && bond.dnm == atom.djq ) )
-							                 .ebl( bond => bond.dnn ).ebj( 0 );
+							int num = Utility.FirstOrNone( GetState().bfo.djv.Where( bond => bond.dnl == atom.djq && bond.dnm == atom2.djq || bond.dnl == atom2.djq && bond.dnm == atom.djq ) )
+							                 .ebl( bond => bond.dnn ).ValueOrDefault( 0 );
 							// num is the current bond order between the pair, 0 if unbonded, and a
 							// candidate raises it by one.
 							if ( num < 3 )
@@ -710,7 +997,7 @@ public sealed class PuzzleScreen : IScreen
 		foreach ( InstructionRecord record in GetState().bfy )
 		{
 			Hex id;
-			if ( FindAtomAlong( GetPartHex( record.coy ), record.coy.ebx ).ebi( out id ) )
+			if ( FindAtomAlong( GetPartHex( record.coy ), record.coy.dir ).TryGetValue( out id ) )
 			{
 				HexSet molecule = GetState().bfo.dkl( id );
 				Instruction instruction = record.cox;
@@ -724,32 +1011,32 @@ public sealed class PuzzleScreen : IScreen
 						// Only an exact match, up to translation and rotation, with the puzzle
 						// target counts. Any other molecule at an output is shown as produced and
 						// pauses the run.
-						if ( IsSameMolecule( PuzzleRegistry.GetDefinition( CurrentSolution.GetPuzzleId() ).cml, atomSoup ) )
+						if ( IsSameMolecule( PuzzleRegistry.GetDefinition( CurrentSolution.GetPuzzleId() ).target, atomSoup ) )
 						{
 							++GetState().bge;
-							GameLogic.dpv.dsn();
+							GameLogic.Instance.dsn();
 							GetState().bfs[ record.coy ] = new PartAction() { atk = ActionKind.Output };
-							using ( AudioBatch audioBatch = AudioBatchFactory.dhn() )
+							using ( AudioBatch audioBatch = AudioBatchFactory.Begin() )
 							{
 								// A chime still playing is faded out before a new one starts, so
 								// only one loop is ever held.
-								if ( m_glassChimeLoop.ebd() && audioBatch.avj( m_glassChimeLoop.ebf() ) )
+								if ( m_glassChimeLoop.HasValue() && audioBatch.IsVoiceActive( m_glassChimeLoop.Value() ) )
 								{
-									audioBatch.avm( m_glassChimeLoop.ebf(), 0.01f );
-									m_glassChimeLoop = MaybeHelper.bdb;
+									audioBatch.FadeOut( m_glassChimeLoop.Value(), 0.01f );
+									m_glassChimeLoop = MaybeHelper.None;
 								}
 							}
-							m_glassChimeLoop = Audio.dne( Assets.atg().arm, false, 0.0f );
+							m_glassChimeLoop = Audio.Play( Assets.GetSounds().Sound20, false, 0.0f );
 						}
 						else
 						{
 							GetState().bgb = atomSoup;
 							m_stage = PhaseKind.Paused;
-							Audio.dnd( Assets.atg().arb );
+							Audio.Play( Assets.GetSounds().Sound09 );
 						}
 					}
 					else
-						PlayStepSound( Assets.atg().arp );
+						PlayStepSound( Assets.GetSounds().Sound23 );
 					GetState().bfw.cpy( molecule );
 					handled.cpy( molecule );
 				}
@@ -760,7 +1047,7 @@ public sealed class PuzzleScreen : IScreen
 		if ( GetState().bge >= MoveBudget )
 		{
 			m_stage = PhaseKind.Paused;
-			ScreenStack.eox( new ResultScreen( this, GetState().bgd, CurrentSolution.CountValidParts(), CurrentSolution.TotalInstructionCount(), true ) );
+			ScreenStack.Push( new ResultScreen( this, GetState().bgd, CurrentSolution.CountValidParts(), CurrentSolution.TotalInstructionCount(), true ) );
 			Log.LogInfo( StringTable.dab( -320498088 ) );
 		}
 		// Execution wraps to row 0 after the last row that holds any instruction.
@@ -789,7 +1076,7 @@ public sealed class PuzzleScreen : IScreen
 	{
 		if ( m_solvingSpeed != SpeedMode.Normal && m_solvingSpeed != SpeedMode.Slow )
 			return;
-		Audio.dnd( sound );
+		Audio.Play( sound );
 	}
 	#endregion
 	#region GetBondPriority
@@ -830,11 +1117,11 @@ public sealed class PuzzleScreen : IScreen
 	private bool SpawnInputs( InputSpawnMode mode )
 	{
 		bool flag = false;
-		foreach ( Part sourcePart in CurrentSolution.parts.Where( part => part.ebv == PartTypeID.Input ) )
+		foreach ( Part sourcePart in CurrentSolution.parts.Where( part => part.type == PartTypeID.Input ) )
 		{
 			// An input respawns only when none of its hexes is occupied. Otherwise it is skipped
 			// this time, so atoms never overlap.
-			AtomSoup atomSoup = GetPrecursorSoup( sourcePart ).dkb( sourcePart.ebx, GetPartHex( sourcePart ) );
+			AtomSoup atomSoup = GetPrecursorSoup( sourcePart ).AtHex( sourcePart.dir, GetPartHex( sourcePart ) );
 			bool flag1 = false;
 			foreach ( Atom atom in atomSoup.dju )
 			{
@@ -898,11 +1185,11 @@ public sealed class PuzzleScreen : IScreen
 	private HexSet GetPartHexesAt( Part part, Hex origin )
 	{
 		HexSet hexSet;
-		if ( part.ebv == PartTypeID.Input )
+		if ( part.type == PartTypeID.Input )
 			hexSet = GetPrecursorSoup( part ).dkk();
 		else
 			hexSet = new Hex( 0, 0 ).ToHexSet();
-		return HexSetFactory.dat( hexSet.Select( hex => hex.Rotated( part.ebx ) + origin ) );
+		return HexSetFactory.dat( hexSet.Select( hex => hex.Rotated( part.dir ) + origin ) );
 	}
 	#endregion
 	#region BeginPlacement
@@ -911,10 +1198,10 @@ public sealed class PuzzleScreen : IScreen
 		PartTypeID partTypeID = PartTypeID.Input;
 		Part part = new Part()
 		{
-			ebv = partTypeID,
-			ecb = CurrentSolution.parts.Where( other => other.ebv == partTypeID ).Count(),
-			eby = precursor,
-			ebx = rotation
+			type = partTypeID,
+			timeSlot = CurrentSolution.parts.Where( other => other.type == partTypeID ).Count(),
+			precursor = precursor,
+			dir = rotation
 		};
 		m_placerTransition = PlacementState.cno( part, false, rotation, position );
 		m_placementStarted = true;
@@ -923,25 +1210,25 @@ public sealed class PuzzleScreen : IScreen
 	#region GetPrecursorSoup
 	private AtomSoup GetPrecursorSoup( Part part )
 	{
-		if ( part.ebv != PartTypeID.Input )
+		if ( part.type != PartTypeID.Input )
 			throw new DebugAbortException( StringTable.dab(-320498071) );
-		return LevelData.bpo( part.eby.ebf() ).bpb;
+		return LevelData.bpo( part.precursor.Value() ).bpb;
 	}
 	#endregion
 	#region GetPartHex
 	private Hex GetPartHex( Part part )
 	{
-		if ( part.ebv != PartTypeID.Beam )
-			return part.ebw;
+		if ( part.type != PartTypeID.Beam )
+			return part.pos;
 		// A beam's position is read from the soup's per-beam slot, so it moves with orbit updates
 		// rather than being taken from the part.
-		return GetState().bfo.djw[ part.ecb ].bjp;
+		return GetState().bfo.djw[ part.timeSlot ].bjp;
 	}
 	#endregion
 	#region GetPartTargetHex
 	private Hex GetPartTargetHex( Part part )
 	{
-		foreach ( PartAction action in DictionaryLookup.bdd( GetState().bfs, part ) ) {
+		foreach ( PartAction action in DictionaryLookup.TryGetValue( GetState().bfs, part ) ) {
 			if ( action.atk == ActionKind.Orbit ) {
 				return action.atm;
 			}
@@ -955,9 +1242,9 @@ public sealed class PuzzleScreen : IScreen
 		int num = 0;
 		foreach ( Part part in CurrentSolution.parts )
 		{
-			for ( int index = 0; index < part.eca.Length; ++index )
+			for ( int index = 0; index < part.instructions.Length; ++index )
 			{
-				if ( part.eca[ index ] != Instruction.None )
+				if ( part.instructions[ index ] != Instruction.None )
 					num = Math.Max( num, index );
 			}
 		}
@@ -983,27 +1270,27 @@ public sealed class PuzzleScreen : IScreen
 		switch ( instruction )
 		{
 			case Instruction.OrbitCounterclockwise:
-				return Assets.ate().cxw.cyf;
+				return Assets.Textures().cxw.cyf;
 			case Instruction.OrbitClockwise:
-				return Assets.ate().cxw.cyg;
+				return Assets.Textures().cxw.cyg;
 			case Instruction.Push:
-				return Assets.ate().cxw.cyj;
+				return Assets.Textures().cxw.cyj;
 			case Instruction.Pull:
-				return Assets.ate().cxw.cyi;
+				return Assets.Textures().cxw.cyi;
 			case Instruction.RotateClockwise:
-				return Assets.ate().cxw.cyl;
+				return Assets.Textures().cxw.cyl;
 			case Instruction.RotateCounterclockwise:
-				return Assets.ate().cxw.cym;
+				return Assets.Textures().cxw.cym;
 			case Instruction.Increase:
-				return Assets.ate().cxw.cyc;
+				return Assets.Textures().cxw.cyc;
 			case Instruction.Decrease:
-				return Assets.ate().cxw.cyk;
+				return Assets.Textures().cxw.cyk;
 			case Instruction.Transfer:
-				return Assets.ate().cxw.cyd;
+				return Assets.Textures().cxw.cyd;
 			case Instruction.Discard:
-				return Assets.ate().cxw.cye;
+				return Assets.Textures().cxw.cye;
 			case Instruction.Output:
-				return Assets.ate().cxw.cyh;
+				return Assets.Textures().cxw.cyh;
 			default:
 				throw new UnknownCaseException();
 		}
@@ -1047,7 +1334,7 @@ public sealed class PuzzleScreen : IScreen
 	#region GetInstructionKey
 	public static Key GetInstructionKey(Instruction instruction)
 	{
-		switch (GameLogic.dpv.dqx.ayl.cmd())
+		switch (GameLogic.Instance.Settings.ControlMode.ReadValue())
 		{
 			case KeyboardLayout.Qwerty:
 				switch (instruction)
@@ -1078,6 +1365,10 @@ public sealed class PuzzleScreen : IScreen
 						// The snapshot keeps the progress at which the hit happened and the
 						// midpoint of the two positions.
 						return Key.c;
+					case Instruction.Undo:
+						return Key.z;
+					case Instruction.Hint:
+						return Key.h;
 				}
 				break;
 			case KeyboardLayout.Qwertz:
@@ -1105,6 +1396,10 @@ public sealed class PuzzleScreen : IScreen
 						return Key.x;
 					case Instruction.Output:
 						return Key.c;
+					case Instruction.Undo:
+						return Key.z;
+					case Instruction.Hint:
+						return Key.h;
 				}
 				break;
 			case KeyboardLayout.Azerty:
@@ -1132,6 +1427,10 @@ public sealed class PuzzleScreen : IScreen
 						return Key.x;
 					case Instruction.Output:
 						return Key.c;
+					case Instruction.Undo:
+						return Key.w;
+					case Instruction.Hint:
+						return Key.h;
 				}
 				break;
 			case KeyboardLayout.Dvorak:
@@ -1159,6 +1458,10 @@ public sealed class PuzzleScreen : IScreen
 						return Key.q;
 					case Instruction.Output:
 						return Key.j;
+					case Instruction.Undo:
+						return Key.SEMICOLON;
+					case Instruction.Hint:
+						return Key.h;
 				}
 				break;
 			case KeyboardLayout.Colemak:
@@ -1186,6 +1489,10 @@ public sealed class PuzzleScreen : IScreen
 						return Key.x;
 					case Instruction.Output:
 						return Key.c;
+					case Instruction.Undo:
+						return Key.z;
+					case Instruction.Hint:
+						return Key.h;
 				}
 				break;
 			case KeyboardLayout.Numpad:
@@ -1213,6 +1520,10 @@ public sealed class PuzzleScreen : IScreen
 						return Key.KP_1;
 					case Instruction.Output:
 						return Key.KP_2;
+					case Instruction.Undo:
+						return Key.BACKSPACE;
+					case Instruction.Hint:
+						return Key.KP_0;
 				}
 				break;
 		}
@@ -1293,12 +1604,12 @@ public sealed class PuzzleScreen : IScreen
 			// Both soups are shifted so the atom with the smallest R, then Q, sits at the origin.
 			// The actual soup is tried at all six rotations, so placement and facing do not
 			// matter.
-			return h.dkb( HexRotation.R0, -hex );
+			return h.AtHex( HexRotation.R0, -hex );
 		};
 		AtomSoup normalized = _( expected );
 		for ( int index = 0; index < 6; ++index )
 		{
-			AtomSoup atomSoup = _( actual.dkb( new HexRotation( index ), Hex.Zero ) );
+			AtomSoup atomSoup = _( actual.AtHex( new HexRotation( index ), Hex.Zero ) );
 			if ( normalized.dko( atomSoup ) )
 				return true;
 		}
@@ -1338,8 +1649,8 @@ public sealed class PuzzleScreen : IScreen
 	private Part[] GetBeams()
 	{
 		Part[] array = CurrentSolution.parts.Concat( GetPlacedPart() )
-		                              .Where( part => part.ebv == PartTypeID.Beam )
-		                              .OrderBy( part => part.ecb )
+		                              .Where( part => part.type == PartTypeID.Beam )
+		                              .OrderBy( part => part.timeSlot )
 		                              .ToArray();
 		// Exactly BeamCount beams must exist, counting one being placed, because cell columns
 		// index straight into this array.
@@ -1349,17 +1660,17 @@ public sealed class PuzzleScreen : IScreen
 	}
 	#endregion
 	#region GetInstructionAt
-	private Instruction GetInstructionAt( Index2 cell ) => GetBeams()[cell.X].eca[cell.Y];
+	private Instruction GetInstructionAt( Index2 cell ) => GetBeams()[cell.X].instructions[cell.Y];
 	#endregion
 	#region SetInstructionAt
-	private void SetInstructionAt( Index2 cell, Instruction instruction ) => GetBeams()[cell.X].eca[cell.Y] = instruction;
+	private void SetInstructionAt( Index2 cell, Instruction instruction ) => GetBeams()[cell.X].instructions[cell.Y] = instruction;
 	#endregion
 	#region GetPlacedPart
 	private Maybe<Part> GetPlacedPart()
 	{
 		if (m_placerTransition.cnt())
 			return m_placerTransition.cny().coo;
-		return MaybeHelper.bdb;
+		return MaybeHelper.None;
 	}
 	#endregion
 	#region GetCellBounds
@@ -1371,14 +1682,14 @@ public sealed class PuzzleScreen : IScreen
 		Index2 cell = GetRawCell( position );
 		if ( IsValidCell( cell ) && GetCellBounds( cell ).Contains( position ) )
 			return cell;
-		return MaybeHelper.bdb;
+		return MaybeHelper.None;
 	}
 	#endregion
 	#region GetClampedCell
 	private static Index2 GetClampedCell( Vector2 position )
 	{
 		Index2 index2 = GetRawCell( position );
-		return new Index2( Utility.foi( index2.X, 0, BeamCount - 1 ), Utility.foi( index2.Y, 0, Part.ebu - 1 ) );
+		return new Index2( Utility.foi( index2.X, 0, BeamCount - 1 ), Utility.foi( index2.Y, 0, Part.InstructionCount - 1 ) );
 	}
 	#endregion
 	#region GetRawCell
@@ -1392,7 +1703,7 @@ public sealed class PuzzleScreen : IScreen
 	}
 	#endregion
 	#region IsValidCell
-	private static bool IsValidCell( Index2 cell ) => cell.X >= 0 && cell.X < BeamCount && ( cell.Y >= 0 && cell.Y < Part.ebu );
+	private static bool IsValidCell( Index2 cell ) => cell.X >= 0 && cell.X < BeamCount && ( cell.Y >= 0 && cell.Y < Part.InstructionCount );
 	#endregion
 	#region GetSelectionBounds
 	private Bounds2 GetSelectionBounds()
@@ -1465,8 +1776,8 @@ public sealed class PuzzleScreen : IScreen
 						// The rank counts how many 60 degree turns from the direction opposite the
 						// beam reach the bond direction. Smaller turn counts break first here,
 						// while form rank reverses this with 5 - turns.
-						if ( Utility.fom( hexRotation1.GetNumberOfTurns() + index2, 6 ) ==
-						     Utility.fom( hexRotation2.GetNumberOfTurns(), 6 ) )
+						if ( Utility.Mod( hexRotation1.GetNumberOfTurns() + index2, 6 ) ==
+						     Utility.Mod( hexRotation2.GetNumberOfTurns(), 6 ) )
 						{
 							num1 = Math.Min( num1, index2 );
 							break;
@@ -1494,8 +1805,8 @@ public sealed class PuzzleScreen : IScreen
 					HexRotation hexRotation2 = HexRotation.FromOffset( hex2 - hex1 );
 					for ( int index2 = 0; index2 < 6; ++index2 )
 					{
-						if ( Utility.fom( hexRotation1.GetNumberOfTurns() + index2, 6 ) ==
-						     Utility.fom( hexRotation2.GetNumberOfTurns(), 6 ) )
+						if ( Utility.Mod( hexRotation1.GetNumberOfTurns() + index2, 6 ) ==
+						     Utility.Mod( hexRotation2.GetNumberOfTurns(), 6 ) )
 						{
 							num1 = Math.Min( num1, 5 - index2 );
 							break;

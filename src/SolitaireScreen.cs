@@ -47,14 +47,14 @@ public sealed class SolitaireScreen : IScreen
 		Canvas.CreateTextOptionsAt(string.Format(StringTable.solitaireScreenPuzzle, GameLogic.game.solitaireWins.count()), cursor + new Vector2(keyWidth / 2, 10f), Assets.Fonts().fntDouble, Color.White).AlignedCenter().Draw();
 
 		cursor.X += keyWidth + KEY_MARGIN;
-		if(Theme.button(StringTable.solitaireScreenReset, cursor).activated(!menu, true, default(Key?), moveLastUpdate.HasValue()))
+		if(Theme.Button(StringTable.solitaireScreenReset, cursor).Clicked(!menu, true, default(Key?), moveLastUpdate.HasValue()))
 		{
 			resetstate();
 			Audio.play(Assets.Sounds().sndKeyResetClick);
 		}
 
 		cursor.X += keyWidth + KEY_MARGIN;
-		if(Theme.button(StringTable.solitaireScreenMenu, cursor).activated(!menu, true, default(Key?), moveLastUpdate.HasValue()))
+		if(Theme.Button(StringTable.solitaireScreenMenu, cursor).Clicked(!menu, true, default(Key?), moveLastUpdate.HasValue()))
 		{
 			menu = !menu;
 			Audio.play(Assets.Sounds().sndClick);

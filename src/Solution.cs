@@ -81,7 +81,7 @@ public sealed class Solution
 	
 	static List<Solution> sol()
 	{
-		return GameLogic.game.solutions;
+		return GameLogic.Instance.solutions;
 	}
 	public static Solution Create(PuzzleID _puzzle, bool scratch)
 	{
@@ -115,7 +115,7 @@ public sealed class Solution
 		byte[] arr = File.ReadAllBytes(fileLocation);
 		SolutionNameOnDisk onDisk = SolutionNameOnDisk.Parse(Path.GetFileNameWithoutExtension(fileLocation));
 		DateTime create = File.GetCreationTime(fileLocation);
-		return Deserialize(arr, MaybeHelper.Nothing, onDisk, create);
+		return Deserialize(arr, MaybeHelper.None, onDisk, create);
 	}
 
 	public DataWriter Serialize()
@@ -150,14 +150,14 @@ public sealed class Solution
 		public static Maybe<Solution> Deserialize(byte[] arr, Maybe<string> _overdisplayname, SolutionNameOnDisk fallbackFileName, DateTime fallbackDate)
 		{
 			if(arr.Length == 0)
-				return MaybeHelper.Nothing;
+				return MaybeHelper.None;
 			DataReader sb = new DataReader(arr);
 			int meinversionnumber = sb.getInt32();
 			if(meinversionnumber < 1003 || meinversionnumber > FILE_VERSION)
-				return MaybeHelper.Nothing;
+				return MaybeHelper.None;
 			int nPuzzle = sb.getInt32();
 			string nameOnFile = sb.getCharArray().Trim();
-			Solution ret = new Solution((PuzzleID)nPuzzle, _overdisplayname.GetOr(nameOnFile), fallbackFileName, fallbackDate, false);
+			Solution ret = new Solution((PuzzleID)nPuzzle, _overdisplayname.ValueOrDefault(nameOnFile), fallbackFileName, fallbackDate, false);
 			int nScores = sb.getInt32();
 			for(int i = 0; i < nScores; ++i)
 			{
@@ -212,7 +212,7 @@ public sealed class Solution
 		SolutionNameOnDisk nonsense = newname(GetPuzzleId());
 		// Round-trips the solution through serialization to make a deep copy. The copy gets a
 		// fresh disk name and its scores cleared.
-		Solution ret = Deserialize(Serialize().toArray(), newDisplayName, nonsense, createdAt).Value();
+		Solution ret = Deserialize(Serialize().ToArray(), newDisplayName, nonsense, createdAt).Value();
 		ret.metricCounts.Clear();
 		sol().Add(ret);
 		ret.Save();
@@ -223,8 +223,8 @@ public sealed class Solution
 	{
 		if(!isTemporary)
 		{
-			byte[] data = Serialize().toArray();
-			AppEnvironment.Files.write(totallyQualifiedNameOnDisk(), data);
+			byte[] data = Serialize().ToArray();
+			AppEnvironment.Storage.write(totallyQualifiedNameOnDisk(), data);
 		}
 	}
 	public void Rename(string newName)
@@ -245,7 +245,7 @@ public sealed class Solution
 	
 	static string asciiName(PuzzleID p)
 	{
-		string ret = PuzzleRegistry.GetDefinition(p).nickname.ToLowerInvariant().Replace("?", string.Empty).Replace(",", string.Empty).Replace("!", string.Empty).Replace(".", string.Empty).Replace("'", string.Empty).Replace(StringTable.solutionFileFormat, string.Empty).Replace('\n', ' ').Trim();
+		string ret = PuzzleRegistry.GetDefinition(p).name.ToLowerInvariant().Replace("?", string.Empty).Replace(",", string.Empty).Replace("!", string.Empty).Replace(".", string.Empty).Replace("'", string.Empty).Replace(StringTable.solutionFileFormat, string.Empty).Replace('\n', ' ').Trim();
 		// Runs of spaces are collapsed before spaces are turned into hyphens, so "a  b" becomes
 		// "a-b".
 		while(ret.Contains("  "))

@@ -27,6 +27,6 @@ public static class SolutionManager
 	{
 		// The parameter is copied into a local before the lambda captures it.
 		PuzzleID forNoClosures = puzzle;
-		return GameLogic.game.solutions.Where(a => a.GetPuzzleId() == forNoClosures).ToArray();
+		return GameLogic.Instance.solutions.Where(a => a.GetPuzzleId() == forNoClosures).ToArray();
 	}
 }

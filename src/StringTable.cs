@@ -13,4 +13,26 @@ public static class StringTable
 	{
 		return Get(id);
 	}
+
+	// The strings the code reads by name hold only what their callers need to work: the formats
+	// with the places they fill, and the separator, pattern and folder of the solution files.
+	public static readonly string solutionFancyScore = "{0} {1} {2}";
+
+	public static readonly string solutionBasicScore = "{0}{1}";
+
+	public static readonly string solutionBeamSuffixSingular = string.Empty;
+
+	public static readonly string solutionBeamSuffixPlural = string.Empty;
+
+	public static readonly string newSolutionName = "{0}";
+
+	public static readonly string copySolutionName = "{0}{1}";
+
+	public static readonly string copySolutionNameNum = "'";
+
+	public static readonly string solutionFileFormat = "-";
+
+	public static readonly string nameOfFilesInAppData = "*";
+
+	public static readonly string trashSolutionDirectoryName = "trash";
 }

@@ -116,6 +116,14 @@ public static class Utility
 		}
 	}
 
+	/// <summary>
+	/// A text in the current language, where the game's texts have it.
+	/// </summary>
+	public static string Localize(string text)
+	{
+		return Localization.Lookup(text, string.Empty).Text();
+	}
+
 	public static int BytesPerPixel(ColorChannels channels)
 	{
 		return channels == ColorChannels.R ? 1 : 4;

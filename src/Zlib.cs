@@ -100,6 +100,10 @@ public enum PuzzleID : int
     Thalidomide = 78,
     Bithionol = 79,
     SolitaireBonus = 80,
+    /// <summary>
+    /// Stands for no particular puzzle and is never defined.
+    /// </summary>
+    Random = 81,
 }
 public enum PartTypeID : int
 {
