@@ -46,11 +46,18 @@ public sealed class GameLogic
 	public List<Zone> dqn = new List<Zone>();
 
 	/// <summary>
-	/// Cleared by the story screen each frame.
+	/// Set when a puzzle screen makes a correct product; the story screen clears it each frame.
 	/// </summary>
 	public bool dqp;
 
 	public GameSettings Settings;
+
+	public CampaignProgress PuzzleState;
+
+	/// <summary>
+	/// Every saved solution, in the order they were made.
+	/// </summary>
+	public List<Solution> solutions;
 
 	public CanvasState Canvas = new CanvasState();
 
@@ -69,12 +76,12 @@ public sealed class GameLogic
 	/// </summary>
 	public Uploader drg = new Uploader();
 
-	/// <summary>
-	/// Names this run in the usage log's lines, standing in for the progress's cqm().
-	/// </summary>
-	public string SessionId = Utility.RandomString(AppEnvironment.Random, 8);
-
 	private readonly DebugOverlay console = new DebugOverlay();
+
+	/// <summary>
+	/// Cleared by the level select while its intro or its fade-out plays.
+	/// </summary>
+	public bool PauseMenuEnabled = true;
 
 	private readonly List<RenderTarget> windows = new List<RenderTarget>();
 
@@ -96,6 +103,11 @@ public sealed class GameLogic
 		Fallbacks.Load();
 		game.Settings = new GameSettings(Path.Combine(AppEnvironment.DataDirectory, "settings.cfg"));
 		Fallbacks.CurrentLanguage = game.Settings.LanguageSetting.ReadValue();
+		PuzzleRegistry.InitializeDefinitions();
+		PartTypeRegistry.InitializeDefaults();
+		Directory.CreateDirectory(AppEnvironment.DataDirectory);
+		game.PuzzleState = CampaignProgress.Load(Path.Combine(AppEnvironment.DataDirectory, "progress.json"));
+		game.solutions = SolutionManager.LoadAll();
 		Presenter.SetBackend(ScreenKind.OpenGL, false);
 		Index2 resolution = game.Settings.GetResolution();
 		game.Window = game.dsi(BuildFlags.AppTitle, resolution.X, resolution.Y, game.Settings.DisplayIndex.ReadValue());
@@ -141,6 +153,26 @@ public sealed class GameLogic
 	public DebugOverlay DiagnosticMemory()
 	{
 		return console;
+	}
+
+	/// <summary>
+	/// Called when a puzzle screen makes a correct product.
+	/// </summary>
+	public void dsn()
+	{
+		dqp = true;
+	}
+
+	/// <summary>
+	/// Pops the screens above the given depth; at 0 nothing is left and the game ends.
+	/// </summary>
+	public void NavigateToLevel(int depth)
+	{
+		while (Screens.Screens.Count() > depth)
+		{
+			ScreenStack.Pop();
+		}
+		quit |= depth == 0;
 	}
 
 	/// <summary>

@@ -21,4 +21,9 @@ public static class Palette2
 	/// The time column of the developer console.
 	/// </summary>
 	public static readonly Color did = Color.Gray(128);
+
+	/// <summary>
+	/// Laid over what the mouse is on.
+	/// </summary>
+	public static readonly Color ButtonHoverShade = Color.White.WithAlpha(0.12f);
 }

@@ -55,7 +55,7 @@ public sealed class UsageLogger {
     /// </summary>
     public void WriteLogEntry(string[] parts) {
         using (StreamWriter fileStream = File.AppendText(LogFilePath())) {
-            string logEntry = string.Format("{0:HH:mm:ss.fff}\t|\t{1}\t|\t{2}\t|\t{3}", DateTime.UtcNow, GameLogic.Instance.SessionId, BuildFlags.BuildVersion, string.Join("\t", parts));
+            string logEntry = string.Format("{0:HH:mm:ss.fff}\t|\t{1}\t|\t{2}\t|\t{3}", DateTime.UtcNow, GameLogic.Instance.PuzzleState.cqm(), BuildFlags.BuildVersion, string.Join("\t", parts));
             fileStream.WriteLine(logEntry);
         }
     }

@@ -50,7 +50,7 @@ public class UsageLogTests
 		{
 			game.UsageLog.LogPuzzleStart(PuzzleID.Cyanamide);
 			string[] lines = File.ReadAllLines(LogPath());
-			string prefix = @"^\d\d:\d\d:\d\d\.\d{3}\t\|\t" + game.SessionId + @"\t\|\tlevels\t\|\t";
+			string prefix = @"^\d\d:\d\d:\d\d\.\d{3}\t\|\t" + game.PuzzleState.cqm() + @"\t\|\tlevels\t\|\t";
 			Assert.Equal(4, lines.Length);
 			Assert.Matches(prefix + @"launchGame\t(True|False)\t\d+\t\d+\t\d+\t\d+$", lines[0]);
 			Assert.Matches(prefix + "setLanguage\tEnglish\tx-none$", lines[1]);
