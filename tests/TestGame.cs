@@ -24,6 +24,31 @@ public static class TestGame
 	}
 
 	/// <summary>
+	/// One frame of the screen stack as the loop runs it. Keys and buttons from the frame before
+	/// are let go; input puts this frame's on the window.
+	/// </summary>
+	public static void Frame(float timeDelta, Action<RenderTarget> input = null)
+	{
+		RenderTarget window = GameLogic.Instance.Window;
+		window.BeginInputFrame();
+		window.PressedButtons.Clear();
+		window.HeldKeys.Clear();
+		input?.Invoke(window);
+		Canvas.UseTarget(window);
+		ScreenStack.Update(timeDelta);
+		Canvas.Flush();
+	}
+
+	/// <summary>
+	/// Puts the cursor on a point in world coordinates and presses the left button there.
+	/// </summary>
+	public static void Click(RenderTarget window, Vector2 world)
+	{
+		window.SetCursorPosition(new Vector2(world.X * window.DpiScale, (0.5f * (InputState.ReferenceBottom + window.WindowSize.Y) - world.Y) * window.DpiScale));
+		window.PressedButtons.Add(MouseButton.LeftButton);
+	}
+
+	/// <summary>
 	/// A game state with an input frame over a 960x540 window that SDL never sees.
 	/// </summary>
 	public static RenderTarget WithoutSdl()
