@@ -16,19 +16,19 @@ public sealed partial class StoryScreen : IScreen {
     /// <summary>
     /// Sound started at the marker line and handed to avm when the inverted section ends.
     /// </summary>
-    private Maybe<AudioHandle> pendingSound = MaybeHelper.bdb;
+    private Maybe<AudioHandle> pendingSound = MaybeHelper.None;
     private AudioHandle music;
     public StoryScreen(LevelInfo text) {
         this.level = text;
         // Started when the screen is created, and passed to avm with 8f when the screen finishes.
-        this.music = Audio.dne(Assets.atg().arq.arv, false);
+        this.music = Audio.Play(Assets.GetSounds().ExtraSounds.ExtraSound3, false);
     }
     /// <summary>
     /// bgf is the value passed to dqw.cqs on finishing, and bgg holds the lines shown in order.
     /// </summary>
     public static readonly LevelInfo[] StoryEntries = new LevelInfo[] {
         new LevelInfo {
-            bgf = 1,
+            requiredSolvedPuzzles = 1,
             bgg = new string[] {
                 "It is extremely hard to read captain Rugroul's,",
                 "\"Hexcelent Handbook of Hexes,\"",
@@ -37,7 +37,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 2,
+            requiredSolvedPuzzles = 2,
             bgg = new string[] {
                 "Great, you're on board.",
                 "The map on your screen is the designated",
@@ -45,7 +45,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 4,
+            requiredSolvedPuzzles = 4,
             bgg = new string[] {
                 "That artistic silhouette close to the water,",
                 "is the road to the safety area for",
@@ -53,14 +53,14 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 6,
+            requiredSolvedPuzzles = 6,
             bgg = new string[] {
                 "The Puzzlescript Players colors you are playing on,",
                 "are more or less the same throught this game as oringal PS, with some exceptions."
             }
         },
         new LevelInfo {
-            bgf = 9,
+            requiredSolvedPuzzles = 9,
             bgg = new string[] {
                 "Blackish backgrounds are Water tiles, marked as wavy for color blind players.",
                 "Dark blue lines in the water are Boundary tiles.",
@@ -68,7 +68,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 12,
+            requiredSolvedPuzzles = 12,
             bgg = new string[] {
                 "Black and white squiggly lines in Water are Folk tiles,",
                 "which are constantly in motion in the official Puzzlescript game graphics,",
@@ -76,7 +76,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 14,
+            requiredSolvedPuzzles = 14,
             bgg = new string[] {
                 "The puzzle script alimentary descriptions ",
                 "particularly of the tutorial levels, have been added to Vega.",
@@ -84,7 +84,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 16,
+            requiredSolvedPuzzles = 16,
             bgg = new string[] {
                 "You are the player, the purple triangle in the middle of the area.",
                 "Your goal is to get the boat to the Colorhive, highlighted in yellow.",
@@ -92,7 +92,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 18,
+            requiredSolvedPuzzles = 18,
             bgg = new string[] {
                 "You can move the player the way you would in a hex based game,",
                 "except you can go in all six directions,",
@@ -101,7 +101,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 20,
+            requiredSolvedPuzzles = 20,
             bgg = new string[] {
                 "You can wade through water, or move along it by moving forward and back,",
                 "but watch out for boundaries.",
@@ -109,7 +109,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 22,
+            requiredSolvedPuzzles = 22,
             bgg = new string[] {
                 "You can swim on a limpet, indicated by the symbol shaped kind of like it's name.",
                 "To summon a limpet, just step on a hex with the symbol.",
@@ -117,7 +117,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 24,
+            requiredSolvedPuzzles = 24,
             bgg = new string[] {
                 "You can push other entities around by moving into them, including water.",
                 "Also, the boundary between the ocean and land",
@@ -126,7 +126,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 26,
+            requiredSolvedPuzzles = 26,
             bgg = new string[] {
                 "To be clear, the ending point of the Handbook of Hexes and ",
                 "the last section that is like a standard tutorial level,",
@@ -134,7 +134,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 28,
+            requiredSolvedPuzzles = 28,
             bgg = new string[] {
                 "All shimmering transition tiles can be walked on one time",
                 "and entered permanently from any direction",
@@ -142,7 +142,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 30,
+            requiredSolvedPuzzles = 30,
             bgg = new string[] {
                 "Alright, going to interface closer now!",
                 "Press V on your keyboard",
@@ -151,7 +151,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 32,
+            requiredSolvedPuzzles = 32,
             bgg = new string[] {
                 "As per the rest of the puzzlescript canon, ",
                 "you can return to the satyr and the map by pressing escape on PC,",
@@ -159,7 +159,7 @@ public sealed partial class StoryScreen : IScreen {
             }
         },
         new LevelInfo {
-            bgf = 34,
+            requiredSolvedPuzzles = 34,
             bgg = new string[] {
                 "Thanku for reading these harrowing exposition monologues introducing you to vegas.",
                 "I am so sorry if I have made them too hard to understand.",
@@ -212,22 +212,22 @@ public sealed partial class StoryScreen : IScreen {
                         this.inverted = false;
                         this.phase = StoryScreen.TextPhase.ReverseFading;
                         this.phaseTime = 0;
-                        using (AudioBatch bta = AudioBatchFactory.dhn()) {
-                            if (this.pendingSound.ebd()) {
-                                bta.avm(this.pendingSound.ebf(), 8f);
-                                this.pendingSound = MaybeHelper.bdb;
+                        using (AudioBatch bta = AudioBatchFactory.Begin()) {
+                            if (this.pendingSound.HasValue()) {
+                                bta.FadeOut(this.pendingSound.Value(), 8f);
+                                this.pendingSound = MaybeHelper.None;
                             }
                         }
                     } else {
-                        using (AudioBatch bta = AudioBatchFactory.dhn()) {
-                            bta.avm(this.music, 8f);
+                        using (AudioBatch bta = AudioBatchFactory.Begin()) {
+                            bta.FadeOut(this.music, 8f);
                         }
-                        GameLogic.dpv.dqw.cqs(this.level.bgf);
-                        ScreenStack.epa();
+                        GameLogic.Instance.PuzzleState.cqs(this.level.requiredSolvedPuzzles);
+                        ScreenStack.Pop();
                     }
                 } else if (this.level.bgg[this.lineIndex] == "this is a heavy explanation") {
                     this.lineIndex++;
-                    this.pendingSound = Audio.dne(Assets.atg().arq.aru, false);
+                    this.pendingSound = Audio.Play(Assets.GetSounds().ExtraSounds.ExtraSound2, false);
                     this.phase = StoryScreen.TextPhase.Fading;
                     this.phaseTime = 0f;
                 } else {
@@ -238,7 +238,7 @@ public sealed partial class StoryScreen : IScreen {
         } else if ((this.phase == StoryScreen.TextPhase.TypingOut)) {
             // Inverted lines fade in over 2 s instead of 0.5 s.
             float typeOutDur = (this.inverted ? 2.0f : TypeOutDuration);
-            alpha = Utility.fov(this.phaseTime, 0f, typeOutDur, 0f, 1f);
+            alpha = Utility.remap(this.phaseTime, 0f, typeOutDur, 0f, 1f);
             if (this.phaseTime >= typeOutDur) {
                 this.phase = StoryScreen.TextPhase.WaitingForManualMomentum;
                 this.phaseTime = 0f;
@@ -247,14 +247,14 @@ public sealed partial class StoryScreen : IScreen {
             alpha = 1f;
             // The hold lasts 1 s plus 1 s per 20 characters, so a 60-character line holds 4 s. A
             // held left button, Space, Enter or Escape ends it early.
-            if (this.phaseTime >= 1f + this.level.bgg[this.lineIndex].Length / 20f || InputState.IsMouseButtonHeld(MouseButton.Left) || InputState.IsKeyPressed(Key.SPACE) || InputState.IsKeyPressed(Key.ANY_ENTER) || InputState.IsKeyPressed(Key.ESCAPE)) {
+            if (this.phaseTime >= 1f + this.level.bgg[this.lineIndex].Length / 20f || InputState.IsMouseButtonHeld(MouseButton.LeftButton) || InputState.IsKeyPressed(Key.SPACE) || InputState.IsKeyPressed(Key.ANY_ENTER) || InputState.IsKeyPressed(Key.ESCAPE)) {
                 this.phase = StoryScreen.TextPhase.WaitingToFadeOut;
                 this.phaseTime = 0f;
             }
         } else if ((this.phase == StoryScreen.TextPhase.WaitingToFadeOut)) {
             // Inverted lines fade out over 0.75 s.
             float fadeDur = (this.inverted ? 0.75f : TypeOutDuration);
-            alpha = Utility.fov(this.phaseTime, 0f, fadeDur, 1f, 0f);
+            alpha = Utility.remap(this.phaseTime, 0f, fadeDur, 1f, 0f);
             if (this.phaseTime >= fadeDur) {
                 this.phase = StoryScreen.TextPhase.WaitingToFadeIn;
                 this.phaseTime = 0f;
@@ -262,7 +262,7 @@ public sealed partial class StoryScreen : IScreen {
         } else if ((this.phase == StoryScreen.TextPhase.Fading)) {
             // The background goes from black to white over 4 s, then the screen waits 0.5 s more
             // before the first inverted line.
-            gray = Color.Gray((int) Utility.fov(this.phaseTime, 0, FadeDuration, 0, 255));
+            gray = Color.Gray((int) Utility.remap(this.phaseTime, 0, FadeDuration, 0, 255));
             if (this.phaseTime >= FadeDuration + WaitDuration) {
                 this.inverted = true;
                 this.phase = StoryScreen.TextPhase.TypingOut;
@@ -270,13 +270,13 @@ public sealed partial class StoryScreen : IScreen {
             }
         } else if ((this.phase == StoryScreen.TextPhase.ReverseFading)) {
             // The background goes from white back to black over 4 s, then the screen waits 1 s.
-            gray = Color.Gray((int) Utility.fov(this.phaseTime, 0, FadeDuration, 255, 0));
+            gray = Color.Gray((int) Utility.remap(this.phaseTime, 0, FadeDuration, 255, 0));
             if (this.phaseTime >= FadeDuration + 1f) {
                 this.phase = StoryScreen.TextPhase.WaitingToFadeIn;
                 this.phaseTime = 0f;
             }
         }
-        GameLogic.dpv.dqp = false;
+        GameLogic.Instance.dqp = false;
         Canvas.QueueClear(gray);
         // alpha stays 0 during waits and background fades, so no text is drawn then.
         if (alpha > 0f && this.lineIndex >= 0 && this.lineIndex < this.level.bgg.Length) {
@@ -284,7 +284,7 @@ public sealed partial class StoryScreen : IScreen {
             string text = this.level.bgg[this.lineIndex].ToUpper().Replace('’', '\'').Replace("this is a heavy explanation", "IN VEGAS");
             Color color = (this.inverted ? Color.Black : Color.White);
             Bounds2 rect = InputState.GetViewportBounds();
-            var td = Canvas.CreateTextOptionsAt(text, rect.Center, Assets.atf().bjw, color.WithAlpha(alpha));
+            var td = Canvas.CreateTextOptionsAt(text, rect.Center, Assets.Fonts().bjw, color.WithAlpha(alpha));
             td = td.AlignedCenter();
             td = td.AlignedCenterVertically();
             td.Draw();
