@@ -3,7 +3,7 @@ using System;
 public sealed partial class StoryScreen : IScreen {
     /// <summary>
     /// Shows a level's lines one at a time: fade in, hold, fade out. When the lines run out it
-    /// hands bgf to dqw.cqs and pops itself.
+    /// hands requiredSolvedPuzzles to PuzzleState.cqs and pops itself.
     /// </summary>
     private LevelInfo level;
     private float phaseTime = 0f;
@@ -14,17 +14,18 @@ public sealed partial class StoryScreen : IScreen {
     private StoryScreen.TextPhase phase = StoryScreen.TextPhase.WaitingToFadeIn;
     private bool inverted = false;
     /// <summary>
-    /// Sound started at the marker line and handed to avm when the inverted section ends.
+    /// Sound started at the marker line and handed to FadeOut when the inverted section ends.
     /// </summary>
     private Maybe<AudioHandle> pendingSound = MaybeHelper.None;
     private AudioHandle music;
     public StoryScreen(LevelInfo text) {
         this.level = text;
-        // Started when the screen is created, and passed to avm with 8f when the screen finishes.
+        // Started when the screen is created, and passed to FadeOut with 8f when the screen finishes.
         this.music = Audio.Play(Assets.GetSounds().ExtraSounds.ExtraSound3, false);
     }
     /// <summary>
-    /// bgf is the value passed to dqw.cqs on finishing, and bgg holds the lines shown in order.
+    /// requiredSolvedPuzzles is the value passed to PuzzleState.cqs on finishing, and bgg holds the
+    /// lines shown in order.
     /// </summary>
     public static readonly LevelInfo[] StoryEntries = new LevelInfo[] {
         new LevelInfo {
