@@ -54,6 +54,12 @@ public sealed class GameLogic
 
 	public CampaignProgress PuzzleState;
 
+	public SolitaireState solitaireState;
+
+	public SolitaireWinCount solitaireWins = new SolitaireWinCount();
+
+	public PegboardState pegboardState = new PegboardState();
+
 	/// <summary>
 	/// Every saved solution, in the order they were made.
 	/// </summary>

@@ -6,5 +6,5 @@ public sealed class SolitaireAnimation
     public SolitaireItem Source;
     public Vector2 StartPosition;
     public SolitaireItem Target;
-    public float Elapsed;
+    public float currentTime;
 }

@@ -2,30 +2,30 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// A node in a doubly linked card stack: a parent above, a child below.
+/// A node in a doubly linked card stack: a parent below, a child above.
 /// </summary>
 public sealed class SolitaireItem
 {
-    public ItemKind Kind;
-    public Suit Card;
-    public int StackIndex;
-    public Vector2 Position;
+    public ItemKind kind;
+    public Suit suit;
+    public int cardNumber;
+    public Vector2 position;
     public bool IsFaceUp;
-    public bool IsSelected;
+    public bool peekingTop;
     public bool IsLocked;
-    public float Alpha;
+    public float lockedTimer;
     private Maybe<SolitaireItem> _parent;
     private Maybe<SolitaireItem> _child;
 
     /// <summary>
     /// Every item, card or not, uses the neutral card texture size for hit-testing.
     /// </summary>
-    public Bounds2 GetBounds()
+    public Bounds2 visibleBounds()
     {
-        return Bounds2.WithSize(Position, Assets.Textures().Solitaire.Neutral.Size);
+        return Bounds2.WithSize(position, Assets.Textures().solitaire.cardGround.Size);
     }
 
-    public Maybe<SolitaireItem> GetParent()
+    public Maybe<SolitaireItem> itemBelow()
     {
         return _parent;
     }
@@ -37,13 +37,13 @@ public sealed class SolitaireItem
     public void SetParent(Maybe<SolitaireItem> value)
     {
         if (_parent.HasValue())
-            _parent.GetValue()._child = MaybeHelper.None;
+            _parent.Value()._child = MaybeHelper.None;
         _parent = value;
         if (_parent.HasValue())
-            _parent.GetValue()._child = this;
+            _parent.Value()._child = this;
     }
 
-    public Maybe<SolitaireItem> GetChild()
+    public Maybe<SolitaireItem> itemAbove()
     {
         return _child;
     }
@@ -55,43 +55,61 @@ public sealed class SolitaireItem
     public void SetChild(Maybe<SolitaireItem> value)
     {
         if (_child.HasValue())
-            _child.GetValue()._parent = MaybeHelper.None;
+            _child.Value()._parent = MaybeHelper.None;
         _child = value;
         if (_child.HasValue())
-            _child.GetValue()._parent = this;
+            _child.Value()._parent = this;
     }
 
-    public SolitaireItem GetBottom ()
+    public SolitaireItem stackTop ()
     {
         SolitaireItem currentItem = this;
-        while (currentItem.GetChild().HasValue())
+        while (currentItem.itemAbove().HasValue())
         {
-            currentItem = currentItem.GetChild().GetValue();
+            currentItem = currentItem.itemAbove().Value();
         }
         return currentItem;
     }
 
-    public SolitaireItem GetRoot ()
+    public SolitaireItem stackBottom ()
     {
         SolitaireItem currentItem = this;
-        while (currentItem.GetParent().HasValue())
+        while (currentItem.itemBelow().HasValue())
         {
-            currentItem = currentItem.GetParent().GetValue();
+            currentItem = currentItem.itemBelow().Value();
         }
         return currentItem;
     }
 
     /// <summary>
-    /// Walks from this item down to the bottom, yielding only Card items, this one included.
+    /// Walks from this item up to the top, yielding only Card items, this one included.
     /// </summary>
     public IEnumerable<SolitaireItem> EnumerateStack()
     {
-        for (SolitaireItem item = this; ; item = item.GetChild().GetValue())
+        for (SolitaireItem item = this; ; item = item.itemAbove().Value())
         {
-            if (item.Kind == ItemKind.Card)
+            if (item.kind == ItemKind.Card)
                 yield return item;
-            if (!item.GetChild().HasValue())
+            if (!item.itemAbove().HasValue())
                 yield break;
         }
     }
+}
+
+/// <summary>
+/// A card, or one of the two kinds of ground a stack rests on.
+/// </summary>
+public enum ItemKind
+{
+    Card,
+    Column,
+    Stock,
+}
+
+public enum Suit
+{
+    Spade,
+    Cup,
+    Diamond,
+    Club,
 }

@@ -6,8 +6,8 @@ public sealed class SolitaireScreen : IScreen
 {
 	Maybe<PendingMove> moveLastUpdate;
 	bool menu;
-	Maybe<float> timeUntilMusicFade = MaybeHelper.Nothing;
-	Maybe<float> timeUntilInstaSolve = MaybeHelper.Nothing;
+	Maybe<float> timeUntilMusicFade = MaybeHelper.None;
+	Maybe<float> timeUntilInstaSolve = MaybeHelper.None;
 	public SolitaireScreen()
 	{
 		if(state() == null)
@@ -21,7 +21,7 @@ public sealed class SolitaireScreen : IScreen
 	
 	SolitaireState state()
 	{
-		return GameLogic.game.solitaireState;
+		return GameLogic.Instance.solitaireState;
 	}
 
 	public void OnActivate(bool firstTimeActivating)
@@ -39,25 +39,25 @@ public sealed class SolitaireScreen : IScreen
 		
 		const int KEY_MARGIN = 10;
 		
-		int keyWidth = (int)Assets.Textures().solitaire.key.Width();
+		int keyWidth = (int)Assets.Textures().solitaire.key.GetWidth();
 		Vector2 cursor = new Vector2(214f, 9f);
 		
 		Canvas.DrawTexture(Assets.Textures().solitaire.key, Color.Gray(70), cursor);
 		
-		Canvas.CreateTextOptionsAt(string.Format(StringTable.solitaireScreenPuzzle, GameLogic.game.solitaireWins.count()), cursor + new Vector2(keyWidth / 2, 10f), Assets.Fonts().fntDouble, Color.White).AlignedCenter().Draw();
+		Canvas.CreateTextOptionsAt(string.Format(StringTable.solitaireScreenPuzzle, GameLogic.Instance.solitaireWins.count()), cursor + new Vector2(keyWidth / 2, 10f), Assets.Fonts().fntDouble, Color.White).AlignedCenter().Draw();
 
 		cursor.X += keyWidth + KEY_MARGIN;
 		if(Theme.Button(StringTable.solitaireScreenReset, cursor).Clicked(!menu, true, default(Key?), moveLastUpdate.HasValue()))
 		{
 			resetstate();
-			Audio.play(Assets.Sounds().sndKeyResetClick);
+			Audio.Play(Assets.GetSounds().Sound08);
 		}
 
 		cursor.X += keyWidth + KEY_MARGIN;
 		if(Theme.Button(StringTable.solitaireScreenMenu, cursor).Clicked(!menu, true, default(Key?), moveLastUpdate.HasValue()))
 		{
 			menu = !menu;
-			Audio.play(Assets.Sounds().sndClick);
+			Audio.Play(Assets.GetSounds().Sound08);
 		}
 
 		if(InputState.IsKeyPressed(Key.ESCAPE))
@@ -65,18 +65,18 @@ public sealed class SolitaireScreen : IScreen
 			if(menu)
 			{
 				menu = false;
-				Audio.play(Assets.Sounds().sndMenuCancel);
+				Audio.Play(Assets.GetSounds().Sound03);
 			}
 			else if(!moveLastUpdate.HasValue())
 			{
-				ScreenStack.pop();
-				Audio.play(Assets.Sounds().sndMenuCancel);
+				ScreenStack.Pop();
+				Audio.Play(Assets.GetSounds().Sound03);
 			}
 		}
 		if(menu && InputState.IsMouseButtonPressed(MouseButton.MiddleButton))
 		{
 			menu = false;
-			Audio.play(Assets.Sounds().sndMenuCancel);
+			Audio.Play(Assets.GetSounds().Sound03);
 		}
 
 		if(menu)
@@ -90,7 +90,7 @@ public sealed class SolitaireScreen : IScreen
 		System.Action<Vector2, Texture, string> drawblock2 = (Vector2 pos, Texture t, string s) =>
 		{
 			Canvas.DrawTextureAt(t, pos);
-			Canvas.CreateTextOptionsAt(s.ToUpper(), pos + new Vector2(t.Width() / 2f, -15f), Assets.Fonts().fntDouble, Color.White).WithLineSpacing(1.1f).AlignedCenter().Draw();
+			Canvas.CreateTextOptionsAt(s.ToUpper(), pos + new Vector2(t.GetWidth() / 2f, -15f), Assets.Fonts().fntDouble, Color.White).WithLineSpacing(1.1f).AlignedCenter().Draw();
 		};
 
 		drawblock2(new Vector2(108, 325), Assets.Textures().solitaire.help1, StringTable.solitaireScreenText1);
@@ -113,11 +113,11 @@ public sealed class SolitaireScreen : IScreen
 				// the index of the card being dealt, so with 6 columns the card dealt when 30
 				// remain goes to column (36-30)%6 = 0. This assumes the stock starts with exactly
 				// 36 cards.
-				int goalIdx = (36 - state().Stock.itemsAbove().Count()) % state().Columns.Length;
+				int goalIdx = (36 - state().Stock.EnumerateStack().Count()) % state().Columns.Length;
 				SolitaireItem movingItem = state().Stock.stackTop();
-				movingItem.faceUp = true;
+				movingItem.IsFaceUp = true;
 				animate(movingItem, state().Columns[goalIdx].stackTop());
-				Audio.play(Assets.Sounds().sndCardSlide);
+				Audio.Play(Assets.GetSounds().Sound16);
 				Maybe<SolitaireItem> nextMovingItem = state().Stock.itemAbove();
 				if(nextMovingItem.HasValue())
 					state().dealTimer = TIME_UNTIL_MUSIC_FADE;
@@ -131,10 +131,10 @@ public sealed class SolitaireScreen : IScreen
 			{
 				foreach(SolitaireItem goal in state().Columns)
 				{
-					if(goal.locked)
+					if(goal.IsLocked)
 						continue;
 					
-					SolitaireItem[] items = goal.itemsAbove().ToArray();
+					SolitaireItem[] items = goal.EnumerateStack().ToArray();
 					
 					// A column locks only when it holds exactly nine cards, the full run from 14
 					// down to 6, each one less than the card beneath it.
@@ -152,8 +152,8 @@ public sealed class SolitaireScreen : IScreen
 						}
 						if(solved)
 						{
-							goal.locked = true;
-							Audio.play(Assets.Sounds().sndCardImmovable);
+							goal.IsLocked = true;
+							Audio.Play(Assets.GetSounds().Sound21);
 						}
 					}
 				}
@@ -164,11 +164,11 @@ public sealed class SolitaireScreen : IScreen
 			if(!moveLastUpdate.HasValue() && InputState.IsMouseButtonPressed(MouseButton.LeftButton) && state().Animations.Count == 0)
 			{
 				//pick the topmost movable card under the mouse
-				Maybe<SolitaireItem> topItemInStackUnderMouse = MaybeHelper.Nothing;
+				Maybe<SolitaireItem> topItemInStackUnderMouse = MaybeHelper.None;
 				bool wasPeeking = false;
 				foreach(SolitaireItem dizzytop in state().Columns)
 				{
-					if(dizzytop.locked)
+					if(dizzytop.IsLocked)
 						continue;
 					
 					SolitaireItem item = dizzytop.stackTop();
@@ -207,8 +207,8 @@ public sealed class SolitaireScreen : IScreen
 					};
 					// Detaching the card here takes it and every card above it out of the column
 					// while it is being dragged.
-					topItemInStackUnderMouse.Value().onMoveTo(MaybeHelper.Nothing);
-					Audio.play(Assets.Sounds().sndClick);
+					topItemInStackUnderMouse.Value().SetParent(MaybeHelper.None);
+					Audio.Play(Assets.GetSounds().Sound08);
 				}
 			}
 			else if(moveLastUpdate.HasValue())
@@ -254,11 +254,11 @@ public sealed class SolitaireScreen : IScreen
 						state().usedAssist = true;
 					}
 					
-					moveLastUpdate.Value().movingItem.onMoveTo(dropTargetItem);
+					moveLastUpdate.Value().movingItem.SetParent(dropTargetItem);
 					
-					moveLastUpdate = MaybeHelper.Nothing;
+					moveLastUpdate = MaybeHelper.None;
 					
-					Audio.play(Assets.Sounds().sndCardSlide);
+					Audio.Play(Assets.GetSounds().Sound16);
 				}
 			}
 			
@@ -266,9 +266,9 @@ public sealed class SolitaireScreen : IScreen
 			// including the win count and the slide flag.
 			if(state().IsSolved() || InputState.IsKeyPressedWithModifiers(InputDevice.ControlShift, Key.F11))
 			{
-				Audio.play(Assets.Sounds().sndSuccess);
-				GameLogic.game.pegboardState.setSlide(state().usedAssist);
-				GameLogic.game.solitaireWins.setCount(GameLogic.game.solitaireWins.count() + 1);
+				Audio.Play(Assets.GetSounds().Sound22);
+				GameLogic.Instance.pegboardState.setSlide(state().usedAssist);
+				GameLogic.Instance.solitaireWins.setCount(GameLogic.Instance.solitaireWins.count() + 1);
 				state().Phase = GamePhase.SuccessfulSolvingAnimation;
 				state().completionTimer = 0f;
 			}
@@ -279,11 +279,11 @@ public sealed class SolitaireScreen : IScreen
 		{
 			foreach(SolitaireItem goal in state().Columns)
 			{
-				foreach(SolitaireItem item in goal.itemsAbove())
+				foreach(SolitaireItem item in goal.EnumerateStack())
 				{
 					// Only cards that head a strictly descending run to the top of their column
 					// are shown face up. All other cards are drawn as backs.
-					item.faceUp = isReachable(item);
+					item.IsFaceUp = isReachable(item);
 				}
 			}
 		}
@@ -291,7 +291,7 @@ public sealed class SolitaireScreen : IScreen
 		//draw the columns and the stock
 		for(int i = 0; i < state().Columns.Length; ++i)
 		{
-			if(state().Columns[i].locked)
+			if(state().Columns[i].IsLocked)
 			{
 				state().Columns[i].lockedTimer += dt;
 				// Over 0.15 s the card spacing in a locked column goes from the normal offset to
@@ -311,14 +311,14 @@ public sealed class SolitaireScreen : IScreen
 		//animate items that are going to a new stack, and remove all finished animations
 		foreach(SolitaireAnimation anim in state().Animations)
 		{
-			Vector2 end = anim.end.position;
+			Vector2 end = anim.Target.position;
 			// A card lands offset from the card it joins, so the animation ends where the card
 			// will actually be drawn.
-			if(anim.end.kind == ItemKind.Card)
+			if(anim.Target.kind == ItemKind.Card)
 				end.Y -= UNOFFICIAL_PUZZLE_PEGBOARD_OFFSET;
 			
 			anim.currentTime += dt;
-			updateitem(dt, anim.start, true, 0f, Utility.interpolate(anim.begin, end, Utility.ease2(anim.currentTime / INSTA_SOLVE_FADE_IN_TIME)), false);
+			updateitem(dt, anim.Source, true, 0f, Utility.Lerp(anim.StartPosition, end, Utility.ease2(anim.currentTime / INSTA_SOLVE_FADE_IN_TIME)), false);
 		}
 		// Finished animations are copied with ToArray before they are removed, because the HashSet
 		// cannot be changed while it is being enumerated.
@@ -326,7 +326,7 @@ public sealed class SolitaireScreen : IScreen
 		{
 			// The card is attached to its target only after the animation ends. Until then it
 			// belongs to no stack.
-			anim.start.onMoveTo(anim.end);
+			anim.Source.SetParent(anim.Target);
 			state().Animations.Remove(anim);
 		}
 		
@@ -347,9 +347,9 @@ public sealed class SolitaireScreen : IScreen
 	
 	void resetstate()
 	{
-		GameLogic.game.solitaireState = new SolitaireState();
+		GameLogic.Instance.solitaireState = new SolitaireState();
 		state().dealTimer = TIME_UNTIL_SLIDE_CHECK;
-		GameLogic.game.pegboardState.reset();
+		GameLogic.Instance.pegboardState.reset();
 	}
 	
 	/// <summary>
@@ -383,7 +383,7 @@ public sealed class SolitaireScreen : IScreen
 		//2. the column of dst is neither holding a loose card nor locked
 		SolitaireItem bottom = dst.stackBottom();
 		// A column that already holds a loose card, or a locked column, accepts no further cards.
-		if(bottom.peekingTop || bottom.locked)
+		if(bottom.peekingTop || bottom.IsLocked)
 			return false;
 		
 		//3. a single card may be placed anywhere
@@ -395,12 +395,12 @@ public sealed class SolitaireScreen : IScreen
 	}
 	void animate(SolitaireItem item, SolitaireItem movingUnderOn)
 	{
-		item.onMoveTo(MaybeHelper.Nothing);
+		item.SetParent(MaybeHelper.None);
 		state().Animations.Add(new SolitaireAnimation()
 		{
-			start = item,
-			begin = item.position,
-			end = movingUnderOn,
+			Source = item,
+			StartPosition = item.position,
+			Target = movingUnderOn,
 			currentTime = 0f,
 		});
 	}
@@ -610,7 +610,7 @@ public sealed class SolitaireState
 		// Each shuffled card is placed on top of the previous one, so the stock becomes a single
 		// chain of 36 cards.
 		for(int i = 0; i < allcards.Count; ++i)
-			allcards[i].onMoveTo(i == 0 ? Stock : allcards[i - 1]);
+			allcards[i].SetParent(i == 0 ? Stock : allcards[i - 1]);
 		
 		Phase = GamePhase.GameInProgress;
 	}
@@ -618,6 +618,60 @@ public sealed class SolitaireState
 	public bool IsSolved()
 	{
 		// Four locked runs of nine use all 36 cards, and the two columns left over are empty.
-		return Columns.Where(a => a.locked).Count() == 4;
+		return Columns.Where(a => a.IsLocked).Count() == 4;
+	}
+}
+
+public enum GamePhase
+{
+	GameInProgress,
+	NoMoreCardsLeft,
+	SuccessfulSolvingAnimation,
+}
+
+/// <summary>
+/// A run the player holds: its first card, the item it was lifted from, where the cursor grabbed
+/// it, and whether it was the column's loose card.
+/// </summary>
+public sealed class PendingMove
+{
+	public SolitaireItem movingItem;
+	public SolitaireItem oldGround;
+	public Vector2 pickupOffset;
+	public bool wasPeeking;
+}
+
+/// <summary>
+/// The solitaire wins, kept with the campaign progress, which saves each change.
+/// </summary>
+public sealed class SolitaireWinCount
+{
+	public int count()
+	{
+		return GameLogic.Instance.PuzzleState.SolitaireWins;
+	}
+	
+	public void setCount(int count)
+	{
+		GameLogic.Instance.PuzzleState.SolitaireWins = count;
+		GameLogic.Instance.PuzzleState.Save();
+	}
+}
+
+/// <summary>
+/// Whether the last win used the assist; a new deal clears it.
+/// </summary>
+public sealed class PegboardState
+{
+	bool slide;
+	
+	public void setSlide(bool slide)
+	{
+		this.slide = slide;
+	}
+	
+	public void reset()
+	{
+		slide = false;
 	}
 }

@@ -35,4 +35,21 @@ public static class StringTable
 	public static readonly string nameOfFilesInAppData = "*";
 
 	public static readonly string trashSolutionDirectoryName = "trash";
+
+	// The solitaire's win count format, and its labels.
+	public static readonly string solitaireScreenPuzzle = "{0}";
+
+	public static readonly string solitaireScreenReset = string.Empty;
+
+	public static readonly string solitaireScreenMenu = string.Empty;
+
+	public static readonly string solitaireScreenText1 = string.Empty;
+
+	public static readonly string solitaireScreenText2 = string.Empty;
+
+	public static readonly string solitaireScreenText3 = string.Empty;
+
+	public static readonly string solitaireScreenText4 = string.Empty;
+
+	public static readonly string solitaireScreenSolved = string.Empty;
 }
