@@ -259,7 +259,16 @@ public sealed class GameLogic
 			case SDL.SDL_EventType.SDL_KEYUP:
 				foreach (RenderTarget window in WindowsWithId(e.key.windowID))
 				{
-					window.HeldKeys.Remove((Key)e.key.sym);
+					// A key that went down in this frame stays down until the next one, so a tap
+					// shorter than a frame still reads as pressed.
+					if (window.ReleasedKeys.Contains((Key)e.key.sym))
+					{
+						window.HeldKeys.Remove((Key)e.key.sym);
+					}
+					else
+					{
+						window.LateKeyUps.Add((Key)e.key.sym);
+					}
 				}
 				break;
 			case SDL.SDL_EventType.SDL_TEXTINPUT:
@@ -291,7 +300,14 @@ public sealed class GameLogic
 			case SDL.SDL_EventType.SDL_MOUSEBUTTONUP:
 				foreach (RenderTarget window in WindowsWithId(e.button.windowID))
 				{
-					window.PressedButtons.Remove((MouseButton)e.button.button);
+					if (window.ReleasedButtons.Contains((MouseButton)e.button.button))
+					{
+						window.PressedButtons.Remove((MouseButton)e.button.button);
+					}
+					else
+					{
+						window.LateButtonUps.Add((MouseButton)e.button.button);
+					}
 				}
 				break;
 			case SDL.SDL_EventType.SDL_MOUSEWHEEL:

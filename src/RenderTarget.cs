@@ -182,6 +182,14 @@ public sealed class RenderTarget : IInteractiveTool
 	/// </summary>
 	public bool axh;
 
+	/// <summary>
+	/// Keys and buttons let go in the same frame they went down; they are let go at the start of
+	/// the next frame instead.
+	/// </summary>
+	public System.Collections.Generic.HashSet<Key> LateKeyUps = new System.Collections.Generic.HashSet<Key>();
+
+	public System.Collections.Generic.HashSet<MouseButton> LateButtonUps = new System.Collections.Generic.HashSet<MouseButton>();
+
 	Vector2 IInteractiveTool.GetPosition()
 	{
 		return ScreenPosition;
@@ -212,8 +220,12 @@ public sealed class RenderTarget : IInteractiveTool
 	public void BeginInputFrame()
 	{
 		ReleasedKeys = new System.Collections.Generic.HashSet<Key>(HeldKeys);
+		HeldKeys.ExceptWith(LateKeyUps);
+		LateKeyUps.Clear();
 		PressedKeys.Clear();
 		ReleasedButtons = new System.Collections.Generic.HashSet<MouseButton>(PressedButtons);
+		PressedButtons.ExceptWith(LateButtonUps);
+		LateButtonUps.Clear();
 		TextInputBuffer.Clear();
 		aww = Vector2.Zero;
 		awx = 0;

@@ -17,7 +17,7 @@ public class StartLoopTests
 
 		public void Update(float timeDelta)
 		{
-			Frames.Add($"{InputState.IsKeyPressed(Key.a)} {InputState.IsKeyDown(Key.a)} {InputState.IsKeyReleased(Key.a)} {InputState.IsMouseButtonPressed(MouseButton.LeftButton)} {InputState.GetMouseWorldPosition()}");
+			Frames.Add($"{InputState.IsKeyPressed(Key.a)} {InputState.IsKeyDown(Key.a)} {InputState.IsKeyReleased(Key.a)} {InputState.IsMouseButtonPressed(MouseButton.LeftButton)} {InputState.IsMouseButtonReleased(MouseButton.LeftButton)} {InputState.GetMouseWorldPosition()}");
 		}
 	}
 
@@ -51,6 +51,8 @@ public class StartLoopTests
 			click.button.x = (int)(480 * game.Window.DpiScale);
 			click.button.y = (int)(game.Window.WindowSize.Y / 2 * game.Window.DpiScale);
 			Push(click);
+			click.button.type = SDL.SDL_EventType.SDL_MOUSEBUTTONUP;
+			Push(click);
 			game.Frame();
 			game.Frame();
 			Push(KeyEvent(game, SDL.SDL_EventType.SDL_KEYUP));
@@ -59,9 +61,9 @@ public class StartLoopTests
 			quit.type = SDL.SDL_EventType.SDL_QUIT;
 			Push(quit);
 			game.Run();
-			Assert.Equal("True True False True (480, 270)", probe.Frames[0]);
-			Assert.Equal("False True False False (480, 270)", probe.Frames[1]);
-			Assert.Equal("False False True False (480, 270)", probe.Frames[2]);
+			Assert.Equal("True True False True False (480, 270)", probe.Frames[0]);
+			Assert.Equal("False True False False True (480, 270)", probe.Frames[1]);
+			Assert.Equal("False False True False False (480, 270)", probe.Frames[2]);
 			Assert.Equal(4, probe.Frames.Count);
 		}
 		finally
