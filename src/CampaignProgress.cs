@@ -51,6 +51,19 @@ public sealed class CampaignProgress
 		Save();
 	}
 
+	/// <summary>
+	/// Forgets the campaign's best for one metric of a solved puzzle, so that the next solution
+	/// recorded sets it anew; the puzzle stays solved.
+	/// </summary>
+	public void SetState(PuzzleID puzzle, Metric metric)
+	{
+		foreach (Dictionary<Metric, int> best in DictionaryLookup.TryGetValue(BestMetrics, puzzle))
+		{
+			best.Remove(metric);
+		}
+		Save();
+	}
+
 	public bool GetIsCreditRollSeen(int requiredSolvedPuzzles)
 	{
 		return SeenStoryEntries.Contains(requiredSolvedPuzzles);

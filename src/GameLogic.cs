@@ -83,6 +83,23 @@ public sealed class GameLogic
 	/// </summary>
 	public bool PauseMenuEnabled = true;
 
+	/// <summary>
+	/// The window sizes the settings screen offers: the distinct sizes of the display's modes in
+	/// SDL's order, largest first, at most four (the page has two rows of two). Read at start.
+	/// </summary>
+	public static Index2[] Resolutions = new Index2[0];
+
+	/// <summary>
+	/// Set by the settings screen when the resolution setting changes; UpdateDisplaySettings then
+	/// resizes the window.
+	/// </summary>
+	public bool ResolutionChanged;
+
+	/// <summary>
+	/// Solutions whose metrics wait to be recorded in the campaign; Frame records them.
+	/// </summary>
+	public Queue<Solution> Solutions = new Queue<Solution>();
+
 	private readonly List<RenderTarget> windows = new List<RenderTarget>();
 
 	private bool quit;
@@ -112,6 +129,8 @@ public sealed class GameLogic
 		Index2 resolution = game.Settings.GetResolution();
 		game.Window = game.dsi(BuildFlags.AppTitle, resolution.X, resolution.Y, game.Settings.DisplayIndex.ReadValue());
 		game.Window.SetFullscreen(game.Settings.Fullscreen.ReadValue());
+		Resolutions = ReadResolutions(game.Settings.DisplayIndex.ReadValue());
+		game.UpdateDisplaySettings();
 		InputState.BeginState(game.Window);
 		game.dqe = new ServiceContainer();
 		Assets.Load();
@@ -145,6 +164,70 @@ public sealed class GameLogic
 		window.SetPixelSize(width, height);
 		windows.Add(window);
 		return window;
+	}
+
+	private static Index2[] ReadResolutions(int displayIndex)
+	{
+		List<Index2> sizes = new List<Index2>();
+		for (int i = 0; i < SDL.SDL_GetNumDisplayModes(displayIndex) && sizes.Count < 4; i++)
+		{
+			SDL.SDL_DisplayMode mode;
+			SDL.SDL_GetDisplayMode(displayIndex, i, out mode);
+			if (!sizes.Contains(new Index2(mode.w, mode.h)))
+			{
+				sizes.Add(new Index2(mode.w, mode.h));
+			}
+		}
+		return sizes.ToArray();
+	}
+
+	/// <summary>
+	/// Applies the display settings: a changed resolution resizes the window when it is windowed,
+	/// and VSync goes to SDL's render hint, which makes SDL renderers created after it wait for
+	/// the vertical blank (the stand-in renderer creates none, so nothing waits here).
+	/// </summary>
+	public void UpdateDisplaySettings()
+	{
+		SDL.SDL_SetHint(SDL.SDL_HINT_RENDER_VSYNC, Settings.VSync.ReadValue() ? "1" : "0");
+		if (ResolutionChanged)
+		{
+			ResolutionChanged = false;
+			if (!Settings.Fullscreen.ReadValue())
+			{
+				Window.SetWindowSize(Settings.GetResolution());
+			}
+			UsageLog.LogWindowChange(Settings.Fullscreen.ReadValue(), Settings.GetResolution(), Window.GetDisplayIndexOfWindow());
+		}
+	}
+
+	/// <summary>
+	/// Takes the window to desktop fullscreen, or back to a window of the resolution setting.
+	/// </summary>
+	public void SetFullscreen(bool fullscreen)
+	{
+		Window.SetFullscreen(fullscreen);
+		if (!fullscreen)
+		{
+			Window.SetWindowSize(Settings.GetResolution());
+		}
+		UsageLog.LogWindowChange(fullscreen, Settings.GetResolution(), Window.GetDisplayIndexOfWindow());
+	}
+
+	/// <summary>
+	/// A resolution is supported when a window of that size fits the display the window is on.
+	/// </summary>
+	public bool IsResolutionSupported(Index2 resolution)
+	{
+		Index2 display = Window.GetDisplayIndexOfWindow();
+		return resolution.X <= display.X && resolution.Y <= display.Y;
+	}
+
+	/// <summary>
+	/// Windowed mode needs one of the resolutions to fit.
+	/// </summary>
+	public bool IsWindowedAvailable()
+	{
+		return Array.Exists(Resolutions, IsResolutionSupported);
 	}
 
 	/// <summary>
@@ -210,6 +293,14 @@ public sealed class GameLogic
 		global::Canvas.UseTarget(Window);
 		global::Canvas.QueueClear(Color.Black);
 		ScreenStack.Update(timeDelta);
+		while (Solutions.Count > 0)
+		{
+			Solution solution = Solutions.Dequeue();
+			if (solution.metricCounts.Count > 0)
+			{
+				PuzzleState.RecordSolution(solution.GetPuzzleId(), solution.metricCounts);
+			}
+		}
 		global::Canvas.Flush();
 		Presenter.buo(Window);
 		if (Settings.ShowDebugOverlay.ReadValue())

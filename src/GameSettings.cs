@@ -81,7 +81,7 @@ public sealed class GameSettings
 		PlayMusic = Config().BoolValue(StringTable.dab(-320473954), true);
 		PlaySounds = Config().BoolValue(StringTable.dab(-320473936), true);
 		ShowTutorial = Config().BoolValue(StringTable.dab(-320473897), false);
-		ControlMode = Config().TintValue(StringTable.dab(-320473867), default(KeyboardLayout));
+		ControlMode = Config().TintValue(StringTable.dab(-320473867), Win32.SystemKeyboardLayout());
 		HighTextureQuality = Config().BoolValue("HighTextureQuality", true);
 		AutoLaunchFinalResults = Config().BoolValue("AutoLaunchFinalResults", true);
 		UploadAddress = Config().StringValue("UploadAddress", "");

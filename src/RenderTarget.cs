@@ -124,6 +124,15 @@ public sealed class RenderTarget : IInteractiveTool
 		SDL2.SDL.SDL_SetWindowFullscreen(WindowHandle, (uint)(fullscreen ? SDL2.SDL.SDL_WindowFlags.SDL_WINDOW_FULLSCREEN | SDL2.SDL.SDL_WindowFlags.SDL_WINDOW_FULLSCREEN_DESKTOP : 0));
 	}
 
+	/// <summary>
+	/// Resizes the window to that many pixels; the world units follow at once.
+	/// </summary>
+	public void SetWindowSize(Index2 size)
+	{
+		SDL2.SDL.SDL_SetWindowSize(WindowHandle, size.X, size.Y);
+		SetPixelSize(size.X, size.Y);
+	}
+
 	public void Show()
 	{
 		SDL2.SDL.SDL_ShowWindow(WindowHandle);

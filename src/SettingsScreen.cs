@@ -41,9 +41,9 @@ public sealed class SettingsScreen : IScreen
         float columnL = position.X + 180f, columnR = position.X + 300f;
         // This is captured before UpdateDisplaySettings runs, so the resolution rows use the mode
         // as it stood at the start of the frame.
-        bool windowed = !GameLogic.Vars.Settings.Fullscreen.Get();
+        bool windowed = !GameLogic.Instance.Settings.Fullscreen.ReadValue();
 
-        GameLogic.Vars.UpdateDisplaySettings();
+        GameLogic.Instance.UpdateDisplaySettings();
 
         position.Y -= tabHeight;
         {
@@ -65,9 +65,9 @@ public sealed class SettingsScreen : IScreen
         }
         // Fullscreen is always selectable; Windowed is dimmed and inert when the platform reports
         // it unavailable.
-        DrawOption(GameLogic.Vars.Settings.Fullscreen, true, StringTable.Get(-320496632), new Vector2(columnL, position.Y - 4), true, enabled => GameLogic.Vars.SetFullscreen(true));
-        bool windowedAvailable = GameLogic.Vars.IsWindowedAvailable();
-        DrawOption(GameLogic.Vars.Settings.Fullscreen, false, StringTable.Get(-320496613), new Vector2(columnR, position.Y - 4), windowedAvailable, enabled => GameLogic.Vars.SetFullscreen(false));
+        DrawOption(GameLogic.Instance.Settings.Fullscreen, true, StringTable.Get(-320496632), new Vector2(columnL, position.Y - 4), true, enabled => GameLogic.Instance.SetFullscreen(true));
+        bool windowedAvailable = GameLogic.Instance.IsWindowedAvailable();
+        DrawOption(GameLogic.Instance.Settings.Fullscreen, false, StringTable.Get(-320496613), new Vector2(columnR, position.Y - 4), windowedAvailable, enabled => GameLogic.Instance.SetFullscreen(false));
 
         position.Y -= tabHeight;
         {
@@ -80,13 +80,13 @@ public sealed class SettingsScreen : IScreen
             // Two resolutions per row: even indices go in the left column, odd ones in the right,
             // and the row is i / 2. For example, i = 3 lands in the right column, 18 px below the
             // first row. A resolution shows as selected and clickable only in windowed mode.
-            DrawOption(windowed && GameLogic.Vars.Settings.GetResolution() == resolutions[i],
+            DrawOption(windowed && GameLogic.Instance.Settings.GetResolution() == resolutions[i],
                 string.Format(StringTable.Get(-320496582), resolutions[i].X, resolutions[i].Y),
                 new Vector2(i % 2 == 0 ? columnL : columnR, position.Y - 4 - lineHeight * (i / 2)),
-                windowed && GameLogic.Vars.IsResolutionSupported(resolutions[i]),
+                windowed && GameLogic.Instance.IsResolutionSupported(resolutions[i]),
                 () => {
-                    GameLogic.Vars.Settings.SetResolution(resolutions[i]);
-                    GameLogic.Vars.ResolutionChanged = true;
+                    GameLogic.Instance.Settings.SetResolution(resolutions[i]);
+                    GameLogic.Instance.ResolutionChanged = true;
                 });
         }
         position.Y -= lineHeight;
@@ -97,15 +97,15 @@ public sealed class SettingsScreen : IScreen
             text.Draw();
         }
         // A null action means selecting the option only writes the setting.
-        DrawOption(GameLogic.Vars.Settings.VSync, true, StringTable.Get(-320496538), new Vector2(columnL, position.Y - 4), true, null);
-        DrawOption(GameLogic.Vars.Settings.VSync, false, StringTable.Get(-320496524), new Vector2(columnR, position.Y - 4), true, null);
+        DrawOption(GameLogic.Instance.Settings.VSync, true, StringTable.Get(-320496538), new Vector2(columnL, position.Y - 4), true, null);
+        DrawOption(GameLogic.Instance.Settings.VSync, false, StringTable.Get(-320496524), new Vector2(columnR, position.Y - 4), true, null);
         position.Y -= tabHeight;
         {
             var text = Canvas.CreateTextOptionsAt(StringTable.Get(-320496519), position, Assets.Fonts().Regular, Color.White);
             text.Draw();
         }
-        DrawOption(GameLogic.Vars.Settings.HighTextureQuality, true, StringTable.Get(-320496495), new Vector2(columnL, position.Y - 4), true, null);
-        DrawOption(GameLogic.Vars.Settings.HighTextureQuality, false, StringTable.Get(-320496473), new Vector2(columnR, position.Y - 4), true, null);
+        DrawOption(GameLogic.Instance.Settings.HighTextureQuality, true, StringTable.Get(-320496495), new Vector2(columnL, position.Y - 4), true, null);
+        DrawOption(GameLogic.Instance.Settings.HighTextureQuality, false, StringTable.Get(-320496473), new Vector2(columnR, position.Y - 4), true, null);
         // Section headings get an extra 30 px gap above them.
         position.Y -= tabHeight + teamHeaderExtraHeight;
         {
@@ -121,14 +121,14 @@ public sealed class SettingsScreen : IScreen
             var text = Canvas.CreateTextOptionsAt(StringTable.Get(-320496454), position, Assets.Fonts().Regular, Color.White);
             text.Draw();
         }
-        DrawOption(GameLogic.Vars.Settings.ControlMode, ControlMode.Mode0, StringTable.Get(-320496432), new Vector2(columnL, position.Y - 4), true, null);
-        DrawOption(GameLogic.Vars.Settings.ControlMode, ControlMode.Mode1, StringTable.Get(-320496409), new Vector2(columnR, position.Y - 4), true, null);
+        DrawOption(GameLogic.Instance.Settings.ControlMode, KeyboardLayout.Qwerty, StringTable.Get(-320496432), new Vector2(columnL, position.Y - 4), true, null);
+        DrawOption(GameLogic.Instance.Settings.ControlMode, KeyboardLayout.Qwertz, StringTable.Get(-320496409), new Vector2(columnR, position.Y - 4), true, null);
         position.Y -= lineHeight;
-        DrawOption(GameLogic.Vars.Settings.ControlMode, ControlMode.Mode2, StringTable.Get(-320496406), new Vector2(columnL, position.Y - 4), true, null);
-        DrawOption(GameLogic.Vars.Settings.ControlMode, ControlMode.Mode3, StringTable.Get(-320496391), new Vector2(columnR, position.Y - 4), true, null);
+        DrawOption(GameLogic.Instance.Settings.ControlMode, KeyboardLayout.Azerty, StringTable.Get(-320496406), new Vector2(columnL, position.Y - 4), true, null);
+        DrawOption(GameLogic.Instance.Settings.ControlMode, KeyboardLayout.Dvorak, StringTable.Get(-320496391), new Vector2(columnR, position.Y - 4), true, null);
         position.Y -= lineHeight;
-        DrawOption(GameLogic.Vars.Settings.ControlMode, ControlMode.Mode4, StringTable.Get(-320503028), new Vector2(columnL, position.Y - 4), true, null);
-        DrawOption(GameLogic.Vars.Settings.ControlMode, ControlMode.Mode5, StringTable.Get(-320503022), new Vector2(columnR, position.Y - 4), true, null);
+        DrawOption(GameLogic.Instance.Settings.ControlMode, KeyboardLayout.Colemak, StringTable.Get(-320503028), new Vector2(columnL, position.Y - 4), true, null);
+        DrawOption(GameLogic.Instance.Settings.ControlMode, KeyboardLayout.Numpad, StringTable.Get(-320503022), new Vector2(columnR, position.Y - 4), true, null);
         position.Y -= tabHeight + teamHeaderExtraHeight;
         {
             var text = Canvas.CreateTextOptionsAt(StringTable.Get(-320503007), position, Assets.Fonts().Heading, Color.White);
@@ -144,13 +144,13 @@ public sealed class SettingsScreen : IScreen
             text.Draw();
         }
         // The effects slider plays Pop1 on release as a preview; the music slider passes no sound.
-        soundInputField(GameLogic.Vars.Settings.SoundEffectsVolume, new Vector2(columnL, position.Y - 4), ref _soundFxClickHeld, Assets.Sounds().Pop1);
+        soundInputField(GameLogic.Instance.Settings.SoundEffectsVolume, new Vector2(columnL, position.Y - 4), ref _soundFxClickHeld, Assets.GetSounds().Sound15);
         position.Y -= tabHeight;
         {
             var text = Canvas.CreateTextOptionsAt(StringTable.Get(-320502973), position, Assets.Fonts().Regular, Color.White);
             text.Draw();
         }
-        soundInputField(GameLogic.Vars.Settings.MusicVolume, new Vector2(columnL, position.Y - 4), ref _soundMusicClickHeld, MaybeHelper.None);
+        soundInputField(GameLogic.Instance.Settings.MusicVolume, new Vector2(columnL, position.Y - 4), ref _soundMusicClickHeld, MaybeHelper.None);
         position.Y -= tabHeight + teamHeaderExtraHeight;
         {
             var text = Canvas.CreateTextOptionsAt(StringTable.Get(-320502951), position, Assets.Fonts().Heading, Color.White);
@@ -165,8 +165,8 @@ public sealed class SettingsScreen : IScreen
             var text = Canvas.CreateTextOptionsAt(StringTable.Get(-320502934), position, Assets.Fonts().Regular, Color.White);
             text.Draw();
         }
-        DrawOption(GameLogic.Vars.Settings.AutoLaunchFinalResults, true, StringTable.Get(-320502907), new Vector2(columnL, position.Y - 4), true, null);
-        DrawOption(GameLogic.Vars.Settings.AutoLaunchFinalResults, false, StringTable.Get(-320502898), new Vector2(columnR, position.Y - 4), true, null);
+        DrawOption(GameLogic.Instance.Settings.AutoLaunchFinalResults, true, StringTable.Get(-320502907), new Vector2(columnL, position.Y - 4), true, null);
+        DrawOption(GameLogic.Instance.Settings.AutoLaunchFinalResults, false, StringTable.Get(-320502898), new Vector2(columnR, position.Y - 4), true, null);
 
         // Four grey frames, one around each settings section, each grown and shifted up 9 px.
         Color backgroundColor = Color.Gray(75);
@@ -189,18 +189,18 @@ public sealed class SettingsScreen : IScreen
         // Escape or a right click leaves the screen, the same frame they are detected.
         if (InputState.IsKeyPressed(Key.ESCAPE) || InputState.IsMouseButtonPressed(MouseButton.Right)) {
             ScreenStack.Pop();
-            Audio.Play(Assets.Sounds().Tap2);
+            Audio.Play(Assets.GetSounds().Sound03);
         }
 
         // Ctrl+Shift+R marks all three metrics for every puzzle and queues every one of that
         // puzzle's solutions.
-        if (InputState.IsKeyPressedWithModifiers(InputDevice.CtrlShift, Key.r)) {
+        if (InputState.IsKeyPressedWithModifiers(InputDevice.ControlShift, Key.r)) {
             foreach (PuzzleID puzzle in PuzzleRegistry.AllPuzzleIds()) {
-                GameLogic.Vars.History.SetState(puzzle, Metric.Cycles);
-                GameLogic.Vars.History.SetState(puzzle, Metric.Modules);
-                GameLogic.Vars.History.SetState(puzzle, Metric.Symbols);
+                GameLogic.Instance.PuzzleState.SetState(puzzle, Metric.Cycles);
+                GameLogic.Instance.PuzzleState.SetState(puzzle, Metric.Modules);
+                GameLogic.Instance.PuzzleState.SetState(puzzle, Metric.Symbols);
                 foreach (Solution solution in SolutionManager.SolutionsFor(puzzle)) {
-                    GameLogic.Vars.Solutions.Enqueue(solution);
+                    GameLogic.Instance.Solutions.Enqueue(solution);
                 }
             }
         }
@@ -220,11 +220,11 @@ public sealed class SettingsScreen : IScreen
         Canvas.DrawTexture(enabled ? Assets.Textures().RadioOn : Assets.Textures().RadioOff, Color.White.WithAlpha(alpha), position);
         if (hover) {
             Canvas.FillBounds(Palette2.ButtonHoverShade, activeExtent);
-            if (InputState.IsMouseButtonPressed(MouseButton.Left)) {
+            if (InputState.IsMouseButtonPressed(MouseButton.LeftButton)) {
                 // action is called on every click, so callers must pass a non-null action; the
                 // generic overload always passes one.
                 action();
-                Audio.Play(Assets.Sounds().Click);
+                Audio.Play(Assets.GetSounds().Sound08);
             }
         }
     }
@@ -232,11 +232,11 @@ public sealed class SettingsScreen : IScreen
     private void DrawOption<T>(Bindable<T> setting, T item, string text, Vector2 position, bool active, System.Action<T> action)
     {
         // An inactive option never shows as selected, even when the setting holds its value.
-        var enabled = active && EqualityComparer<T>.Default.Equals(setting.Get(), item);
+        var enabled = active && EqualityComparer<T>.Default.Equals(setting.ReadValue(), item);
         DrawOption(enabled, text, position, active, () => {
             // The setting is written before the extra action runs, so the action already sees the
             // new value.
-            setting.Set(item);
+            setting.SetAndSave(item);
             if (null != action) action(item);
         });
     }
@@ -247,16 +247,16 @@ public sealed class SettingsScreen : IScreen
         bool held = clickHeld;
 
         // Releasing the button anywhere ends the drag.
-        if(!InputState.IsMouseButtonHeld(MouseButton.Left))
+        if(!InputState.IsMouseButtonHeld(MouseButton.LeftButton))
         {
             clickHeld = false;
         }
 
         var hitBox = Bounds2.WithSize(position, new Vector2(206, 15f));
-        if((clickHeld || hitBox.Contains(InputState.GetMouseWorldPosition())) && InputState.IsMouseButtonPressed(MouseButton.Left))
+        if((clickHeld || hitBox.Contains(InputState.GetMouseWorldPosition())) && InputState.IsMouseButtonPressed(MouseButton.LeftButton))
         {
             clickHeld = true;
-            Audio.Play(Assets.Sounds().Click);
+            Audio.Play(Assets.GetSounds().Sound08);
         }
 
         if(clickHeld)
@@ -264,7 +264,7 @@ public sealed class SettingsScreen : IScreen
             // Maps the cursor onto the 202 px inner track with a 1 px offset. With a 206 px bar,
             // the cursor at position.X + 102 gives 101 / 202 = 0.5, and the result is clamped.
             float value = Utility.Clamp((InputState.GetMouseWorldPosition().X - position.X - 1) / (hitBox.Width - 4));
-            state.Set(value);
+            state.SetAndSave(value);
         }
 
         // draw
@@ -277,11 +277,11 @@ public sealed class SettingsScreen : IScreen
         }
 
         // The fill is inset 2 px and scaled by the volume; at 0.5 it is 101 px wide.
-        var valueBox = Bounds2.WithSize(position + new Vector2(2f, 2f), new Vector2((hitBox.Width - 4f) * state.Get(), hitBox.Height - 4f));
+        var valueBox = Bounds2.WithSize(position + new Vector2(2f, 2f), new Vector2((hitBox.Width - 4f) * state.ReadValue(), hitBox.Height - 4f));
         Canvas.FillBounds(Color.White, valueBox);
 
         // Fires only on the frame a drag ends, so the preview plays once per release.
         if (held && !clickHeld && sound.HasValue())
-            Audio.Play(sound.GetValue());
+            Audio.Play(sound.Value());
     }
 }

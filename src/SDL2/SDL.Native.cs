@@ -16,6 +16,7 @@ namespace SDL2
 		public const uint SDL_INIT_GAMECONTROLLER = 0x00002000;
 		public const int SDL_WINDOWPOS_CENTERED_DISPLAY_MASK = 0x2FFF0000;
 		public const ushort AUDIO_S16SYS = 0x8010;
+		public const string SDL_HINT_RENDER_VSYNC = "SDL_RENDER_VSYNC";
 
 		[Flags]
 		public enum SDL_WindowFlags : uint
@@ -213,6 +214,9 @@ namespace SDL2
 		public static extern void SDL_GetWindowSize(IntPtr window, out int w, out int h);
 
 		[DllImport(nativeLibName, CallingConvention = CallingConvention.Cdecl)]
+		public static extern void SDL_SetWindowSize(IntPtr window, int w, int h);
+
+		[DllImport(nativeLibName, CallingConvention = CallingConvention.Cdecl)]
 		public static extern void SDL_ShowWindow(IntPtr window);
 
 		[DllImport(nativeLibName, CallingConvention = CallingConvention.Cdecl)]
@@ -225,10 +229,16 @@ namespace SDL2
 		public static extern int SDL_GetWindowDisplayIndex(IntPtr window);
 
 		[DllImport(nativeLibName, CallingConvention = CallingConvention.Cdecl)]
+		public static extern int SDL_GetNumDisplayModes(int displayIndex);
+
+		[DllImport(nativeLibName, CallingConvention = CallingConvention.Cdecl)]
 		public static extern int SDL_GetDisplayMode(int displayIndex, int modeIndex, out SDL_DisplayMode mode);
 
 		[DllImport(nativeLibName, CallingConvention = CallingConvention.Cdecl)]
 		public static extern int SDL_GetDesktopDisplayMode(int displayIndex, out SDL_DisplayMode mode);
+
+		[DllImport(nativeLibName, CallingConvention = CallingConvention.Cdecl)]
+		public static extern int SDL_SetHint([MarshalAs(UnmanagedType.LPUTF8Str)] string name, [MarshalAs(UnmanagedType.LPUTF8Str)] string value);
 
 		[DllImport(nativeLibName, CallingConvention = CallingConvention.Cdecl)]
 		public static extern IntPtr SDL_GetKeyboardFocus();
