@@ -14,6 +14,7 @@ public static class Program
 		// Content and data files are found relative to the program.
 		Directory.SetCurrentDirectory(AppContext.BaseDirectory);
 		GameLogic game = GameLogic.Start();
+		ScreenStack.Push(new LevelSelectScreen());
 		game.Run();
 		game.Shutdown();
 		return 0;

@@ -25,15 +25,16 @@ public static class TestGame
 
 	/// <summary>
 	/// One frame of the screen stack as the loop runs it. Keys and buttons from the frame before
-	/// are let go; input puts this frame's on the window.
+	/// were let go before it; input puts this frame's on the window.
 	/// </summary>
 	public static void Frame(float timeDelta, Action<RenderTarget> input = null)
 	{
 		RenderTarget window = GameLogic.Instance.Window;
-		window.BeginInputFrame();
 		window.PressedButtons.Clear();
 		window.HeldKeys.Clear();
+		window.BeginInputFrame();
 		input?.Invoke(window);
+		GameLogic.Instance.drb.bke = window.PixelToWorld();
 		Canvas.UseTarget(window);
 		ScreenStack.Update(timeDelta);
 		Canvas.Flush();
