@@ -350,16 +350,7 @@ public sealed class GameLogic
 			case SDL.SDL_EventType.SDL_KEYUP:
 				foreach (RenderTarget window in WindowsWithId(e.key.windowID))
 				{
-					// A key that went down in this frame stays down until the next one, so a tap
-					// shorter than a frame still reads as pressed.
-					if (window.ReleasedKeys.Contains((Key)e.key.sym))
-					{
-						window.HeldKeys.Remove((Key)e.key.sym);
-					}
-					else
-					{
-						window.LateKeyUps.Add((Key)e.key.sym);
-					}
+					LetGo(window.HeldKeys, window.ReleasedKeys, window.LateKeyUps, (Key)e.key.sym);
 				}
 				break;
 			case SDL.SDL_EventType.SDL_TEXTINPUT:
@@ -391,14 +382,7 @@ public sealed class GameLogic
 			case SDL.SDL_EventType.SDL_MOUSEBUTTONUP:
 				foreach (RenderTarget window in WindowsWithId(e.button.windowID))
 				{
-					if (window.ReleasedButtons.Contains((MouseButton)e.button.button))
-					{
-						window.PressedButtons.Remove((MouseButton)e.button.button);
-					}
-					else
-					{
-						window.LateButtonUps.Add((MouseButton)e.button.button);
-					}
+					LetGo(window.PressedButtons, window.ReleasedButtons, window.LateButtonUps, (MouseButton)e.button.button);
 				}
 				break;
 			case SDL.SDL_EventType.SDL_MOUSEWHEEL:
@@ -432,6 +416,22 @@ public sealed class GameLogic
 					state.Axises[e.caxis.axis] = e.caxis.axisValue;
 				}
 				break;
+		}
+	}
+
+	/// <summary>
+	/// A key or button let go: at once if it was down last frame, else at the start of the next
+	/// frame, so a tap shorter than a frame still reads as pressed.
+	/// </summary>
+	private static void LetGo<T>(HashSet<T> down, HashSet<T> downLastFrame, HashSet<T> late, T item)
+	{
+		if (downLastFrame.Contains(item))
+		{
+			down.Remove(item);
+		}
+		else
+		{
+			late.Add(item);
 		}
 	}
 

@@ -128,7 +128,7 @@ public static class InputState
                 btnFlags |= InputDevice.Shift;
             }
 
-            // On Mac the GUI keys count as Ctrl, so callers check InputDevice.Ctrl on every
+            // On Mac the GUI keys count as Ctrl, so callers check InputDevice.Control on every
             // platform.
             if(AppEnvironment.bmw == Platform.Mac)
             {
