@@ -269,7 +269,8 @@ public static class InputState
                 return new Vector2(-1000, -1000);
             }
 
-            // Converts the raw position in awv to world space through bke and keeps only X and Y.
+            // Converts the raw position in CursorPosition to world space through bke and keeps only X
+            // and Y.
             return InputContext().bke.Transform(InputContext().bjz.CursorPosition.ToVector3()).XY;
         }
 

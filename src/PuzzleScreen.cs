@@ -655,7 +655,7 @@ public sealed class PuzzleScreen : IScreen
 	#region ResetState
 	private void ResetState()
 	{
-		// Beam slots are indexed by ecb, so each beam's ecb must lie in 0..BeamCount-1 or this
+		// Beam slots are indexed by timeSlot, so each beam's timeSlot must lie in 0..BeamCount-1 or this
 		// array write throws.
 		CellSegment[] czArray = new CellSegment[BeamCount];
 		foreach ( Part part in GetBeams() )
@@ -667,7 +667,7 @@ public sealed class PuzzleScreen : IScreen
 	#region BeginStep
 	private bool BeginStep()
 	{
-		// Instructions run in three passes over beams sorted by ecb. Outputs and discards are
+		// Instructions run in three passes over beams sorted by timeSlot. Outputs and discards are
 		// queued first, then charge changes apply, then motions. Lower-numbered beams claim atoms
 		// first, because bfu marks atoms that already move.
 		++GetState().bgd;
@@ -810,7 +810,7 @@ public sealed class PuzzleScreen : IScreen
 			else if ( instruction == Instruction.OrbitCounterclockwise || instruction == Instruction.OrbitClockwise )
 			{
 				// The ring list gives each hex an index. Orbit moves the beam to the next or
-				// previous entry, wrapping around with fom, for example from the last index to 0.
+				// previous entry, wrapping around with Mod, for example from the last index to 0.
 				List<Hex> list = Hex.EnumerateRing( Hex.Zero, OuterRingRadius ).ToList();
 				_ = GetState().bfo.djw[ key.timeSlot ].bjp;
 				int index1 = list.IndexOf( GetPartHex( key ) );
