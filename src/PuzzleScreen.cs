@@ -655,8 +655,8 @@ public sealed class PuzzleScreen : IScreen
 	#region ResetState
 	private void ResetState()
 	{
-		// Beam slots are indexed by timeSlot, so each beam's timeSlot must lie in 0..BeamCount-1 or this
-		// array write throws.
+		// Beam slots are indexed by timeSlot, so each beam's timeSlot must lie in 0..BeamCount-1 or
+		// this array write throws.
 		CellSegment[] czArray = new CellSegment[BeamCount];
 		foreach ( Part part in GetBeams() )
 			czArray[ part.timeSlot ] = new CellSegment( part.pos );
