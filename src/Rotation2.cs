@@ -5,11 +5,6 @@ public struct Rotation2
 {
 	private int turns;
 
-	public Rotation2(int quarterTurns)
-	{
-		turns = quarterTurns;
-	}
-
 	public int GetNumberOfTurns()
 	{
 		return turns;
