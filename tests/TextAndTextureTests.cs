@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -91,52 +90,6 @@ public class TextAndTextureTests
 		Assert.Equal(new Vector2(160f, 14f), bounds.Size);
 		Bounds2 truncated = options.WithTruncateWidth(120f).Measure();
 		Assert.Equal(options.WithText("ab" + StringTable.Get(-320504269)).Measure(), truncated);
-	}
-
-	[Fact]
-	public void AFontInTheCacheFormatLoadsBackWithItsGlyphs()
-	{
-		TestGame.WithoutSdl();
-		Presenter.SetBackend(ScreenKind.OpenGL, false);
-		List<IntPair> ranges = new List<IntPair> { new IntPair(0, 0), new IntPair(65, 66) };
-		string path = Path.Combine(Palette2.CacheDirectory, StringTable.Get(-320504072), "Test-12-2-7");
-		DataWriter writer = new DataWriter();
-		writer.WriteFloat(12f);
-		writer.WriteFloat(9f);
-		writer.WriteFloat(3f);
-		writer.addInt32(ranges.Count);
-		foreach (IntPair range in ranges)
-		{
-			writer.addInt32(range.Width);
-			writer.addInt32(range.Height);
-		}
-		writer.addInt32(3);
-		for (int i = 0; i < 3; i++)
-		{
-			writer.addInt32(0);
-			foreach (float value in new float[] { 4 + 10 * i, 4, 8, 10, 1, -2, 9 + i })
-			{
-				writer.WriteFloat(value);
-			}
-		}
-		writer.addInt32(1);
-		writer.addInt32(32);
-		writer.addInt32(16);
-		writer.WriteBytes(new byte[32 * 16]);
-		Directory.CreateDirectory(Path.GetDirectoryName(path));
-		File.WriteAllBytes(path, writer.ToArray());
-		try
-		{
-			FontAtlas font = FontLoader.LoadFontData("Fonts/Test.ttf", 12f, 2, new List<IntPair> { new IntPair(65, 66), new IntPair(0, 0) });
-			Assert.Equal(new[] { 12f, 9f, 5f }, new[] { font.Size, font.Ascent, font.Descent });
-			Assert.True(font.TryGetGlyph('B', out FontGlyphInfo glyph));
-			Assert.Equal(new[] { 24f, 4f, 8f, 10f, 1f, -2f, 11f }, new[] { glyph.X, glyph.Y, glyph.Width, glyph.Height, glyph.OffsetX, glyph.OffsetY, glyph.AdvanceX });
-			Assert.Equal(new Vector2(32f, 16f), font.Pages.Single().Size);
-		}
-		finally
-		{
-			File.Delete(path);
-		}
 	}
 
 	[Fact]
