@@ -14,11 +14,14 @@ public struct Bounds2
 	/// <summary>
 	/// Holds no point at all: the union with anything gives that thing back.
 	/// </summary>
-	public static readonly Bounds2 Undefined = WithCorners(new Vector2(float.MaxValue, float.MaxValue), new Vector2(float.MinValue, float.MinValue));
+	public static readonly Bounds2 Undefined = new Bounds2 { Min = new Vector2(float.MaxValue, float.MaxValue), Max = new Vector2(float.MinValue, float.MinValue) };
 
-	public static Bounds2 WithCorners(Vector2 min, Vector2 max)
+	/// <summary>
+	/// The rectangle between two opposite corners, in either order.
+	/// </summary>
+	public static Bounds2 WithCorners(Vector2 a, Vector2 b)
 	{
-		return new Bounds2 { Min = min, Max = max };
+		return new Bounds2 { Min = new Vector2(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y)), Max = new Vector2(Math.Max(a.X, b.X), Math.Max(a.Y, b.Y)) };
 	}
 
 	public static Bounds2 WithSize(Vector2 position, Vector2 size)

@@ -40,10 +40,10 @@ public static class FallbackTextExtensions
 			{
 				// Example: U+00E9 uses bytes 699 to 701.
 				int index = (int)(astral) * 3;
-				if (char.IsHighSurrogate(astral))
+				if (i + 1 < text.Length && char.IsSurrogatePair(astral, text[i + 1]))
 				{
 					// A surrogate pair is looked up by its full code point, and both chars are
-					// consumed.
+					// consumed; a lone surrogate is looked up as itself.
 					index = (int)(char.ConvertToUtf32(astral, text[i + 1])) * 3;
 					i++;
 				}

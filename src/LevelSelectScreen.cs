@@ -520,10 +520,8 @@ public sealed class LevelSelectScreen : IScreen
         position.Y -= buttonHeight + buttonMargin;
 
         button = Theme.Button(StringTable.Get(-320489854), position, new Vector2(58, buttonHeight));
-        if (button.Clicked(selectedSolution.HasValue(), true, null, false) || InputState.IsKeyPressedWithModifiers(InputDevice.Control, Key.c))
+        if (button.Clicked(selectedSolution.HasValue(), true, null, false) || selectedSolution.HasValue() && InputState.IsKeyPressedWithModifiers(InputDevice.Control, Key.c))
         {
-            // Ctrl+C runs regardless of the button's enabled state, so Value() is called even when
-            // no solution is selected.
             SelectSolutionAction(selectedSolution.Value().Duplicate());
             solutionScroll.SetAutoScroll(false);
 
@@ -532,7 +530,7 @@ public sealed class LevelSelectScreen : IScreen
         position.Y -= buttonHeight + buttonMargin;
 
         button = Theme.Button(StringTable.Get(-320489833), position, new Vector2(58, buttonHeight));
-        if (button.Clicked(selectedSolution.HasValue(), true, Key.F2, false) || InputState.IsKeyPressedWithModifiers(InputDevice.Control, Key.r))
+        if (button.Clicked(selectedSolution.HasValue(), true, Key.F2, false) || selectedSolution.HasValue() && InputState.IsKeyPressedWithModifiers(InputDevice.Control, Key.r))
         {
             ScreenStack.Push(PromptDialog.CreateRename(selectedSolution.Value(),
                 newName => selectedSolution.Value().Rename(newName)));

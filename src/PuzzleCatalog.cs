@@ -24,7 +24,8 @@ public struct UnlockEvent
 
 /// <summary>
 /// The two pages of cards, six to a row. Each row of a page needs five more of the page's puzzles
-/// solved than the one above it; the first row is open from the start.
+/// solved than the one above it; the first row is open from the start, and so is the card back
+/// to the main page.
 /// </summary>
 public static class PuzzleCatalog
 {
@@ -46,7 +47,7 @@ public static class PuzzleCatalog
 
 	private static PuzzleEntry[] Page(params PuzzleID[] cards)
 	{
-		return cards.Select((card, i) => new PuzzleEntry { cardIdentifier = card, requiredSolves = i / 6 * 5 }).ToArray();
+		return cards.Select((card, i) => new PuzzleEntry { cardIdentifier = card, requiredSolves = card == PuzzleID.SwitchToMain ? 0 : i / 6 * 5 }).ToArray();
 	}
 
 	/// <summary>

@@ -280,6 +280,8 @@ public sealed class PuzzleScreen : IScreen
 			}
 			return;
 		}
+		if ( !m_placerTransition.cnt() )
+			return;
 		Part held = GetPlacedPart().Value();
 		if ( InputState.GetMouseWheel() != 0 )
 			held.dir = new HexRotation( held.dir.GetNumberOfTurns() + Math.Sign( InputState.GetMouseWheel() ) );
@@ -331,6 +333,7 @@ public sealed class PuzzleScreen : IScreen
 	/// </summary>
 	private void RecordEdit()
 	{
+		CurrentSolution.metricCounts.Clear();
 		CurrentSolution.Save();
 		CurrentSolution.snapshotHistory.put( CurrentSolution.ToSnapshot() );
 		ResetState();
@@ -1526,7 +1529,7 @@ public sealed class PuzzleScreen : IScreen
 					case Instruction.Output:
 						return Key.KP_2;
 					case Instruction.Undo:
-						return Key.BACKSPACE;
+						return Key.KP_ENTER;
 					case Instruction.Hint:
 						return Key.KP_0;
 				}

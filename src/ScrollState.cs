@@ -12,6 +12,8 @@ public sealed class ScrollState
 
 	private bool autoScroll;
 
+	private bool scrollToEnd;
+
 	private Bounds2 area;
 
 	/// <summary>
@@ -30,7 +32,7 @@ public sealed class ScrollState
 		Canvas.DrawTexture(downArrow, scrollPosition < scrollMax ? Color.White : Color.Gray(60), down.Min);
 		if (area.Contains(mouse))
 		{
-			scrollPosition -= InputState.GetMouseWheel() * wheelStep;
+			scrollPosition += InputState.GetMouseWheel() * wheelStep;
 		}
 		if (InputState.IsMouseButtonHeld(MouseButton.LeftButton) && up.Contains(mouse))
 		{
@@ -57,16 +59,18 @@ public sealed class ScrollState
 	}
 
 	/// <summary>
-	/// While set, the list keeps scrolled to its end.
+	/// Brings the list to its end when its scope next ends; while set, it keeps there.
 	/// </summary>
 	public void SetAutoScroll(bool enabled)
 	{
 		autoScroll = enabled;
+		scrollToEnd = true;
 	}
 
 	private void End()
 	{
-		scrollPosition = autoScroll ? scrollMax : Math.Max(0f, Math.Min(scrollMax, scrollPosition));
+		scrollPosition = autoScroll || scrollToEnd ? scrollMax : Math.Max(0f, Math.Min(scrollMax, scrollPosition));
+		scrollToEnd = false;
 	}
 
 	public sealed class ScrollScope : IDisposable

@@ -76,4 +76,17 @@ public class LevelSelectTests
 		ScreenStack.Pop();
 		Assert.Same(screen, ScreenStack.CurrentScreen().Value());
 	}
+
+	[Fact]
+	public void CopyAndRenameKeysDoNothingWhenTheListIsEmpty()
+	{
+		Open();
+		TestGame.Frame(0.1f, window => window.HeldKeys.Add(Key.DELETE));
+		TestGame.Frame(0.1f, window => window.HeldKeys.Add(Key.RETURN));
+		Assert.Empty(Solutions());
+		TestGame.Frame(0.1f, window => window.HeldKeys.UnionWith(new[] { Key.LCTRL, Key.c }));
+		TestGame.Frame(0.1f, window => window.HeldKeys.UnionWith(new[] { Key.LCTRL, Key.r }));
+		Assert.Empty(Solutions());
+		Assert.IsType<LevelSelectScreen>(ScreenStack.CurrentScreen().Value());
+	}
 }

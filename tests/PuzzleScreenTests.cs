@@ -125,4 +125,19 @@ public class PuzzleScreenTests
 		Assert.Equal(2 * PuzzleScreen.MoveBudget, right.metricCounts[Metric.Cycles]);
 		Assert.True(GameLogic.Instance.PuzzleState.GetIsSolved(PuzzleID.HydrogenPeroxide));
 	}
+
+	[Fact]
+	public void AClickAndDragOverTheGridSelectsCellsThatAKeyThenSets()
+	{
+		TestGame.Start();
+		Solution solution = TwoWaters(-3, 3);
+		ScreenStack.Push(new PuzzleScreen(solution, false));
+		TestGame.Frame(0.1f, window => TestGame.Click(window, new Vector2(23.5f, 504.5f)));
+		TestGame.Frame(0.1f, window => TestGame.Click(window, new Vector2(46.5f, 462.5f)));
+		TestGame.Frame(0.1f);
+		TestGame.Frame(0.1f, window => window.HeldKeys.Add(PuzzleScreen.GetInstructionKey(Instruction.Push)));
+		foreach (int slot in new[] { 0, 1 })
+			Assert.Equal(new[] { Instruction.Push, Instruction.Push, Instruction.Push, Instruction.None }, Beam(solution, slot).instructions.Take(4));
+		Assert.Equal(Instruction.None, Beam(solution, 2).instructions[0]);
+	}
 }
