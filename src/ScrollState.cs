@@ -59,7 +59,7 @@ public sealed class ScrollState
 	}
 
 	/// <summary>
-	/// Brings the list to its end when its scope next ends; while set, it keeps there.
+	/// Brings the list to its end when its scope next ends; while enabled, it stays there.
 	/// </summary>
 	public void SetAutoScroll(bool enabled)
 	{
