@@ -8,10 +8,13 @@ public sealed class BidirectionalMap<T0, T1> : IEnumerable<KeyValuePair<T0, T1>>
     Dictionary<T1, T0> backward = new Dictionary<T1, T0>();
 
     /// <summary>
-    /// Indexer assignment overwrites. Re-adding a key with a new partner still leaves the old
-    /// partner mapped back to it in backward.
+    /// Indexer assignment overwrites. Re-adding a key with a new partner first unmaps the old
+    /// partner in backward.
     /// </summary>
     public void Add(T0 a, T1 b) {
+        T1 old;
+        if (this.forward.TryGetValue(a, out old))
+            this.backward.Remove(old);
         this.forward[a] = b;
         this.backward[b] = a;
     }

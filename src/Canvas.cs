@@ -751,11 +751,12 @@ public static class Canvas
             float lineWidth = 0f;
             int lineEnd = charIndex;
             bool skipBreakChar = true;
-            // Markup toggles during the measuring pass change the layout state. The style and
-            // underline at the line start are saved so the drawing pass can replay them from the
-            // same point.
+            // Markup toggles during the measuring pass change the layout state. The style,
+            // underline and alternate color at the line start are saved so the drawing pass can
+            // replay them from the same point.
             FontVariant lineStyle = layout.currentStyle;
             bool lineUnderline = layout.underlineOn;
+            bool lineAlternateColor = layout.useAlternateColor;
             Maybe<char> previous = MaybeHelper.None;
             Maybe<string> truncated = MaybeHelper.None;
             // The loop runs to text.Length inclusive, so the final line ends at the string end
@@ -793,13 +794,14 @@ public static class Canvas
                     previous = c;
                     width += glyph.AdvanceX + additionalCharacterSpacing + kerning;
                     // When the width is exceeded and no whitespace was seen, the line breaks
-                    // before the overflowing character. skipBreakChar is false so that character
-                    // starts the next line instead of being consumed.
+                    // before the overflowing character, or after it when it is the line's first.
+                    // skipBreakChar is false so the next character starts the next line instead
+                    // of being consumed.
                     if (width >= wrapWidth)
                     {
                         if (lineEnd == charIndex)
                         {
-                            lineEnd = i;
+                            lineEnd = Math.Max(i, charIndex + 1);
                             lineWidth = width;
                             skipBreakChar = false;
                         }
@@ -847,6 +849,7 @@ public static class Canvas
             // Replays the line-start markup state saved before the measuring pass.
             layout.applyStyle(lineStyle);
             layout.underlineOn = lineUnderline;
+            layout.useAlternateColor = lineAlternateColor;
             previous = MaybeHelper.None;
             for (int j = charIndex; j < lineEnd; j++)
             {

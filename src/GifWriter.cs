@@ -50,7 +50,7 @@ public sealed class GifWriter
 		{
 			BuildPalette();
 		}
-		stream = new System.IO.FileStream(path, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write, System.IO.FileShare.None);
+		stream = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
 		WriteString(StringTable.dab(-320509218));
 	}
 

@@ -17,7 +17,7 @@ public static class Log
 
     public static void LogInfo(string key)
     {
-        LogColored(Color.White, key, new object[0]);
+        LogColored(Color.White, key.Replace("{", "{{").Replace("}", "}}"), new object[0]);
     }
 
     public static void LogFormat(string key, object[] args)
@@ -69,7 +69,7 @@ public static class Log
         if (!BuildFlags.FeatureFlag02) return;
 
         string escapedValue = value
-            .Replace('\\', '\\')
+            .Replace("\\", "\\\\")
             .Replace(StringTable.Get(-320510756), StringTable.Get(-320490231))
             .Replace(StringTable.Get(-320490224), StringTable.Get(-320490216))
             .Replace(StringTable.Get(-320490205), StringTable.Get(-320490197))
@@ -80,8 +80,8 @@ public static class Log
             + escapedValue
             + StringTable.Get(-320510756);
 
-        // The quoted value is written through LogValue and then added to the console again with a
-        // single-entry list, so the console shows it twice.
+        // The quoted value is written through LogValue, and then the console's group for key is set
+        // again to it alone.
         LogValue(key, quotedValue);
         List<string> message = new List<string>();
         message.Add(quotedValue);

@@ -38,7 +38,7 @@ public static class PuzzleRegistry
         // throws an index exception here instead.
         PuzzleDefinition pd = puzzleDefs[(int)id];
         if (pd == null)
-            throw new DebugAbortException("Undefined puzzle ID, please define puzzle: ");
+            throw new DebugAbortException("Undefined puzzle ID, please define puzzle: " + id);
         return pd;
     }
 

@@ -49,13 +49,15 @@ public sealed class SolitaireItem
     }
 
     /// <summary>
-    /// The mirror of SetParent: clears the old child's back link, then links the new child to this
-    /// item.
+    /// The mirror of SetParent: clears the old child's back link and detaches the new child from
+    /// its old parent, then links the new child to this item.
     /// </summary>
     public void SetChild(Maybe<SolitaireItem> value)
     {
         if (_child.HasValue())
             _child.Value()._parent = MaybeHelper.None;
+        if (value.HasValue())
+            value.Value().SetParent(MaybeHelper.None);
         _child = value;
         if (_child.HasValue())
             _child.Value()._parent = this;

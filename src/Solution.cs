@@ -185,10 +185,8 @@ public sealed class Solution
 						p.instructions[j] = (Instruction)sb.getByte();
 				}
 			}
-			// The snapshot is taken before invalid parts are removed, so it can still contain
-			// parts that are dropped from the live list.
-			ret.snapshotHistory.put(ret.ToSnapshot());
 			ret.RemoveInvalidParts();
+			ret.snapshotHistory.put(ret.ToSnapshot());
 			return ret;
 		}
 	

@@ -52,7 +52,7 @@ public static class TextField
 
 		// Editable fields trim from the front so the end and caret stay visible, while others trim
 		// from the back. The marker goes on the trimmed side, and room for the caret is reserved
-		// first.
+		// first. A field too narrow for the marker shows the marker alone.
 		if (maxWidth != float.MaxValue)
 		{
 			var overflow = false;
@@ -67,7 +67,7 @@ public static class TextField
 				var opts = Canvas.CreateTextOptionsAt(strCopy, position, font, color);
 				opts = opts.WithAlignment(alignment);
 				var bounds = opts.Measure();
-				if (bounds.Width <= remainingSpace)
+				if (bounds.Width <= remainingSpace || str.Length == 0)
 				{
 					str = strCopy;
 					break;

@@ -21,16 +21,17 @@ public static class VorbisFileNative {
 		return System.Runtime.InteropServices.Marshal.AllocHGlobal(1024 * 4);
 	}
 	/// <summary>
-	/// The field order mirrors the native vorbis_info struct that ov_info points to.
+	/// The field order mirrors the native vorbis_info struct that ov_info points to; its longs are
+	/// CLong, the native long's size on each platform.
 	/// </summary>
 	public struct VorbisInfo {
 		public int Version;
 		public int Channels;
-		public long Rate;
-		public long BitrateUpper;
-		public long BitrateNominal;
-		public long BitrateLower;
-		public long BitrateWindow;
+		public System.Runtime.InteropServices.CLong Rate;
+		public System.Runtime.InteropServices.CLong BitrateUpper;
+		public System.Runtime.InteropServices.CLong BitrateNominal;
+		public System.Runtime.InteropServices.CLong BitrateLower;
+		public System.Runtime.InteropServices.CLong BitrateWindow;
 		public IntPtr CodecSetup;
 	}
 }

@@ -144,8 +144,9 @@ public class AudioTests : IDisposable
 	}
 
 	[Fact]
-	public void AnOggFileWithAnotherChannelCountOrRateIsRefused()
+	public void AnOggFileThatIsMissingOrHasAnotherChannelCountOrRateIsRefused()
 	{
+		Assert.Throws<DebugAbortException>(() => new NativeResourceFactory { Source = Ogg("missing.ogg") }.CreateCursor());
 		Assert.Equal("E2898: Graphics launch error: Expecting version 2, got: 1", Assert.Throws<DebugAbortException>(() => new NativeResourceFactory { Source = Ogg("mono.ogg") }.CreateCursor()).Message);
 		Assert.Equal("E2899: Graphics launch error: Expecting status 'NothingYet', got: 22050", Assert.Throws<DebugAbortException>(() => new NativeResourceFactory { Source = Ogg("rate22050.ogg") }.CreateCursor()).Message);
 	}

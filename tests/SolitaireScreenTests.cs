@@ -181,4 +181,14 @@ public class SolitaireScreenTests
 		PressKey(screen, Key.ESCAPE);
 		Assert.False(ScreenStack.CurrentScreen().HasValue());
 	}
+
+	[Fact]
+	public void ACardGivenAsAChildLeavesItsOldStack()
+	{
+		SolitaireItem oldColumn = new SolitaireItem(), newColumn = new SolitaireItem(), card = new SolitaireItem();
+		card.SetParent(oldColumn);
+		newColumn.SetChild(card);
+		Assert.False(oldColumn.itemAbove().HasValue());
+		Assert.Same(newColumn, card.itemBelow().Value());
+	}
 }

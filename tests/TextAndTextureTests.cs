@@ -14,7 +14,13 @@ public class TextAndTextureTests
 
 		public override void SetTimeParams(float time, aak parameters) => clip = parameters;
 
-		public override void UpdateMesh(System.IntPtr vertexBuffer, System.IntPtr indexBuffer, MeshVertex[] vertices, int vertexCount, ushort[] indices, int indexCount) => Vertices = vertexCount;
+		public List<byte> Greens;
+
+		public override void UpdateMesh(System.IntPtr vertexBuffer, System.IntPtr indexBuffer, MeshVertex[] vertices, int vertexCount, ushort[] indices, int indexCount)
+		{
+			Vertices = vertexCount;
+			Greens = vertices.Take(vertexCount).Select(vertex => vertex.Color.G).ToList();
+		}
 
 		public override void DrawPrimitives(uint indexCount, uint firstIndex, int baseVertex) => Draws.Add($"{indexCount} at {firstIndex}+{baseVertex} in {clip.X},{clip.Y},{clip.Width},{clip.Height}");
 	}
@@ -34,6 +40,15 @@ public class TextAndTextureTests
 			// Ten-wide glyphs in 120 units: three letters and the nine-character ellipsis token.
 			string text = "abcdefghijklmnop";
 			TextField.DrawTruncatedTextField(ref text, new Vector2(50f, 50f), Assets.Fonts().Regular, Color.White, TextMode.Left, false, 100, 120f, MaybeHelper.None);
+			// A field narrower than the ellipsis shows it alone.
+			text = "abc";
+			TextField.DrawTruncatedTextField(ref text, new Vector2(50f, 80f), Assets.Fonts().Regular, Color.White, TextMode.Left, true, 100, 5f, MaybeHelper.None);
+			// Each glyph is wider than the wrap width, so each takes a line, and the marker
+			// character turns the alternate color on for "b" alone.
+			TextDrawingOptions marked = Canvas.CreateTextOptionsAt("a\u07F7b\u07F7c", new Vector2(50f, 110f), Assets.Fonts().Regular, Color.White);
+			marked.AlternateColor = Color.Red;
+			marked.WrapWidth = 5f;
+			Canvas.DrawText(marked);
 		}
 	}
 
@@ -63,8 +78,10 @@ public class TextAndTextureTests
 			game.dqq.bho = device;
 			ScreenStack.Push(new DrawingScreen());
 			game.Frame();
-			Assert.Equal(new[] { "6 at 0+0 in 10,20,300,200", "72 at 6+4 in 10,20,300,200" }, device.Draws);
-			Assert.Equal(4 + 12 * 4, device.Vertices);
+			Assert.Equal(new[] { "6 at 0+0 in 10,20,300,200", "150 at 6+4 in 10,20,300,200" }, device.Draws);
+			// The narrow field adds the ellipsis and the caret, the marked text three glyphs.
+			Assert.Equal(4 + (12 + 10 + 3) * 4, device.Vertices);
+			Assert.Equal(new byte[] { 255, 255, 255, 255, 0, 0, 0, 0, 255, 255, 255, 255 }, device.Greens.Skip(device.Vertices - 12));
 		}
 		finally
 		{
