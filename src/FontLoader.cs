@@ -361,7 +361,7 @@ public static class FontLoader
 
     font.Size = glyphHeight;
     font.Ascent = 0f;
-    font.Descent = 0f;
+    font.Descent = glyphHeight;
     font.LineGap = 0f;
     var charRange = new IntPair(0, 255);
     font.CharRanges = new List<IntPair>() { charRange };

@@ -243,6 +243,8 @@ public sealed class PuzzleScreen : IScreen
 			foreach ( SolutionSnapshot snapshot in CurrentSolution.snapshotHistory.Undo() )
 			{
 				CurrentSolution.parts = snapshot.parts.Select( part => part.clone() ).ToList();
+				CurrentSolution.metricCounts.Clear();
+				m_placerTransition = PlacementState.cnn();
 				CurrentSolution.Save();
 				ResetState();
 			}

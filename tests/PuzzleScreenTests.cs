@@ -140,4 +140,21 @@ public class PuzzleScreenTests
 			Assert.Equal(new[] { Instruction.Push, Instruction.Push, Instruction.Push, Instruction.None }, Beam(solution, slot).instructions.Take(4));
 		Assert.Equal(Instruction.None, Beam(solution, 2).instructions[0]);
 	}
+
+	[Fact]
+	public void UndoWhileAnInputIsHeldPutsItBackOnceAndDropsTheScores()
+	{
+		TestGame.Start();
+		Solution solution = TwoWaters(-3, 3);
+		solution.snapshotHistory.put(solution.ToSnapshot());
+		ScreenStack.Push(new PuzzleScreen(solution, false));
+		TestGame.Frame(0.1f, window => TestGame.Click(window, new Vector2(325f, 292f)));
+		TestGame.Frame(0.1f, window => window.HeldKeys.Add(PuzzleScreen.GetInstructionKey(Instruction.Undo)));
+		TestGame.Frame(0.1f, window => TestGame.Click(window, new Vector2(427f, 292f)));
+		Assert.Equal(new[] { new Hex(-3, 0), new Hex(3, 0) }, solution.parts.Where(part => part.type == PartTypeID.Input).Select(part => part.pos));
+		// The scores a run gave belong to the layout an undo leaves.
+		solution.metricCounts[Metric.Cycles] = 240;
+		TestGame.Frame(0.1f, window => window.HeldKeys.Add(PuzzleScreen.GetInstructionKey(Instruction.Undo)));
+		Assert.Empty(solution.metricCounts);
+	}
 }

@@ -105,6 +105,7 @@ public class TextAndTextureTests
 		Bounds2 bounds = options.Measure();
 		Assert.Equal(new Vector2(5f, 7f), bounds.Min);
 		Assert.Equal(new Vector2(160f, 14f), bounds.Size);
+		Assert.Equal(new Vector2(20f, 28f), options.WithText("ab\ncd").Measure().Size);
 		Bounds2 truncated = options.WithTruncateWidth(120f).Measure();
 		Assert.Equal(options.WithText("ab" + StringTable.Get(-320504269)).Measure(), truncated);
 	}
