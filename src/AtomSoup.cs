@@ -3,59 +3,59 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// An atom on the board: djq its hex, djr its element and djs its hydrogens, which the puzzle
-/// screen raises and lowers as the atom's charge.
+/// An atom on the board. Charge counts its hydrogens, which the puzzle screen raises and lowers as
+/// the atom's charge.
 /// </summary>
 public struct Atom
 {
-	public readonly Hex djq;
+	public readonly Hex Location;
 
-	public readonly AtomType djr;
+	public readonly AtomType Element;
 
-	public readonly int djs;
+	public readonly int Charge;
 
 	public Atom(Hex hex, AtomType type, int charge)
 	{
-		djq = hex;
-		djr = type;
-		djs = charge;
+		Location = hex;
+		Element = type;
+		Charge = charge;
 	}
 }
 
 /// <summary>
-/// A bond between the atoms on dnl and dnm, of order dnn: 1 single, 2 double, 3 triple.
+/// A bond between two atoms; Order is 1 single, 2 double, 3 triple.
 /// </summary>
 public struct Bond
 {
-	public readonly Hex dnl;
+	public readonly Hex From;
 
-	public readonly Hex dnm;
+	public readonly Hex To;
 
-	public readonly int dnn;
+	public readonly int Order;
 
 	public Bond(Hex from, Hex to, int order)
 	{
-		dnl = from;
-		dnm = to;
-		dnn = order;
+		From = from;
+		To = to;
+		Order = order;
 	}
 
 	public bool Joins(Hex a, Hex b)
 	{
-		return dnl == a && dnm == b || dnl == b && dnm == a;
+		return From == a && To == b || From == b && To == a;
 	}
 }
 
 /// <summary>
-/// A beam's place on the outer ring, bjp.
+/// A beam's place on the outer ring.
 /// </summary>
 public struct CellSegment
 {
-	public readonly Hex bjp;
+	public readonly Hex Location;
 
 	public CellSegment(Hex hex)
 	{
-		bjp = hex;
+		Location = hex;
 	}
 }
 
@@ -65,38 +65,38 @@ public struct CellSegment
 /// </summary>
 public sealed class AtomSoup
 {
-	public readonly List<Atom> dju;
+	public readonly List<Atom> Atoms;
 
-	public readonly List<Bond> djv;
+	public readonly List<Bond> Bonds;
 
-	public readonly CellSegment[] djw;
+	public readonly CellSegment[] Beams;
 
 	/// <summary>
 	/// No atoms, no bonds, no beams.
 	/// </summary>
-	public static readonly AtomSoup djx = new AtomSoup(new List<Atom>(), new List<Bond>(), new CellSegment[0]);
+	public static readonly AtomSoup Empty = new AtomSoup(new List<Atom>(), new List<Bond>(), new CellSegment[0]);
 
 	public AtomSoup(List<Atom> atoms, List<Bond> bonds, CellSegment[] beams)
 	{
-		dju = atoms;
-		djv = bonds;
-		djw = beams;
+		Atoms = atoms;
+		Bonds = bonds;
+		Beams = beams;
 	}
 
 	/// <summary>
 	/// This soup with the other's atoms and bonds added.
 	/// </summary>
-	public AtomSoup djz(AtomSoup other)
+	public AtomSoup WithAdded(AtomSoup other)
 	{
-		return new AtomSoup(dju.Concat(other.dju).ToList(), djv.Concat(other.djv).ToList(), djw);
+		return new AtomSoup(Atoms.Concat(other.Atoms).ToList(), Bonds.Concat(other.Bonds).ToList(), Beams);
 	}
 
 	/// <summary>
 	/// Every atom and bond moved to where the map sends its hexes.
 	/// </summary>
-	public AtomSoup dka(Func<Hex, Hex> move)
+	public AtomSoup MapHexes(Func<Hex, Hex> move)
 	{
-		return new AtomSoup(dju.Select(a => new Atom(move(a.djq), a.djr, a.djs)).ToList(), djv.Select(b => new Bond(move(b.dnl), move(b.dnm), b.dnn)).ToList(), djw);
+		return new AtomSoup(Atoms.Select(a => new Atom(move(a.Location), a.Element, a.Charge)).ToList(), Bonds.Select(b => new Bond(move(b.From), move(b.To), b.Order)).ToList(), Beams);
 	}
 
 	/// <summary>
@@ -104,76 +104,76 @@ public sealed class AtomSoup
 	/// </summary>
 	public AtomSoup AtHex(HexRotation rotation, Hex offset)
 	{
-		return dka(hex => hex.Rotated(rotation) + offset);
+		return MapHexes(hex => hex.Rotated(rotation) + offset);
 	}
 
 	/// <summary>
 	/// The atoms on the given hexes, and the bonds between two of them, changed by the maps.
 	/// </summary>
-	public AtomSoup dkc(HexSet hexes, Func<Atom, Atom> changeAtom, Func<Bond, Bond> changeBond)
+	public AtomSoup ChangedAt(HexSet hexes, Func<Atom, Atom> changeAtom, Func<Bond, Bond> changeBond)
 	{
-		return new AtomSoup(dju.Select(a => hexes.Contains(a.djq) ? changeAtom(a) : a).ToList(), djv.Select(b => hexes.Contains(b.dnl) && hexes.Contains(b.dnm) ? changeBond(b) : b).ToList(), djw);
+		return new AtomSoup(Atoms.Select(a => hexes.Contains(a.Location) ? changeAtom(a) : a).ToList(), Bonds.Select(b => hexes.Contains(b.From) && hexes.Contains(b.To) ? changeBond(b) : b).ToList(), Beams);
 	}
 
 	/// <summary>
 	/// Without the atoms on the given hexes and every bond that touches them.
 	/// </summary>
-	public AtomSoup dke(HexSet hexes)
+	public AtomSoup Without(HexSet hexes)
 	{
-		return new AtomSoup(dju.Where(a => !hexes.Contains(a.djq)).ToList(), djv.Where(b => !hexes.Contains(b.dnl) && !hexes.Contains(b.dnm)).ToList(), djw);
+		return new AtomSoup(Atoms.Where(a => !hexes.Contains(a.Location)).ToList(), Bonds.Where(b => !hexes.Contains(b.From) && !hexes.Contains(b.To)).ToList(), Beams);
 	}
 
 	/// <summary>
 	/// Only the atoms on the given hexes and the bonds between them, with no beams.
 	/// </summary>
-	public AtomSoup dkf(HexSet hexes)
+	public AtomSoup Subset(HexSet hexes)
 	{
-		return new AtomSoup(dju.Where(a => hexes.Contains(a.djq)).ToList(), djv.Where(b => hexes.Contains(b.dnl) && hexes.Contains(b.dnm)).ToList(), new CellSegment[0]);
+		return new AtomSoup(Atoms.Where(a => hexes.Contains(a.Location)).ToList(), Bonds.Where(b => hexes.Contains(b.From) && hexes.Contains(b.To)).ToList(), new CellSegment[0]);
 	}
 
 	/// <summary>
 	/// The bond between a and b with its order changed by delta; a bond that reaches 0 is gone.
 	/// </summary>
-	public AtomSoup dkg(Hex a, Hex b, int delta)
+	public AtomSoup AdjustBond(Hex a, Hex b, int delta)
 	{
-		int order = djv.Where(bond => bond.Joins(a, b)).Sum(bond => bond.dnn) + delta;
-		List<Bond> bonds = djv.Where(bond => !bond.Joins(a, b)).ToList();
+		int order = Bonds.Where(bond => bond.Joins(a, b)).Sum(bond => bond.Order) + delta;
+		List<Bond> bonds = Bonds.Where(bond => !bond.Joins(a, b)).ToList();
 		if (order > 0)
 		{
 			bonds.Add(new Bond(a, b, order));
 		}
-		return new AtomSoup(dju, bonds, djw);
+		return new AtomSoup(Atoms, bonds, Beams);
 	}
 
-	public AtomSoup dkh(CellSegment[] beams)
+	public AtomSoup WithBeams(CellSegment[] beams)
 	{
-		return new AtomSoup(dju, djv, beams);
+		return new AtomSoup(Atoms, Bonds, beams);
 	}
 
 	/// <summary>
 	/// The beam in the slot moved to another hex.
 	/// </summary>
-	public AtomSoup dkj(int slot, Hex hex)
+	public AtomSoup WithBeamMoved(int slot, Hex hex)
 	{
-		CellSegment[] beams = (CellSegment[])djw.Clone();
+		CellSegment[] beams = (CellSegment[])Beams.Clone();
 		beams[slot] = new CellSegment(hex);
-		return new AtomSoup(dju, djv, beams);
+		return new AtomSoup(Atoms, Bonds, beams);
 	}
 
 	/// <summary>
 	/// The hexes that hold an atom.
 	/// </summary>
-	public HexSet dkk()
+	public HexSet GetAtomHexes()
 	{
 		HexSet hexes = new HexSet();
-		hexes.cpy(dju.Select(a => a.djq));
+		hexes.AddRange(Atoms.Select(a => a.Location));
 		return hexes;
 	}
 
 	/// <summary>
 	/// The hexes of the molecule the atom on hex belongs to: every atom reached through bonds.
 	/// </summary>
-	public HexSet dkl(Hex hex)
+	public HexSet GetMoleculeHexes(Hex hex)
 	{
 		HexSet molecule = new HexSet();
 		Stack<Hex> open = new Stack<Hex>();
@@ -181,20 +181,20 @@ public sealed class AtomSoup
 		while (open.Count > 0)
 		{
 			Hex next = open.Pop();
-			if (molecule.Contains(next) || !dju.Any(a => a.djq == next))
+			if (molecule.Contains(next) || !Atoms.Any(a => a.Location == next))
 			{
 				continue;
 			}
-			molecule.cpy(new[] { next });
-			foreach (Bond bond in djv)
+			molecule.AddRange(new[] { next });
+			foreach (Bond bond in Bonds)
 			{
-				if (bond.dnl == next)
+				if (bond.From == next)
 				{
-					open.Push(bond.dnm);
+					open.Push(bond.To);
 				}
-				else if (bond.dnm == next)
+				else if (bond.To == next)
 				{
-					open.Push(bond.dnl);
+					open.Push(bond.From);
 				}
 			}
 		}
@@ -204,27 +204,27 @@ public sealed class AtomSoup
 	/// <summary>
 	/// True when both hold the same atoms and bonds, in any order and either bond direction.
 	/// </summary>
-	public bool dko(AtomSoup other)
+	public bool SameAs(AtomSoup other)
 	{
-		if (dju.Count != other.dju.Count || djv.Count != other.djv.Count)
+		if (Atoms.Count != other.Atoms.Count || Bonds.Count != other.Bonds.Count)
 		{
 			return false;
 		}
-		return dju.All(a => other.dju.Contains(a)) && djv.All(b => other.djv.Any(o => o.Joins(b.dnl, b.dnm) && o.dnn == b.dnn));
+		return Atoms.All(a => other.Atoms.Contains(a)) && Bonds.All(b => other.Bonds.Any(o => o.Joins(b.From, b.To) && o.Order == b.Order));
 	}
 
 	/// <summary>
 	/// How much of the atom's valence is used: its hydrogens and the orders of its bonds.
 	/// </summary>
-	public int dkp(Hex hex)
+	public int GetUsedValence(Hex hex)
 	{
-		return dju.Where(a => a.djq == hex).Sum(a => a.djs) + djv.Where(b => b.dnl == hex || b.dnm == hex).Sum(b => b.dnn);
+		return Atoms.Where(a => a.Location == hex).Sum(a => a.Charge) + Bonds.Where(b => b.From == hex || b.To == hex).Sum(b => b.Order);
 	}
 
 	/// <summary>
 	/// Draws the soup at board scale with its origin at position.
 	/// </summary>
-	public void dkq(Vector2 position, bool dimmed)
+	public void PaintOnBoard(Vector2 position, bool dimmed)
 	{
 		Paint(position, 1f, dimmed ? 0.4f : 1f);
 	}
@@ -235,35 +235,35 @@ public sealed class AtomSoup
 	/// </summary>
 	public void PaintInCoords(Vector2 position, Maybe<Time> selectedSince, bool hasCustomIcon)
 	{
-		if (dju.Count == 0)
+		if (Atoms.Count == 0)
 		{
 			return;
 		}
 		float alpha = selectedSince.ebl(t => (float)Math.Min(1.0, (Time.Now() - t).ToSeconds() / 0.3)).ValueOrDefault(1f);
 		float scale = hasCustomIcon ? 0.25f : 0.4f;
 		Vector2 sum = Vector2.Zero;
-		foreach (Atom atom in dju)
+		foreach (Atom atom in Atoms)
 		{
-			sum += HexLayout.Default.ToPixel(atom.djq);
+			sum += HexLayout.Default.ToPixel(atom.Location);
 		}
-		Paint(position - sum / dju.Count * scale, scale, alpha);
+		Paint(position - sum / Atoms.Count * scale, scale, alpha);
 	}
 
 	private void Paint(Vector2 origin, float scale, float alpha)
 	{
-		foreach (Bond bond in djv)
+		foreach (Bond bond in Bonds)
 		{
-			DrawBond(bond, origin + HexLayout.Default.ToPixel(bond.dnl) * scale, origin + HexLayout.Default.ToPixel(bond.dnm) * scale, scale, alpha);
+			DrawBond(bond, origin + HexLayout.Default.ToPixel(bond.From) * scale, origin + HexLayout.Default.ToPixel(bond.To) * scale, scale, alpha);
 		}
-		foreach (Atom atom in dju)
+		foreach (Atom atom in Atoms)
 		{
-			DrawAtom(atom, origin + HexLayout.Default.ToPixel(atom.djq) * scale, scale, alpha);
+			DrawAtom(atom, origin + HexLayout.Default.ToPixel(atom.Location) * scale, scale, alpha);
 		}
 	}
 
 	public static void DrawBond(Bond bond, Vector2 from, Vector2 to, float scale, float alpha)
 	{
-		Canvas.DrawLine(from, to, 2f * bond.dnn * scale, Color.Gray(160).WithAlpha(alpha));
+		Canvas.DrawLine(from, to, 2f * bond.Order * scale, Color.Gray(160).WithAlpha(alpha));
 	}
 
 	/// <summary>
@@ -274,7 +274,7 @@ public sealed class AtomSoup
 		Canvas.FillSquareAt(Color.Gray(60).WithAlpha(alpha), centre, 11f * scale);
 		if (scale >= 1f)
 		{
-			string label = (atom.djr == AtomType.Chlorine ? "Cl" : atom.djr.ToString().Substring(0, 1)) + (atom.djs > 0 ? atom.djs.ToString() : string.Empty);
+			string label = (atom.Element == AtomType.Chlorine ? "Cl" : atom.Element.ToString().Substring(0, 1)) + (atom.Charge > 0 ? atom.Charge.ToString() : string.Empty);
 			Canvas.CreateTextOptionsAt(label, centre, Assets.Fonts().small, Color.White.WithAlpha(alpha)).AlignedCenter().AlignedCenterVertically().Draw();
 		}
 	}

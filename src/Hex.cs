@@ -71,7 +71,7 @@ public struct Hex : IEquatable<Hex>
 	public HexSet ToHexSet()
 	{
 		HexSet set = new HexSet();
-		set.cpy(new Hex[] { this });
+		set.AddRange(new Hex[] { this });
 		return set;
 	}
 

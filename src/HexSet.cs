@@ -21,12 +21,12 @@ public sealed class HexSet : IHexCollection
 	/// <summary>
 	/// True when the two sets share at least one hex.
 	/// </summary>
-	public bool cpv(HexSet other)
+	public bool Overlaps(HexSet other)
 	{
 		return hexes.Overlaps(other.hexes);
 	}
 
-	public void cpw()
+	public void Clear()
 	{
 		hexes.Clear();
 	}
@@ -34,7 +34,7 @@ public sealed class HexSet : IHexCollection
 	/// <summary>
 	/// Adds every hex given.
 	/// </summary>
-	public void cpy(IEnumerable<Hex> added)
+	public void AddRange(IEnumerable<Hex> added)
 	{
 		hexes.UnionWith(added);
 	}

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The precursor molecules that inputs place on the board; bpb is the molecule, built around the
+/// The precursor molecules that inputs place on the board; each molecule is built around the
 /// origin, with each atom's value its hydrogens.
 /// </summary>
 public sealed class LevelData
 {
-	public AtomSoup bpb;
+	public AtomSoup molecule;
 
 	private static readonly Dictionary<PrecursorID, LevelData> precursors = new Dictionary<PrecursorID, LevelData>
 	{
@@ -54,10 +54,10 @@ public sealed class LevelData
 
 	private static LevelData Define(AtomSoup molecule)
 	{
-		return new LevelData { bpb = molecule };
+		return new LevelData { molecule = molecule };
 	}
 
-	public static LevelData bpo(PrecursorID precursor)
+	public static LevelData ForPrecursor(PrecursorID precursor)
 	{
 		return precursors[precursor];
 	}

@@ -1,15 +1,15 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// A text in every language, bpy; Text() gives it in the current one.
+/// A text in every language, Translations; Text() gives it in the current one.
 /// </summary>
 public sealed class LocalizedText
 {
-	public Dictionary<Language, string> bpy;
+	public Dictionary<Language, string> Translations;
 
 	public string Text()
 	{
-		return bpy[Fallbacks.CurrentLanguage];
+		return Translations[Fallbacks.CurrentLanguage];
 	}
 
 	public static explicit operator string(LocalizedText text)

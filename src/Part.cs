@@ -38,7 +38,7 @@ public sealed class Part
 	/// <summary>
 	/// The label a beam shows: its column, counted from 1.
 	/// </summary>
-	public string ecd()
+	public string label()
 	{
 		return (timeSlot + 1).ToString();
 	}
@@ -52,9 +52,9 @@ public sealed class Part
 }
 
 /// <summary>
-/// A kind of part, registered under its ID, cow.
+/// A kind of part, registered under its id.
 /// </summary>
 public sealed class PartDefinition
 {
-	public PartTypeID cow;
+	public PartTypeID id;
 }

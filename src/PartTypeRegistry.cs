@@ -8,14 +8,14 @@ public static class PartTypeRegistry {
 
     private static PartDefinition Register(PartDefinition a) {
         // ID zero is refused, so a zero slot never holds a definition.
-        if ((int)a.cow == 0) {
+        if ((int)a.id == 0) {
             throw new DebugAbortException(StringTable.dab(-320489018));
         }
         // Registering the same ID twice aborts instead of replacing the earlier definition.
-        if (Definitions[(int)a.cow] != null) {
+        if (Definitions[(int)a.id] != null) {
             throw new DebugAbortException(StringTable.dab(-320488985));
         }
-        Definitions[(int)a.cow] = a;
+        Definitions[(int)a.id] = a;
         return a;
     }
     public static PartDefinition Get(this PartTypeID a) {
@@ -28,7 +28,7 @@ public static class PartTypeRegistry {
     public static IEnumerable<PartTypeID> AllTypeIds() {
         foreach (PartDefinition definition in Definitions) {
             if (definition != null) {
-                yield return definition.cow;
+                yield return definition.id;
             }
         }
     }
@@ -36,10 +36,10 @@ public static class PartTypeRegistry {
         // Clears every earlier registration before the default kinds are added again.
         Definitions = new PartDefinition[256];
         Register(new PartDefinition() {
-            cow = PartTypeID.Input
+            id = PartTypeID.Input
         });
         Register(new PartDefinition() {
-            cow = PartTypeID.Beam
+            id = PartTypeID.Beam
         });
     }
 }

@@ -30,10 +30,10 @@ public sealed class PuzzleScreen : IScreen
 	private bool IsRunning() => ( m_stage != PhaseKind.Stopped );
 	#endregion
 	#region HasFailure
-	public bool HasFailure() => ( GetState().bgc.HasValue() || GetState().bgb.HasValue() );
+	public bool HasFailure() => ( GetState().Collision.HasValue() || GetState().WrongProduct.HasValue() );
 	#endregion
 	#region IsPlacing
-	private bool IsPlacing() => !m_placerTransition.cns();
+	private bool IsPlacing() => !m_placerTransition.IsIdle();
 	#endregion
 	#region GetBoardCenter
 	private static Vector2 GetBoardCenter() => new Vector2( 427f, 292f );
@@ -68,7 +68,7 @@ public sealed class PuzzleScreen : IScreen
 		if ( InputState.IsKeyPressed( Key.ESCAPE ) )
 		{
 			if ( IsPlacing() )
-				m_placerTransition = PlacementState.cnn();
+				m_placerTransition = PlacementState.Idle();
 			else
 			{
 				GameLogic.Instance.UsageLog.LogPuzzleComplete( CurrentSolution.GetPuzzleId() );
@@ -88,33 +88,33 @@ public sealed class PuzzleScreen : IScreen
 	{
 		if ( m_stage != PhaseKind.Running )
 			return;
-		GetState().bfr += deltaTime / GetStepDuration();
-		if ( GetState().bfq == ModeKind.Motion && GetState().bgc.HasValue() && GetState().bfr >= GetState().bgc.Value().Scale )
+		GetState().PhaseProgress += deltaTime / GetStepDuration();
+		if ( GetState().StepPhase == ModeKind.Motion && GetState().Collision.HasValue() && GetState().PhaseProgress >= GetState().Collision.Value().Scale )
 		{
 			// A collision stops the atoms where they met.
-			GetState().bfr = GetState().bgc.Value().Scale;
+			GetState().PhaseProgress = GetState().Collision.Value().Scale;
 			m_stage = PhaseKind.Paused;
 			return;
 		}
-		if ( GetState().bfr < 1f )
+		if ( GetState().PhaseProgress < 1f )
 			return;
-		GetState().bfr = 0f;
-		if ( GetState().bfq == ModeKind.FadeIn )
+		GetState().PhaseProgress = 0f;
+		if ( GetState().StepPhase == ModeKind.FadeIn )
 		{
-			GetState().bfv.cpw();
-			GetState().bfq = ModeKind.Motion;
+			GetState().SpawningHexes.Clear();
+			GetState().StepPhase = ModeKind.Motion;
 			BeginStep();
 		}
-		else if ( GetState().bfq == ModeKind.Motion )
+		else if ( GetState().StepPhase == ModeKind.Motion )
 		{
 			FinishStep();
-			GetState().bfq = ModeKind.FadeOut;
+			GetState().StepPhase = ModeKind.FadeOut;
 		}
 		else
 		{
 			RemoveConsumed();
 			SpawnInputs( InputSpawnMode.SpawnAndMark );
-			GetState().bfq = ModeKind.FadeIn;
+			GetState().StepPhase = ModeKind.FadeIn;
 			if ( m_solvingSpeed == SpeedMode.Step && m_stage == PhaseKind.Running )
 				m_stage = PhaseKind.Paused;
 		}
@@ -139,26 +139,26 @@ public sealed class PuzzleScreen : IScreen
 				DrawPart( deltaTime, held, InputState.GetMouseWorldPosition(), layer );
 		}
 		if ( InputState.IsKeyHeld( GetInstructionKey( Instruction.Hint ) ) || InputState.IsKeyDown( GetInstructionKey( Instruction.Hint ) ) )
-			PuzzleRegistry.GetDefinition( CurrentSolution.GetPuzzleId() ).target.dkq( GetBoardCenter(), true );
-		foreach ( BoardSnapshot collision in GetState().bgc )
+			PuzzleRegistry.GetDefinition( CurrentSolution.GetPuzzleId() ).target.PaintOnBoard( GetBoardCenter(), true );
+		foreach ( BoardSnapshot collision in GetState().Collision )
 			Canvas.DrawFrameBounds( Color.Red, Bounds2.WithSize( collision.Offset - new Vector2( 10f, 10f ), new Vector2( 20f, 20f ) ), 2f );
-		foreach ( AtomSoup product in GetState().bgb )
+		foreach ( AtomSoup product in GetState().WrongProduct )
 		{
-			foreach ( Atom atom in product.dju )
-				Canvas.DrawFrameBounds( Color.Red, Bounds2.WithSize( HexToScreen( atom.djq ) - new Vector2( 12f, 12f ), new Vector2( 24f, 24f ) ), 1f );
+			foreach ( Atom atom in product.Atoms )
+				Canvas.DrawFrameBounds( Color.Red, Bounds2.WithSize( HexToScreen( atom.Location ) - new Vector2( 12f, 12f ), new Vector2( 24f, 24f ) ), 1f );
 		}
 	}
 	#endregion
 	#region DrawAtoms
 	private void DrawAtoms()
 	{
-		AtomSoup board = GetState().bfo;
-		foreach ( Bond bond in board.djv )
-			AtomSoup.DrawBond( bond, GetCurrentAtomPose( bond.dnl ).avo, GetCurrentAtomPose( bond.dnm ).avo, 1f, Math.Min( GetCurrentOpacity( bond.dnl ), GetCurrentOpacity( bond.dnm ) ) );
-		foreach ( Atom atom in board.dju )
+		AtomSoup board = GetState().Board;
+		foreach ( Bond bond in board.Bonds )
+			AtomSoup.DrawBond( bond, GetCurrentAtomPose( bond.From ).Position, GetCurrentAtomPose( bond.To ).Position, 1f, Math.Min( GetCurrentOpacity( bond.From ), GetCurrentOpacity( bond.To ) ) );
+		foreach ( Atom atom in board.Atoms )
 		{
-			AtomPose pose = GetCurrentAtomPose( atom.djq );
-			AtomSoup.DrawAtom( atom, pose.avo, 1f, GetCurrentOpacity( atom.djq ) * ( pose.avq ? 0.3f : 1f ) );
+			AtomPose pose = GetCurrentAtomPose( atom.Location );
+			AtomSoup.DrawAtom( atom, pose.Position, 1f, GetCurrentOpacity( atom.Location ) * ( pose.Dimmed ? 0.3f : 1f ) );
 		}
 	}
 	#endregion
@@ -172,7 +172,7 @@ public sealed class PuzzleScreen : IScreen
 	{
 		Part[] beams = GetBeams();
 		Maybe<Index2> hovered = GetCellAt( InputState.GetMouseWorldPosition() );
-		Range2 selection = m_placerTransition.cnv() ? GetSelectionRange() : m_selection;
+		Range2 selection = m_placerTransition.IsSelecting() ? GetSelectionRange() : m_selection;
 		for ( int x = 0; x < BeamCount; ++x )
 		{
 			for ( int y = 0; y < Part.InstructionCount; ++y )
@@ -181,7 +181,7 @@ public sealed class PuzzleScreen : IScreen
 				Bounds2 bounds = GetCellBounds( cell );
 				Instruction instruction = GetInstructionAt( cell );
 				bool selected = x >= selection.Start.X && x < selection.End.X && y >= selection.Start.Y && y < selection.End.Y;
-				bool current = IsRunning() && y == GetState().bfp;
+				bool current = IsRunning() && y == GetState().CurrentRow;
 				Canvas.DrawFrameBounds( current ? Color.White : GetInstructionColor( instruction ), bounds, 1f );
 				if ( instruction != Instruction.None )
 					Canvas.DrawTextureAt( GetInstructionTexture( instruction ), bounds.Min );
@@ -191,17 +191,17 @@ public sealed class PuzzleScreen : IScreen
 		}
 		foreach ( Part beam in beams )
 		{
-			TextDrawingOptions name = Canvas.CreateTextOptionsAt( beam.ecd(), GetCellBounds( new Index2( beam.timeSlot, 0 ) ).Center + new Vector2( 0f, 14f ), Assets.Fonts().small, Color.White );
+			TextDrawingOptions name = Canvas.CreateTextOptionsAt( beam.label(), GetCellBounds( new Index2( beam.timeSlot, 0 ) ).Center + new Vector2( 0f, 14f ), Assets.Fonts().small, Color.White );
 			name.AlignedCenter().Draw();
 		}
 		if ( IsRunning() )
 			return;
-		if ( m_placerTransition.cnv() && !InputState.IsMouseButtonHeld( MouseButton.LeftButton ) )
+		if ( m_placerTransition.IsSelecting() && !InputState.IsMouseButtonHeld( MouseButton.LeftButton ) )
 		{
 			m_selection = GetSelectionRange();
-			m_placerTransition = PlacementState.cnn();
+			m_placerTransition = PlacementState.Idle();
 		}
-		else if ( m_placerTransition.cns() && InputState.IsMouseButtonPressed( MouseButton.LeftButton ) && InputState.GetMouseWorldPosition().X <= MaxSelectionX && hovered.HasValue() )
+		else if ( m_placerTransition.IsIdle() && InputState.IsMouseButtonPressed( MouseButton.LeftButton ) && InputState.GetMouseWorldPosition().X <= MaxSelectionX && hovered.HasValue() )
 		{
 			m_placerTransition = PlacementState.Select( InputState.GetMouseWorldPosition() );
 			m_selection = Range2.Empty;
@@ -244,7 +244,7 @@ public sealed class PuzzleScreen : IScreen
 			{
 				CurrentSolution.parts = snapshot.parts.Select( part => part.clone() ).ToList();
 				CurrentSolution.metricCounts.Clear();
-				m_placerTransition = PlacementState.cnn();
+				m_placerTransition = PlacementState.Idle();
 				CurrentSolution.Save();
 				ResetState();
 			}
@@ -277,22 +277,22 @@ public sealed class PuzzleScreen : IScreen
 			if ( picked.HasValue() && InputState.IsMouseButtonPressed( MouseButton.LeftButton ) )
 			{
 				CurrentSolution.parts.Remove( picked.Value() );
-				m_placerTransition = PlacementState.cno( picked.Value(), true, picked.Value().dir, InputState.GetMouseWorldPosition() );
+				m_placerTransition = PlacementState.Hold( picked.Value(), true, picked.Value().dir, InputState.GetMouseWorldPosition() );
 				RecordEdit();
 			}
 			return;
 		}
-		if ( !m_placerTransition.cnt() )
+		if ( !m_placerTransition.IsHolding() )
 			return;
 		Part held = GetPlacedPart().Value();
 		if ( InputState.GetMouseWheel() != 0 )
 			held.dir = new HexRotation( held.dir.GetNumberOfTurns() + Math.Sign( InputState.GetMouseWheel() ) );
 		if ( InputState.IsMouseButtonPressed( MouseButton.Right ) )
-			m_placerTransition = PlacementState.cnn();
+			m_placerTransition = PlacementState.Idle();
 		else if ( InputState.IsMouseButtonPressed( MouseButton.LeftButton ) )
 		{
 			HexSet footprint = GetPartHexesAt( held, mouseHex );
-			bool fits = footprint.All( hex => IsWithinReach( hex ) ) && !CurrentSolution.parts.Any( part => part.type == PartTypeID.Input && GetPartHexes( part ).cpv( footprint ) );
+			bool fits = footprint.All( hex => IsWithinReach( hex ) ) && !CurrentSolution.parts.Any( part => part.type == PartTypeID.Input && GetPartHexes( part ).Overlaps( footprint ) );
 			if ( fits )
 			{
 				held.pos = mouseHex;
@@ -300,7 +300,7 @@ public sealed class PuzzleScreen : IScreen
 				RecordEdit();
 				Audio.Play( Assets.GetSounds().Sound06 );
 			}
-			m_placerTransition = PlacementState.cnn();
+			m_placerTransition = PlacementState.Idle();
 		}
 	}
 	#endregion
@@ -360,7 +360,7 @@ public sealed class PuzzleScreen : IScreen
 	private SpeedMode m_solvingSpeed;
 	#endregion
 	#region m_placerTransition
-	private PlacementState m_placerTransition = PlacementState.cnn();
+	private PlacementState m_placerTransition = PlacementState.Idle();
 	#endregion
 	#region Flags
 	private bool m_placementStarted;
@@ -370,7 +370,7 @@ public sealed class PuzzleScreen : IScreen
 	private Maybe<AudioHandle> m_glassChimeLoop = MaybeHelper.None;
 	#endregion
 	#region m_atomSoup
-	private AtomSoup m_atomSoup = AtomSoup.djx;
+	private AtomSoup m_atomSoup = AtomSoup.Empty;
 	#endregion
 	#region m_animatedPartHex
 	private Maybe<Hex> m_animatedPartHex = MaybeHelper.None;
@@ -421,30 +421,30 @@ public sealed class PuzzleScreen : IScreen
 		// Atoms with no motion this step stay at their hex centre. A moving atom is first
 		// translated by its offset scaled by progress, then rotated about the pivot by the same
 		// fraction of its angle.
-		foreach ( AtomMotion motion in DictionaryLookup.TryGetValue( GetState().bft, hex ) )
+		foreach ( AtomMotion motion in DictionaryLookup.TryGetValue( GetState().AtomMotions, hex ) )
 		{
-			pose.avo += HexLayout.Default.ToPixel( motion.bhn ) * progress;
-			Vector2 pivot = HexToScreen( motion.bhl );
-			float num = motion.bhm.ToRadians();
+			pose.Position += HexLayout.Default.ToPixel( motion.Offset ) * progress;
+			Vector2 pivot = HexToScreen( motion.Pivot );
+			float num = motion.Rotation.ToRadians();
 			// Angles above pi are remapped to the negative equivalent, so a 300 degree rotation
 			// animates as -60 degrees and the atom takes the short way round.
 			if ( num > 3.1415927f )
 				num -= 6.2831855f;
-			pose.avo = pivot + ( pose.avo - pivot ).Rotated( num * progress );
+			pose.Position = pivot + ( pose.Position - pivot ).Rotated( num * progress );
 		}
 		// While a produced-molecule snapshot exists, only atoms in that soup stay fully shown.
 		// While a collision snapshot exists, only atoms in a molecule that contains a colliding
 		// cell stay shown.
-		if ( GetState().bgb.HasValue() )
-			pose.avq = !GetState().bgb.Value().dju.Any( atom => atom.djq == hex );
-		if ( GetState().bgc.HasValue() )
+		if ( GetState().WrongProduct.HasValue() )
+			pose.Dimmed = !GetState().WrongProduct.Value().Atoms.Any( atom => atom.Location == hex );
+		if ( GetState().Collision.HasValue() )
 		{
-			pose.avq = true;
-			foreach ( Hex cell in GetState().bgc.Value().Cells )
+			pose.Dimmed = true;
+			foreach ( Hex cell in GetState().Collision.Value().Cells )
 			{
-				if ( GetState().bfo.dkl( cell ).Contains( hex ) )
+				if ( GetState().Board.GetMoleculeHexes( cell ).Contains( hex ) )
 				{
-					pose.avq = false;
+					pose.Dimmed = false;
 					break;
 				}
 			}
@@ -455,10 +455,10 @@ public sealed class PuzzleScreen : IScreen
 	#region GetHexOpacity
 	private float GetHexOpacity( Hex hex )
 	{
-		if ( GetState().bfv.Contains( hex ) && GetState().bfq == ModeKind.FadeIn )
-			return GetState().bfr;
-		if ( GetState().bfw.Contains( hex ) && GetState().bfq == ModeKind.FadeOut )
-			return 1f - GetState().bfr;
+		if ( GetState().SpawningHexes.Contains( hex ) && GetState().StepPhase == ModeKind.FadeIn )
+			return GetState().PhaseProgress;
+		if ( GetState().ConsumedHexes.Contains( hex ) && GetState().StepPhase == ModeKind.FadeOut )
+			return 1f - GetState().PhaseProgress;
 		return 1f;
 	}
 	#endregion
@@ -477,7 +477,7 @@ public sealed class PuzzleScreen : IScreen
 			AtomSoup atomSoup = GetPrecursorSoup( part ).AtHex( part.dir, Hex.Zero );
 			if ( layer == 0 )
 			{
-				HexSet hexSet = atomSoup.dkk();
+				HexSet hexSet = atomSoup.GetAtomHexes();
 				foreach ( Hex hex in hexSet )
 				{
 					Vector2 pos = position + HexLayout.Default.ToPixel( hex ) + offset;
@@ -493,7 +493,7 @@ public sealed class PuzzleScreen : IScreen
 				}
 			}
 			if ( isHeld && layer == 1 )
-				atomSoup.dkq( position, false );
+				atomSoup.PaintOnBoard( position, false );
 		}
 		else
 		{
@@ -514,7 +514,7 @@ public sealed class PuzzleScreen : IScreen
 				Canvas.DrawTexture( Assets.Textures().cxy[ turns ], Color.White.WithAlpha( alpha ), drawPosition );
 				if ( LabelsHidden )
 					return;
-				TextDrawingOptions textDrawingOptions = Canvas.CreateTextOptionsAt( part.ecd(), position + new Vector2( 2f, -5f ), Assets.Fonts().bju,
+				TextDrawingOptions textDrawingOptions = Canvas.CreateTextOptionsAt( part.label(), position + new Vector2( 2f, -5f ), Assets.Fonts().bju,
 					Color.White.WithAlpha( alpha ) );
 				textDrawingOptions = textDrawingOptions.AlignedCenter();
 				textDrawingOptions.Draw();
@@ -544,10 +544,10 @@ public sealed class PuzzleScreen : IScreen
 				}
 				bool blink = false;
 				bool moving = false;
-				if ( IsRunning() && GetState().bfs.TryGetValue( part, out PartAction stepAction ) )
+				if ( IsRunning() && GetState().PartActions.TryGetValue( part, out PartAction stepAction ) )
 				{
 					float progress = GetPhaseProgress();
-					if ( stepAction.atk == ActionKind.Push )
+					if ( stepAction.Kind == ActionKind.Push )
 					{
 						// During a push the dots start one step back and slide forward, and the
 						// blockers move one hex along the beam so the trace follows the moving
@@ -557,7 +557,7 @@ public sealed class PuzzleScreen : IScreen
 						secondBlocked += part.dir.AsOffset();
 						moving = true;
 					}
-					else if ( stepAction.atk == ActionKind.Pull )
+					else if ( stepAction.Kind == ActionKind.Pull )
 					{
 						dotPosition -= progress * step;
 						// A pull clears the second blocker, so the trace is not stopped at an
@@ -565,12 +565,12 @@ public sealed class PuzzleScreen : IScreen
 						secondBlocked = new Hex( 1000, 1000 );
 						moving = true;
 					}
-					else if ( stepAction.atk == ActionKind.Output )
+					else if ( stepAction.Kind == ActionKind.Output )
 					{
 						// The output action's timer accumulates frame time, and the trace blinks
 						// only during the first 0.25 seconds after output.
-						stepAction.atn += deltaTime;
-						blink = stepAction.atn < 0.25f;
+						stepAction.TimeSinceOutput += deltaTime;
+						blink = stepAction.TimeSinceOutput < 0.25f;
 					}
 				}
 				Hex[] otherBeamHexes = CurrentSolution.parts.Where(
@@ -589,7 +589,7 @@ public sealed class PuzzleScreen : IScreen
 					     hex == firstBlocked ||
 					     hex == secondBlocked ||
 					     otherBeamHexes.Contains( hex ) && !isHeld ||
-					     GetState().bfv.Contains( hex ) )
+					     GetState().SpawningHexes.Contains( hex ) )
 						break;
 					// While the beam itself moves, dots on its own hex are skipped so they do not
 					// draw over the beam.
@@ -608,28 +608,28 @@ public sealed class PuzzleScreen : IScreen
 					dotPosition += step * 0.2f;
 				}
 			}
-			else if ( layer == 3 && GetState().bfs.TryGetValue( part, out PartAction drawAction ) )
+			else if ( layer == 3 && GetState().PartActions.TryGetValue( part, out PartAction drawAction ) )
 			{
 				float progress = GetPhaseProgress();
 				Maybe<Vector2> maybe = MaybeHelper.None;
-				if ( drawAction.atk == ActionKind.Increase || drawAction.atk == ActionKind.Decrease )
+				if ( drawAction.Kind == ActionKind.Increase || drawAction.Kind == ActionKind.Decrease )
 				{
-					bool isIncrease = drawAction.atk == ActionKind.Increase;
+					bool isIncrease = drawAction.Kind == ActionKind.Increase;
 					Vector2 step = HexLayout.Default.ToPixel( part.dir.AsOffset() );
 					Vector2 start = position + step * 0.6f;
 					Vector2 end;
 					if ( isIncrease )
-						end = GetAtomPose( drawAction.atm, progress ).avo - step * 0.6f;
+						end = GetAtomPose( drawAction.To, progress ).Position - step * 0.6f;
 					else
-						end = HexToScreen( drawAction.atm ) - step * 0.6f;
+						end = HexToScreen( drawAction.To ) - step * 0.6f;
 					// An increase draws the marker travelling out to the atom, and a decrease runs
 					// the same path backward by using 1 - progress.
 					maybe = Utility.Lerp( start, end, isIncrease ? progress : 1f - progress );
 				}
-				else if ( drawAction.atk == ActionKind.Transfer )
+				else if ( drawAction.Kind == ActionKind.Transfer )
 				{
-					Vector2 start = HexToScreen( drawAction.atl );
-					Vector2 end = GetAtomPose( drawAction.atm, progress ).avo;
+					Vector2 start = HexToScreen( drawAction.From );
+					Vector2 end = GetAtomPose( drawAction.To, progress ).Position;
 					maybe = Utility.Lerp( start, end, progress );
 				}
 				if ( !maybe.HasValue() )
@@ -651,7 +651,7 @@ public sealed class PuzzleScreen : IScreen
 		// beam's own hex or on the outer ring is never found.
 		for ( ; IsWithinReach( hex ); hex += offset )
 		{
-			if ( GetState().bfo.dju.Any( atom => atom.djq == hex ) )
+			if ( GetState().Board.Atoms.Any( atom => atom.Location == hex ) )
 				return hex;
 		}
 		return MaybeHelper.None;
@@ -665,7 +665,7 @@ public sealed class PuzzleScreen : IScreen
 		CellSegment[] czArray = new CellSegment[BeamCount];
 		foreach ( Part part in GetBeams() )
 			czArray[ part.timeSlot ] = new CellSegment( part.pos );
-		SetState( new PuzzleState( AtomSoup.djx.dkh( czArray ) ) );
+		SetState( new PuzzleState( AtomSoup.Empty.WithBeams( czArray ) ) );
 		SpawnInputs( InputSpawnMode.Spawn );
 	}
 	#endregion
@@ -674,20 +674,20 @@ public sealed class PuzzleScreen : IScreen
 	{
 		// Instructions run in three passes over beams sorted by timeSlot. Outputs and discards are
 		// queued first, then charge changes apply, then motions. Lower-numbered beams claim atoms
-		// first, because bfu marks atoms that already move.
-		++GetState().bgd;
+		// first, because MovingHexes marks atoms that already move.
+		++GetState().CycleCount;
 		Part[] array = CurrentSolution.parts.Where( part => part.type == PartTypeID.Beam )
 		                              .OrderBy( part => part.timeSlot )
 		                              .ToArray();
 		foreach ( Part key in array )
 		{
-			Instruction instruction = DictionaryLookup.bde( key.instructions, GetState().bfp ).ValueOrDefault( Instruction.None );
+			Instruction instruction = DictionaryLookup.bde( key.instructions, GetState().CurrentRow ).ValueOrDefault( Instruction.None );
 			if ( instruction == Instruction.Output || instruction == Instruction.Discard )
-				GetState().bfy.Add( new InstructionRecord() { coy = key, cox = instruction } );
+				GetState().PendingOutputs.Add( new InstructionRecord() { Beam = key, Command = instruction } );
 		}
 		foreach ( Part key in array )
 		{
-			Instruction instruction = DictionaryLookup.bde( key.instructions, GetState().bfp ).ValueOrDefault( Instruction.None );
+			Instruction instruction = DictionaryLookup.bde( key.instructions, GetState().CurrentRow ).ValueOrDefault( Instruction.None );
 			if ( instruction == Instruction.Increase || instruction == Instruction.Decrease )
 			{
 				Hex id;
@@ -696,25 +696,25 @@ public sealed class PuzzleScreen : IScreen
 					bool flag = instruction == Instruction.Increase;
 					// An atom already claimed this step is skipped. A decrease also needs a
 					// positive charge, so charge never goes negative.
-					if ( !GetState().bfu.Contains( id ) && ( flag || GetChargeAt( id ) > 0 ) )
+					if ( !GetState().MovingHexes.Contains( id ) && ( flag || GetChargeAt( id ) > 0 ) )
 					{
 						if ( flag )
 						{
 							// Increases are only queued here and take effect in FinishStep.
 							// Decreases apply immediately, so a later beam in the same pass sees
 							// the lowered charge.
-							GetState().bfx.Add( id );
-							GetState().bfz.Add( new HexHighlight() { crs = id, crt = key.dir } );
+							GetState().PendingIncreases.Add( id );
+							GetState().BondBreakHighlights.Add( new HexHighlight() { AtomHex = id, Direction = key.dir } );
 						}
 						else
 						{
 							ChangeCharge( id, -1 );
-							GetState().bga.Add( new HexHighlight() { crs = id, crt = key.dir } );
+							GetState().BondFormHighlights.Add( new HexHighlight() { AtomHex = id, Direction = key.dir } );
 						}
-						GetState().bfs[ key ] = new PartAction()
+						GetState().PartActions[ key ] = new PartAction()
 						{
-							atk = flag ? ActionKind.Increase : ActionKind.Decrease,
-							atm = id
+							Kind = flag ? ActionKind.Increase : ActionKind.Decrease,
+							To = id
 						};
 						PlayStepSound( flag ? Assets.GetSounds().Sound10 : Assets.GetSounds().Sound11 );
 					}
@@ -724,20 +724,20 @@ public sealed class PuzzleScreen : IScreen
 			{
 				Hex id1;
 				if ( FindAtomAlong( GetPartHex( key ), key.dir ).TryGetValue( out id1 ) &&
-				     !GetState().bfu.Contains( id1 ) && GetChargeAt( id1 ) > 0 )
+				     !GetState().MovingHexes.Contains( id1 ) && GetChargeAt( id1 ) > 0 )
 				{
 					ChangeCharge( id1, -1 );
-					GetState().bga.Add( new HexHighlight() { crs = id1, crt = key.dir } );
+					GetState().BondFormHighlights.Add( new HexHighlight() { AtomHex = id1, Direction = key.dir } );
 					Hex id2;
 					// A transfer moves one unit of charge to the next atom further along the beam.
 					// If there is none, the endpoint runs off past reach only so the marker
 					// animation has a place to fly to.
 					if ( FindAtomAlong( id1, key.dir ).TryGetValue( out id2 ) )
 					{
-						if ( !GetState().bfu.Contains( id2 ) )
+						if ( !GetState().MovingHexes.Contains( id2 ) )
 						{
-							GetState().bfx.Add( id2 );
-							GetState().bfz.Add( new HexHighlight() { crs = id2, crt = key.dir } );
+							GetState().PendingIncreases.Add( id2 );
+							GetState().BondBreakHighlights.Add( new HexHighlight() { AtomHex = id2, Direction = key.dir } );
 						}
 					}
 					else
@@ -746,11 +746,11 @@ public sealed class PuzzleScreen : IScreen
 						while ( IsWithinReach( id2 ) )
 							id2 += key.dir.AsOffset();
 					}
-					GetState().bfs[ key ] = new PartAction()
+					GetState().PartActions[ key ] = new PartAction()
 					{
-						atk = ActionKind.Transfer,
-						atl = id1,
-						atm = id2
+						Kind = ActionKind.Transfer,
+						From = id1,
+						To = id2
 					};
 					PlayStepSound( Assets.GetSounds().Sound12 );
 				}
@@ -758,7 +758,7 @@ public sealed class PuzzleScreen : IScreen
 		}
 		foreach ( Part key in array )
 		{
-			Instruction instruction = DictionaryLookup.bde( key.instructions, GetState().bfp ).ValueOrDefault( Instruction.None );
+			Instruction instruction = DictionaryLookup.bde( key.instructions, GetState().CurrentRow ).ValueOrDefault( Instruction.None );
 			if ( instruction == Instruction.Pull || instruction == Instruction.Push )
 			{
 				Hex id;
@@ -766,21 +766,21 @@ public sealed class PuzzleScreen : IScreen
 				{
 					Hex offset = key.dir.AsOffset();
 					bool flag = instruction == Instruction.Pull;
-					HexSet hexSet = GetState().bfo.dkl( id );
+					HexSet hexSet = GetState().Board.GetMoleculeHexes( id );
 					// A molecule that shares any atom with one already moving this step is not
 					// moved again, so each atom gets at most one motion and AddMotion never sees a
 					// duplicate key.
-					if ( !hexSet.cpv( GetState().bfu ) )
+					if ( !hexSet.Overlaps( GetState().MovingHexes ) )
 					{
 						AddMotion( hexSet, new AtomMotion( flag ? -offset : offset ) );
-						GetState().bfu.cpy( hexSet );
-						GetState().bfs[ key ] = new PartAction() { atk = flag ? ActionKind.Pull : ActionKind.Push };
+						GetState().MovingHexes.AddRange( hexSet );
+						GetState().PartActions[ key ] = new PartAction() { Kind = flag ? ActionKind.Pull : ActionKind.Push };
 						foreach ( Hex hex in hexSet )
 						{
-							GetState().bga.Add( new HexHighlight()
+							GetState().BondFormHighlights.Add( new HexHighlight()
 							{
-								crs = hex,
-								crt = key.dir
+								AtomHex = hex,
+								Direction = key.dir
 							} );
 						}
 						PlayStepSound( flag ? Assets.GetSounds().Sound18 : Assets.GetSounds().Sound17 );
@@ -795,17 +795,17 @@ public sealed class PuzzleScreen : IScreen
 					HexRotation rotation = instruction == Instruction.RotateCounterclockwise
 						                       ? HexRotation.R60.Negative()
 						                       : HexRotation.R60;
-					HexSet hexSet = GetState().bfo.dkl( id );
-					if ( !hexSet.cpv( GetState().bfu ) )
+					HexSet hexSet = GetState().Board.GetMoleculeHexes( id );
+					if ( !hexSet.Overlaps( GetState().MovingHexes ) )
 					{
 						AddMotion( hexSet, new AtomMotion( id, rotation ) );
-						GetState().bfu.cpy( hexSet );
+						GetState().MovingHexes.AddRange( hexSet );
 						foreach ( Hex hex in hexSet )
 						{
-							GetState().bga.Add( new HexHighlight()
+							GetState().BondFormHighlights.Add( new HexHighlight()
 							{
-								crs = hex,
-								crt = key.dir
+								AtomHex = hex,
+								Direction = key.dir
 							} );
 						}
 						PlayStepSound( Assets.GetSounds().Sound19 );
@@ -817,15 +817,15 @@ public sealed class PuzzleScreen : IScreen
 				// The ring list gives each hex an index. Orbit moves the beam to the next or
 				// previous entry, wrapping around with Mod, for example from the last index to 0.
 				List<Hex> list = Hex.EnumerateRing( Hex.Zero, OuterRingRadius ).ToList();
-				_ = GetState().bfo.djw[ key.timeSlot ].bjp;
+				_ = GetState().Board.Beams[ key.timeSlot ].Location;
 				int index1 = list.IndexOf( GetPartHex( key ) );
 				int num = instruction == Instruction.OrbitCounterclockwise ? -1 : 1;
 				int index2 = Utility.Mod( index1 + num, list.Count );
-				GetState().bfs[ key ] = new PartAction()
+				GetState().PartActions[ key ] = new PartAction()
 				{
-					atk = ActionKind.Orbit,
-					atl = key.pos,
-					atm = list[ index2 ]
+					Kind = ActionKind.Orbit,
+					From = key.pos,
+					To = list[ index2 ]
 				};
 				PlayStepSound( instruction == Instruction.OrbitCounterclockwise ? Assets.GetSounds().Sound13 : Assets.GetSounds().Sound14 );
 			}
@@ -837,8 +837,8 @@ public sealed class PuzzleScreen : IScreen
 		for ( float progress = 0.0f; progress < 1f && !collisionFound; progress += 0.01f )
 		{
 			List<Tuple<Vector2, Hex>> tupleList = new List<Tuple<Vector2, Hex>>();
-			foreach ( Atom atom in GetState().bfo.dju )
-				tupleList.Add( Tuple.Create( GetAtomPose( atom.djq, progress ).avo, atom.djq ) );
+			foreach ( Atom atom in GetState().Board.Atoms )
+				tupleList.Add( Tuple.Create( GetAtomPose( atom.Location, progress ).Position, atom.Location ) );
 			for ( int index1 = 0; index1 < tupleList.Count && !collisionFound; ++index1 )
 			{
 				for ( int index2 = index1 + 1; index2 < tupleList.Count && !collisionFound; ++index2 )
@@ -847,7 +847,7 @@ public sealed class PuzzleScreen : IScreen
 					Vector2 second = tupleList[ index2 ].Item1;
 					if ( Vector2.Distance( first, second ) < CollisionDistance )
 					{
-						GetState().bgc = new BoardSnapshot()
+						GetState().Collision = new BoardSnapshot()
 						{
 							Scale = progress,
 							Offset = 0.5f * ( first + second ),
@@ -874,7 +874,7 @@ public sealed class PuzzleScreen : IScreen
 						Vector2 ringPosition = ringPositions[ index2 ];
 						if ( Vector2.Distance( atomPosition, ringPosition ) < CollisionDistance )
 						{
-							GetState().bgc = new BoardSnapshot()
+							GetState().Collision = new BoardSnapshot()
 							{
 								Scale = progress,
 								Offset = 0.5f * ( atomPosition + ringPosition ),
@@ -895,7 +895,7 @@ public sealed class PuzzleScreen : IScreen
 		bool flag1 = false;
 		foreach ( Part part in array )
 		{
-			Instruction instruction = DictionaryLookup.bde( part.instructions, GetState().bfp ).ValueOrDefault( Instruction.None );
+			Instruction instruction = DictionaryLookup.bde( part.instructions, GetState().CurrentRow ).ValueOrDefault( Instruction.None );
 			if ( instruction != Instruction.None && instruction != Instruction.Output && instruction != Instruction.Discard )
 			{
 				flag1 = true;
@@ -910,26 +910,26 @@ public sealed class PuzzleScreen : IScreen
 	{
 		// Queued increases apply now, after motion, so a charge raised and consumed in the same
 		// step does not count twice.
-		foreach ( Hex hex in GetState().bfx )
+		foreach ( Hex hex in GetState().PendingIncreases )
 			ChangeCharge( hex, 1 );
-		GetState().bfx.Clear();
+		GetState().PendingIncreases.Clear();
 		// Over-bonded atoms lose bonds one at a time until each is within valence. Higher-order
 		// bonds break first, then by higher element-pair priority, then by break rank. Hex
 		// coordinates break the remaining ties so the result is deterministic.
 		while ( true )
 		{
 			HashSet<Tuple<Bond, int>> tupleSet = new HashSet<Tuple<Bond, int>>();
-			foreach ( Atom atom in GetState().bfo.dju )
+			foreach ( Atom atom in GetState().Board.Atoms )
 			{
-				if ( GetState().bfo.dkp( atom.djq ) > GetValence( atom.djr ) )
+				if ( GetState().Board.GetUsedValence( atom.Location ) > GetValence( atom.Element ) )
 				{
-					foreach ( Bond bond in GetState().bfo.djv )
+					foreach ( Bond bond in GetState().Board.Bonds )
 					{
-						if ( bond.dnl == atom.djq || bond.dnm == atom.djq )
+						if ( bond.From == atom.Location || bond.To == atom.Location )
 						{
-							Atom otherAtom1 = GetState().bfo.dju.Where( other => other.djq == bond.dnl ).First();
-							Atom otherAtom2 = GetState().bfo.dju.Where( other => other.djq == bond.dnm ).First();
-							int num = GetBondPriority( otherAtom1.djr, otherAtom2.djr );
+							Atom otherAtom1 = GetState().Board.Atoms.Where( other => other.Location == bond.From ).First();
+							Atom otherAtom2 = GetState().Board.Atoms.Where( other => other.Location == bond.To ).First();
+							int num = GetBondPriority( otherAtom1.Element, otherAtom2.Element );
 							tupleSet.Add( Tuple.Create( bond, num ) );
 						}
 					}
@@ -937,55 +937,55 @@ public sealed class PuzzleScreen : IScreen
 			}
 			if ( tupleSet.Count == 0 )
 				break;
-			Tuple<Bond, int> weakest = tupleSet.OrderByDescending( t => t.Item1.dnn )
+			Tuple<Bond, int> weakest = tupleSet.OrderByDescending( t => t.Item1.Order )
 			                                   .ThenByDescending( t => t.Item2 )
 			                                   .ThenBy( t => GetBondBreakRank( t.Item1 ) )
-			                                   .ThenBy( t => Math.Min( t.Item1.dnl.R, t.Item1.dnm.R ) )
-			                                   .ThenBy( t => Math.Max( t.Item1.dnl.R, t.Item1.dnm.R ) )
-			                                   .ThenBy( t => Math.Min( t.Item1.dnl.Q, t.Item1.dnm.Q ) )
-			                                   .ThenBy( t => Math.Max( t.Item1.dnl.Q, t.Item1.dnm.Q ) )
+			                                   .ThenBy( t => Math.Min( t.Item1.From.R, t.Item1.To.R ) )
+			                                   .ThenBy( t => Math.Max( t.Item1.From.R, t.Item1.To.R ) )
+			                                   .ThenBy( t => Math.Min( t.Item1.From.Q, t.Item1.To.Q ) )
+			                                   .ThenBy( t => Math.Max( t.Item1.From.Q, t.Item1.To.Q ) )
 			                                   .First();
-			GetState().bfo = GetState().bfo.dkg( weakest.Item1.dnl, weakest.Item1.dnm, -1 );
+			GetState().Board = GetState().Board.AdjustBond( weakest.Item1.From, weakest.Item1.To, -1 );
 		}
-		GetState().bfz.Clear();
+		GetState().BondBreakHighlights.Clear();
 		// Atoms move to their post-motion hexes before bonds form, so new bonds reflect where
 		// atoms land.
-		GetState().bfo = GetState().bfo.dka( hex => GetMovedHex( hex ) );
-		GetState().bga.ForEach( highlight => highlight.crs = GetMovedHex( highlight.crs ) );
-		GetState().bft.Clear();
+		GetState().Board = GetState().Board.MapHexes( hex => GetMovedHex( hex ) );
+		GetState().BondFormHighlights.ForEach( highlight => highlight.AtomHex = GetMovedHex( highlight.AtomHex ) );
+		GetState().AtomMotions.Clear();
 
-		GetState().bfu.cpw();
+		GetState().MovingHexes.Clear();
 		// Orbiting beams move only once the step ends, which keeps GetPartHex stable during the
 		// step's scans.
-		foreach ( KeyValuePair<Part, PartAction> keyValuePair in m_state.bfs )
+		foreach ( KeyValuePair<Part, PartAction> keyValuePair in m_state.PartActions )
 		{
 			Part key = keyValuePair.Key;
 			PartAction action = keyValuePair.Value;
-			if ( action.atk == ActionKind.Orbit )
-				GetState().bfo = GetState().bfo.dkj( key.timeSlot, action.atm );
+			if ( action.Kind == ActionKind.Orbit )
+				GetState().Board = GetState().Board.WithBeamMoved( key.timeSlot, action.To );
 		}
-		GetState().bfs.Clear();
-		++GetState().bfp;
+		GetState().PartActions.Clear();
+		++GetState().CurrentRow;
 		// Free valence is filled one bond at a time between adjacent atoms, up to a triple bond.
 		// Lower resulting order goes first, then lower element-pair priority, then form rank, then
 		// coordinates, repeating until no pair can bond.
 		while ( true )
 		{
 			HashSet<Tuple<Hex, Hex, int, int>> tupleSet = new HashSet<Tuple<Hex, Hex, int, int>>();
-			foreach ( Atom atom in GetState().bfo.dju )
+			foreach ( Atom atom in GetState().Board.Atoms )
 			{
-				if ( GetState().bfo.dkp( atom.djq ) < GetValence( atom.djr ) )
+				if ( GetState().Board.GetUsedValence( atom.Location ) < GetValence( atom.Element ) )
 				{
-					foreach ( Atom atom2 in GetState().bfo.dju )
+					foreach ( Atom atom2 in GetState().Board.Atoms )
 					{
-						if ( Hex.Distance( atom.djq, atom2.djq ) == 1 && GetState().bfo.dkp( atom2.djq ) < GetValence( atom2.djr ) )
+						if ( Hex.Distance( atom.Location, atom2.Location ) == 1 && GetState().Board.GetUsedValence( atom2.Location ) < GetValence( atom2.Element ) )
 						{
-							int num = Utility.FirstOrNone( GetState().bfo.djv.Where( bond => bond.dnl == atom.djq && bond.dnm == atom2.djq || bond.dnl == atom2.djq && bond.dnm == atom.djq ) )
-							                 .ebl( bond => bond.dnn ).ValueOrDefault( 0 );
+							int num = Utility.FirstOrNone( GetState().Board.Bonds.Where( bond => bond.From == atom.Location && bond.To == atom2.Location || bond.From == atom2.Location && bond.To == atom.Location ) )
+							                 .ebl( bond => bond.Order ).ValueOrDefault( 0 );
 							// num is the current bond order between the pair, 0 if unbonded, and a
 							// candidate raises it by one.
 							if ( num < 3 )
-								tupleSet.Add( Tuple.Create( atom.djq, atom2.djq, num + 1, GetBondPriority( atom.djr, atom2.djr ) ) );
+								tupleSet.Add( Tuple.Create( atom.Location, atom2.Location, num + 1, GetBondPriority( atom.Element, atom2.Element ) ) );
 						}
 					}
 				}
@@ -1000,32 +1000,32 @@ public sealed class PuzzleScreen : IScreen
 			                                          .ThenByDescending( t => Math.Min( t.Item1.Q, t.Item2.Q ) )
 			                                          .ThenByDescending( t => Math.Max( t.Item1.Q, t.Item2.Q ) )
 			                                          .First();
-			GetState().bfo = GetState().bfo.dkg( first.Item1, first.Item2, 1 );
+			GetState().Board = GetState().Board.AdjustBond( first.Item1, first.Item2, 1 );
 		}
-		GetState().bga.Clear();
+		GetState().BondFormHighlights.Clear();
 		HexSet handled = new HexSet();
-		foreach ( InstructionRecord record in GetState().bfy )
+		foreach ( InstructionRecord record in GetState().PendingOutputs )
 		{
 			Hex id;
-			if ( FindAtomAlong( GetPartHex( record.coy ), record.coy.dir ).TryGetValue( out id ) )
+			if ( FindAtomAlong( GetPartHex( record.Beam ), record.Beam.dir ).TryGetValue( out id ) )
 			{
-				HexSet molecule = GetState().bfo.dkl( id );
-				Instruction instruction = record.cox;
+				HexSet molecule = GetState().Board.GetMoleculeHexes( id );
+				Instruction instruction = record.Command;
 				// A molecule reached by several output or discard beams is only handled once per
 				// step.
-				if ( !molecule.cpv( handled ) )
+				if ( !molecule.Overlaps( handled ) )
 				{
 					if ( instruction == Instruction.Output )
 					{
-						AtomSoup atomSoup = GetState().bfo.dkf( molecule );
+						AtomSoup atomSoup = GetState().Board.Subset( molecule );
 						// Only an exact match, up to translation and rotation, with the puzzle
 						// target counts. Any other molecule at an output is shown as produced and
 						// pauses the run.
 						if ( IsSameMolecule( PuzzleRegistry.GetDefinition( CurrentSolution.GetPuzzleId() ).target, atomSoup ) )
 						{
-							++GetState().bge;
+							++GetState().ProductsMade;
 							GameLogic.Instance.dsn();
-							GetState().bfs[ record.coy ] = new PartAction() { atk = ActionKind.Output };
+							GetState().PartActions[ record.Beam ] = new PartAction() { Kind = ActionKind.Output };
 							using ( AudioBatch audioBatch = AudioBatchFactory.Begin() )
 							{
 								// A chime still playing is faded out before a new one starts, so
@@ -1040,44 +1040,44 @@ public sealed class PuzzleScreen : IScreen
 						}
 						else
 						{
-							GetState().bgb = atomSoup;
+							GetState().WrongProduct = atomSoup;
 							m_stage = PhaseKind.Paused;
 							Audio.Play( Assets.GetSounds().Sound09 );
 						}
 					}
 					else
 						PlayStepSound( Assets.GetSounds().Sound23 );
-					GetState().bfw.cpy( molecule );
-					handled.cpy( molecule );
+					GetState().ConsumedHexes.AddRange( molecule );
+					handled.AddRange( molecule );
 				}
 			}
 		}
-		GetState().bfy.Clear();
+		GetState().PendingOutputs.Clear();
 		// Once the produced count reaches MoveBudget, the run pauses and the result screen opens.
-		if ( GetState().bge >= MoveBudget )
+		if ( GetState().ProductsMade >= MoveBudget )
 		{
 			m_stage = PhaseKind.Paused;
-			ScreenStack.Push( new ResultScreen( this, GetState().bgd, CurrentSolution.CountValidParts(), CurrentSolution.TotalInstructionCount(), true ) );
+			ScreenStack.Push( new ResultScreen( this, GetState().CycleCount, CurrentSolution.CountValidParts(), CurrentSolution.TotalInstructionCount(), true ) );
 			Log.LogInfo( StringTable.dab( -320498088 ) );
 		}
 		// Execution wraps to row 0 after the last row that holds any instruction.
-		if ( GetState().bfp == GetProgramLength() )
-			GetState().bfp = 0;
+		if ( GetState().CurrentRow == GetProgramLength() )
+			GetState().CurrentRow = 0;
 	}
 	#endregion
 	#region RemoveConsumed
 	private void RemoveConsumed()
 	{
-		GetState().bfo = GetState().bfo.dke( GetState().bfw );
-		GetState().bfw.cpw();
-		GetState().bfs.Clear();
+		GetState().Board = GetState().Board.Without( GetState().ConsumedHexes );
+		GetState().ConsumedHexes.Clear();
+		GetState().PartActions.Clear();
 	}
 	#endregion
 	#region GetMovedHex
 	private Hex GetMovedHex( Hex hex )
 	{
-		if ( GetState().bft.TryGetValue( hex, out AtomMotion motion ) )
-			return hex.RotatedAround( motion.bhl, motion.bhm ) + motion.bhn;
+		if ( GetState().AtomMotions.TryGetValue( hex, out AtomMotion motion ) )
+			return hex.RotatedAround( motion.Pivot, motion.Rotation ) + motion.Offset;
 		return hex;
 	}
 	#endregion
@@ -1133,10 +1133,10 @@ public sealed class PuzzleScreen : IScreen
 			// this time, so atoms never overlap.
 			AtomSoup atomSoup = GetPrecursorSoup( sourcePart ).AtHex( sourcePart.dir, GetPartHex( sourcePart ) );
 			bool flag1 = false;
-			foreach ( Atom atom in atomSoup.dju )
+			foreach ( Atom atom in atomSoup.Atoms )
 			{
 				Atom currentAtom = atom;
-				if ( GetState().bfo.dju.Any( other => other.djq == currentAtom.djq ) )
+				if ( GetState().Board.Atoms.Any( other => other.Location == currentAtom.Location ) )
 				{
 					flag1 = true;
 					break;
@@ -1146,9 +1146,9 @@ public sealed class PuzzleScreen : IScreen
 			{
 				flag = true;
 				if ( mode == InputSpawnMode.Spawn || mode == InputSpawnMode.SpawnAndMark )
-					GetState().bfo = GetState().bfo.djz( atomSoup );
+					GetState().Board = GetState().Board.WithAdded( atomSoup );
 				if ( mode == InputSpawnMode.MarkOnly || mode == InputSpawnMode.SpawnAndMark )
-					GetState().bfv.cpy( atomSoup.dkk() );
+					GetState().SpawningHexes.AddRange( atomSoup.GetAtomHexes() );
 			}
 		}
 		return flag;
@@ -1157,9 +1157,9 @@ public sealed class PuzzleScreen : IScreen
 	#region GetPhaseProgress
 	public float GetPhaseProgress()
 	{
-		if ( GetState().bfq != ModeKind.Motion )
+		if ( GetState().StepPhase != ModeKind.Motion )
 			return 0.0f;
-		return GetState().bfr;
+		return GetState().PhaseProgress;
 	}
 	#endregion
 	#region Stop
@@ -1196,10 +1196,10 @@ public sealed class PuzzleScreen : IScreen
 	{
 		HexSet hexSet;
 		if ( part.type == PartTypeID.Input )
-			hexSet = GetPrecursorSoup( part ).dkk();
+			hexSet = GetPrecursorSoup( part ).GetAtomHexes();
 		else
 			hexSet = new Hex( 0, 0 ).ToHexSet();
-		return HexSetFactory.dat( hexSet.Select( hex => hex.Rotated( part.dir ) + origin ) );
+		return HexSetFactory.Create( hexSet.Select( hex => hex.Rotated( part.dir ) + origin ) );
 	}
 	#endregion
 	#region BeginPlacement
@@ -1213,7 +1213,7 @@ public sealed class PuzzleScreen : IScreen
 			precursor = precursor,
 			dir = rotation
 		};
-		m_placerTransition = PlacementState.cno( part, false, rotation, position );
+		m_placerTransition = PlacementState.Hold( part, false, rotation, position );
 		m_placementStarted = true;
 	}
 	#endregion
@@ -1222,7 +1222,7 @@ public sealed class PuzzleScreen : IScreen
 	{
 		if ( part.type != PartTypeID.Input )
 			throw new DebugAbortException( StringTable.dab(-320498071) );
-		return LevelData.bpo( part.precursor.Value() ).bpb;
+		return LevelData.ForPrecursor( part.precursor.Value() ).molecule;
 	}
 	#endregion
 	#region GetPartHex
@@ -1232,15 +1232,15 @@ public sealed class PuzzleScreen : IScreen
 			return part.pos;
 		// A beam's position is read from the soup's per-beam slot, so it moves with orbit updates
 		// rather than being taken from the part.
-		return GetState().bfo.djw[ part.timeSlot ].bjp;
+		return GetState().Board.Beams[ part.timeSlot ].Location;
 	}
 	#endregion
 	#region GetPartTargetHex
 	private Hex GetPartTargetHex( Part part )
 	{
-		foreach ( PartAction action in DictionaryLookup.TryGetValue( GetState().bfs, part ) ) {
-			if ( action.atk == ActionKind.Orbit ) {
-				return action.atm;
+		foreach ( PartAction action in DictionaryLookup.TryGetValue( GetState().PartActions, part ) ) {
+			if ( action.Kind == ActionKind.Orbit ) {
+				return action.To;
 			}
 		}
 		return GetPartHex( part );
@@ -1264,13 +1264,13 @@ public sealed class PuzzleScreen : IScreen
 	}
 	#endregion
 	#region GetChargeAt
-	private int GetChargeAt( Hex hex ) => GetState().bfo.dju.Where( atom => atom.djq == hex ).Sum( atom => atom.djs );
+	private int GetChargeAt( Hex hex ) => GetState().Board.Atoms.Where( atom => atom.Location == hex ).Sum( atom => atom.Charge );
 	#endregion
 	#region ChangeCharge
 	private void ChangeCharge( Hex hex, int delta )
 	{
 		// Charge is clamped to 0..valence, so an increase on a full atom has no visible effect.
-		GetState().bfo = GetState().bfo.dkc( hex.ToHexSet(), atom => new Atom( atom.djq, atom.djr, Utility.foi( atom.djs + delta, 0, GetValence( atom.djr ) ) ),
+		GetState().Board = GetState().Board.ChangedAt( hex.ToHexSet(), atom => new Atom( atom.Location, atom.Element, Utility.foi( atom.Charge + delta, 0, GetValence( atom.Element ) ) ),
 			bond => bond );
 	}
 	#endregion
@@ -1605,12 +1605,12 @@ public sealed class PuzzleScreen : IScreen
 	#region IsSameMolecule
 	private static bool IsSameMolecule( AtomSoup expected, AtomSoup actual )
 	{
-		if ( expected.dju.Count != actual.dju.Count || expected.djv.Count != actual.djv.Count )
+		if ( expected.Atoms.Count != actual.Atoms.Count || expected.Bonds.Count != actual.Bonds.Count )
 			return false;
 		Func<AtomSoup, AtomSoup> _ = h =>
 		{
-			Hex hex = h.dju.OrderBy( atom => atom.djq.R )
-			               .ThenBy( atom => atom.djq.Q ).First().djq;
+			Hex hex = h.Atoms.OrderBy( atom => atom.Location.R )
+			               .ThenBy( atom => atom.Location.Q ).First().Location;
 			// Both soups are shifted so the atom with the smallest R, then Q, sits at the origin.
 			// The actual soup is tried at all six rotations, so placement and facing do not
 			// matter.
@@ -1620,7 +1620,7 @@ public sealed class PuzzleScreen : IScreen
 		for ( int index = 0; index < 6; ++index )
 		{
 			AtomSoup atomSoup = _( actual.AtHex( new HexRotation( index ), Hex.Zero ) );
-			if ( normalized.dko( atomSoup ) )
+			if ( normalized.SameAs( atomSoup ) )
 				return true;
 		}
 		return false;
@@ -1649,9 +1649,9 @@ public sealed class PuzzleScreen : IScreen
 	{
 		foreach ( Hex key in hexes )
 		{
-			if ( GetState().bft.ContainsKey( key ) )
+			if ( GetState().AtomMotions.ContainsKey( key ) )
 				throw new DebugAbortException( StringTable.dab( -320498264 ) );
-			GetState().bft.Add( key, motion );
+			GetState().AtomMotions.Add( key, motion );
 		}
 	}
 	#endregion
@@ -1678,8 +1678,8 @@ public sealed class PuzzleScreen : IScreen
 	#region GetPlacedPart
 	private Maybe<Part> GetPlacedPart()
 	{
-		if (m_placerTransition.cnt())
-			return m_placerTransition.cny().coo;
+		if (m_placerTransition.IsHolding())
+			return m_placerTransition.GetPlacing().HeldPart;
 		return MaybeHelper.None;
 	}
 	#endregion
@@ -1718,9 +1718,9 @@ public sealed class PuzzleScreen : IScreen
 	#region GetSelectionBounds
 	private Bounds2 GetSelectionBounds()
 	{
-		if ( m_placerTransition.cnv() )
+		if ( m_placerTransition.IsSelecting() )
 		{
-			Vector2 start = m_placerTransition.coa().con;
+			Vector2 start = m_placerTransition.GetSelecting().con;
 			Vector2 mouse = InputState.GetMouseWorldPosition();
 			// The drag corner is capped at MaxSelectionX, which keeps selection inside the
 			// instruction grid.
@@ -1733,7 +1733,7 @@ public sealed class PuzzleScreen : IScreen
 	#region GetSelectionRange
 	private Range2 GetSelectionRange()
 	{
-		if ( m_placerTransition.cnv() )
+		if ( m_placerTransition.IsSelecting() )
 		{
 			Bounds2 bounds2 = GetSelectionBounds();
 			Index2 topLeft = GetClampedCell( bounds2.TopLeft );
@@ -1773,13 +1773,13 @@ public sealed class PuzzleScreen : IScreen
 		int num1 = int.MaxValue;
 		for ( int index1 = 0; index1 < 2; ++index1 )
 		{
-			Hex hex1 = index1 == 0 ? bond.dnl : bond.dnm;
-			Hex hex2 = index1 == 0 ? bond.dnm : bond.dnl;
-			foreach ( HexHighlight highlight in GetState().bfz )
+			Hex hex1 = index1 == 0 ? bond.From : bond.To;
+			Hex hex2 = index1 == 0 ? bond.To : bond.From;
+			foreach ( HexHighlight highlight in GetState().BondBreakHighlights )
 			{
-				if ( highlight.crs == hex1 )
+				if ( highlight.AtomHex == hex1 )
 				{
-					HexRotation hexRotation1 = highlight.crt.Opposite();
+					HexRotation hexRotation1 = highlight.Direction.Opposite();
 					HexRotation hexRotation2 = HexRotation.FromOffset( hex2 - hex1 );
 					for ( int index2 = 0; index2 < 6; ++index2 )
 					{
@@ -1807,11 +1807,11 @@ public sealed class PuzzleScreen : IScreen
 		{
 			Hex hex1 = index1 == 0 ? first : second;
 			Hex hex2 = index1 == 0 ? second : first;
-			foreach ( HexHighlight highlight in GetState().bga )
+			foreach ( HexHighlight highlight in GetState().BondFormHighlights )
 			{
-				if ( highlight.crs == hex1 )
+				if ( highlight.AtomHex == hex1 )
 				{
-					HexRotation hexRotation1 = highlight.crt.Opposite();
+					HexRotation hexRotation1 = highlight.Direction.Opposite();
 					HexRotation hexRotation2 = HexRotation.FromOffset( hex2 - hex1 );
 					for ( int index2 = 0; index2 < 6; ++index2 )
 					{

@@ -3,50 +3,49 @@ using System.Collections.Generic;
 namespace KomponentIII
 {
 	/// <summary>
-	/// A run of a solution. bfo is the board, bfp the instruction row that runs next, bfq and bfr
-	/// the phase of the current step and how far it has gone (0 to 1); bfs what each beam does in
-	/// this step, bft how each moving atom moves, bfu the atoms already moving, bfv the hexes where
-	/// inputs appear, bfw the hexes of molecules taken away, bfx the atoms whose charge rises when
-	/// the step ends, bfy the outputs and discards to handle then, bfz and bga where bonds may break
-	/// and form; bgb a wrong product and bgc a collision, which stop the run; bgd the cycles run and
-	/// bge the correct products made.
+	/// A run of a solution. CurrentRow is the instruction row that runs next, StepPhase and
+	/// PhaseProgress the phase of the current step and how far it has gone (0 to 1); MovingHexes the
+	/// atoms already moving, ConsumedHexes the hexes of molecules taken away, PendingIncreases the atoms
+	/// whose charge rises and PendingOutputs the outputs and discards to handle when the step ends;
+	/// BondBreakHighlights and BondFormHighlights where bonds may break and form. A WrongProduct or a
+	/// Collision stops the run.
 	/// </summary>
 	public sealed class PuzzleState
 	{
-		public AtomSoup bfo;
-		public int bfp;
-		public ModeKind bfq = ModeKind.FadeIn;
-		public float bfr;
-		public Dictionary<Part, PartAction> bfs = new Dictionary<Part, PartAction>();
-		public Dictionary<Hex, AtomMotion> bft = new Dictionary<Hex, AtomMotion>();
-		public HexSet bfu = new HexSet();
-		public HexSet bfv = new HexSet();
-		public HexSet bfw = new HexSet();
-		public List<Hex> bfx = new List<Hex>();
-		public List<InstructionRecord> bfy = new List<InstructionRecord>();
-		public List<HexHighlight> bfz = new List<HexHighlight>();
-		public List<HexHighlight> bga = new List<HexHighlight>();
-		public Maybe<AtomSoup> bgb = MaybeHelper.None;
-		public Maybe<BoardSnapshot> bgc = MaybeHelper.None;
-		public int bgd;
-		public int bge;
+		public AtomSoup Board;
+		public int CurrentRow;
+		public ModeKind StepPhase = ModeKind.FadeIn;
+		public float PhaseProgress;
+		public Dictionary<Part, PartAction> PartActions = new Dictionary<Part, PartAction>();
+		public Dictionary<Hex, AtomMotion> AtomMotions = new Dictionary<Hex, AtomMotion>();
+		public HexSet MovingHexes = new HexSet();
+		public HexSet SpawningHexes = new HexSet();
+		public HexSet ConsumedHexes = new HexSet();
+		public List<Hex> PendingIncreases = new List<Hex>();
+		public List<InstructionRecord> PendingOutputs = new List<InstructionRecord>();
+		public List<HexHighlight> BondBreakHighlights = new List<HexHighlight>();
+		public List<HexHighlight> BondFormHighlights = new List<HexHighlight>();
+		public Maybe<AtomSoup> WrongProduct = MaybeHelper.None;
+		public Maybe<BoardSnapshot> Collision = MaybeHelper.None;
+		public int CycleCount;
+		public int ProductsMade;
 
 		public PuzzleState(AtomSoup board)
 		{
-			bfo = board;
+			Board = board;
 		}
 	}
 
 	/// <summary>
-	/// What a beam does in a step: atk the kind, atl and atm the hexes it goes from and to, atn the
+	/// What a beam does in a step: From and To the hexes it goes from and to, TimeSinceOutput the
 	/// time since an output.
 	/// </summary>
 	public sealed class PartAction
 	{
-		public ActionKind atk;
-		public Hex atl;
-		public Hex atm;
-		public float atn;
+		public ActionKind Kind;
+		public Hex From;
+		public Hex To;
+		public float TimeSinceOutput;
 	}
 
 	public enum ActionKind
@@ -61,62 +60,62 @@ namespace KomponentIII
 	}
 
 	/// <summary>
-	/// How an atom moves in a step: a turn bhm about bhl, then a shift by bhn.
+	/// How an atom moves in a step: a turn about Pivot, then a shift by Offset.
 	/// </summary>
 	public struct AtomMotion
 	{
-		public readonly Hex bhl;
-		public readonly HexRotation bhm;
-		public readonly Hex bhn;
+		public readonly Hex Pivot;
+		public readonly HexRotation Rotation;
+		public readonly Hex Offset;
 
 		public AtomMotion(Hex offset)
 		{
-			bhl = Hex.Zero;
-			bhm = HexRotation.R0;
-			bhn = offset;
+			Pivot = Hex.Zero;
+			Rotation = HexRotation.R0;
+			Offset = offset;
 		}
 
 		public AtomMotion(Hex pivot, HexRotation rotation)
 		{
-			bhl = pivot;
-			bhm = rotation;
-			bhn = Hex.Zero;
+			Pivot = pivot;
+			Rotation = rotation;
+			Offset = Hex.Zero;
 		}
 	}
 
 	/// <summary>
-	/// Where an atom is drawn, avo, and whether it is drawn dimmed, avq.
+	/// Where an atom is drawn, and whether it is drawn dimmed.
 	/// </summary>
 	public struct AtomPose
 	{
-		public Vector2 avo;
+		public Vector2 Position;
 		public float Opacity;
-		public bool avq;
+		public bool Dimmed;
 
 		public AtomPose(Vector2 position, float opacity, bool dimmed)
 		{
-			avo = position;
+			Position = position;
 			Opacity = opacity;
-			avq = dimmed;
+			Dimmed = dimmed;
 		}
 	}
 
 	/// <summary>
-	/// An atom a beam acted on, crs, and the beam's direction, crt.
+	/// An atom a beam acted on and the beam's direction.
 	/// </summary>
 	public sealed class HexHighlight
 	{
-		public Hex crs;
-		public HexRotation crt;
+		public Hex AtomHex;
+		public HexRotation Direction;
 	}
 
 	/// <summary>
-	/// An output or discard beam, coy, waiting for the step's end, and its instruction, cox.
+	/// An output or discard beam waiting for the step's end, and its instruction.
 	/// </summary>
 	public sealed class InstructionRecord
 	{
-		public Part coy;
-		public Instruction cox;
+		public Part Beam;
+		public Instruction Command;
 	}
 
 	public enum PhaseKind
@@ -146,17 +145,18 @@ namespace KomponentIII
 
 	public static class HexSetFactory
 	{
-		public static HexSet dat(IEnumerable<Hex> hexes)
+		public static HexSet Create(IEnumerable<Hex> hexes)
 		{
 			HexSet set = new HexSet();
-			set.cpy(hexes);
+			set.AddRange(hexes);
 			return set;
 		}
 	}
 
 	/// <summary>
-	/// What the mouse is doing on the puzzle screen: nothing (cnn, cns), holding a part to place it
-	/// (cno, cnt, cny), or dragging a selection over the instruction grid (cnv, coa).
+	/// What the mouse is doing on the puzzle screen: nothing (Idle, IsIdle), holding a part to place
+	/// it (Hold, IsHolding, GetPlacing), or dragging a selection over the instruction grid
+	/// (IsSelecting, GetSelecting).
 	/// </summary>
 	public sealed class PlacementState
 	{
@@ -171,7 +171,7 @@ namespace KomponentIII
 			this.selecting = selecting;
 		}
 
-		public static PlacementState cnn()
+		public static PlacementState Idle()
 		{
 			return new PlacementState(0, null, null);
 		}
@@ -180,9 +180,9 @@ namespace KomponentIII
 		/// Holding a part: onBoard tells whether it was picked up from the board rather than taken
 		/// new.
 		/// </summary>
-		public static PlacementState cno(Part part, bool onBoard, HexRotation rotation, Vector2 position)
+		public static PlacementState Hold(Part part, bool onBoard, HexRotation rotation, Vector2 position)
 		{
-			return new PlacementState(1, new Placing { coo = part, OnBoard = onBoard, Rotation = rotation, Position = position }, null);
+			return new PlacementState(1, new Placing { HeldPart = part, OnBoard = onBoard, Rotation = rotation, Position = position }, null);
 		}
 
 		public static PlacementState Select(Vector2 start)
@@ -190,34 +190,34 @@ namespace KomponentIII
 			return new PlacementState(2, null, new Selecting { con = start });
 		}
 
-		public bool cns()
+		public bool IsIdle()
 		{
 			return kind == 0;
 		}
 
-		public bool cnt()
+		public bool IsHolding()
 		{
 			return kind == 1;
 		}
 
-		public bool cnv()
+		public bool IsSelecting()
 		{
 			return kind == 2;
 		}
 
-		public Placing cny()
+		public Placing GetPlacing()
 		{
 			return placing;
 		}
 
-		public Selecting coa()
+		public Selecting GetSelecting()
 		{
 			return selecting;
 		}
 
 		public sealed class Placing
 		{
-			public Part coo;
+			public Part HeldPart;
 			public bool OnBoard;
 			public HexRotation Rotation;
 			public Vector2 Position;

@@ -342,7 +342,7 @@ public static class Fallbacks {
 			// The key uses the English text after {lf} expansion, so lookups must pass real
 			// newlines. A repeated text and key pair overwrites the earlier row.
 			Fallbacks.entries[new Fallbacks.TextKey(english, key)] = new LocalizedText {
-				bpy = new Dictionary<Language, string> {
+				Translations = new Dictionary<Language, string> {
 					{
 						Language.English,
 						Fallbacks.FormatForLanguage(english, Language.English)
@@ -466,7 +466,7 @@ public static class Fallbacks {
 		}
 		string fallback = BuildFlags.FeatureFlag15 ? text : Fallbacks.Placeholder;
 		return new LocalizedText {
-			bpy = new Dictionary<Language, string> {
+			Translations = new Dictionary<Language, string> {
 				{
 					Language.English,
 					text
@@ -503,7 +503,7 @@ public static class Fallbacks {
 	/// </summary>
 	public static LocalizedText FromLiteral(string text) {
 		return new LocalizedText {
-			bpy = new Dictionary<Language, string> {
+			Translations = new Dictionary<Language, string> {
 				{
 					Language.English,
 					text
@@ -608,7 +608,7 @@ public sealed class PuzzleDefinition {
 	public Maybe<string> description = MaybeHelper.None;
 	public string client = string.Empty;
 	public string bonusDescription = string.Empty;
-	public AtomSoup target = AtomSoup.djx;
+	public AtomSoup target = AtomSoup.Empty;
 	public Maybe<string> text = MaybeHelper.None;
 	public Maybe<HexRotation> hexRotation = MaybeHelper.None;
 	public Maybe<HexRotation> referenceRotation = MaybeHelper.None;

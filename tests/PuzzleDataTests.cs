@@ -11,9 +11,9 @@ public class PuzzleDataTests
 		Assert.Equal(76, PuzzleRegistry.AllPuzzleIds().Count());
 		AtomSoup ethanol = PuzzleID.Ethanol.GetDefinition().target;
 		Assert.Equal(new[] { (AtomType.Carbon, 2, new Hex(0, 0)), (AtomType.Oxygen, 1, new Hex(0, 1)), (AtomType.Carbon, 3, new Hex(-1, 0)) },
-			ethanol.dju.Select(atom => (atom.djr, atom.djs, atom.djq)));
-		Assert.Equal(2, ethanol.djv.Count);
-		Assert.Equal(3, PuzzleID.Cyanamide.GetDefinition().target.djv.Single(bond => bond.Joins(new Hex(0, 0), new Hex(-1, 0))).dnn);
+			ethanol.Atoms.Select(atom => (atom.Element, atom.Charge, atom.Location)));
+		Assert.Equal(2, ethanol.Bonds.Count);
+		Assert.Equal(3, PuzzleID.Cyanamide.GetDefinition().target.Bonds.Single(bond => bond.Joins(new Hex(0, 0), new Hex(-1, 0))).Order);
 		Assert.Throws<DebugAbortException>(() => PuzzleID.Random.GetDefinition());
 		foreach (PuzzleEntry entry in PuzzleCatalog.MainEntries.Concat(PuzzleCatalog.BonusEntries))
 			Assert.Equal(entry.cardIdentifier, entry.cardIdentifier.GetDefinition().ID);
@@ -100,10 +100,10 @@ public class PuzzleDataTests
 			Directory.SetCurrentDirectory(previous);
 		}
 		LocalizedText text = Fallbacks.Get("Hello, \nworld", "greeting");
-		Assert.Equal("Hallo", text.bpy[Language.German]);
-		Assert.Equal(BuildFlags.FeatureFlag15 ? "Hello, \nworld" : Fallbacks.Placeholder, text.bpy[Language.French]);
-		Assert.Equal("你●好●世●界", text.bpy[Language.Chinese]);
-		Assert.Equal("Ĥëľľô, \nшôяľđ", text.bpy[Language.Pseudo]);
+		Assert.Equal("Hallo", text.Translations[Language.German]);
+		Assert.Equal(BuildFlags.FeatureFlag15 ? "Hello, \nworld" : Fallbacks.Placeholder, text.Translations[Language.French]);
+		Assert.Equal("你●好●世●界", text.Translations[Language.Chinese]);
+		Assert.Equal("Ĥëľľô, \nшôяľđ", text.Translations[Language.Pseudo]);
 		Assert.Equal("a\nb.c@d\n\n", Fallbacks.FormatForLanguage("a{3}b{\"action\":true}c{\"trigger\":true}d{\"wait\":true}", Language.English));
 		Assert.Equal("好。\n\n", Fallbacks.FormatForLanguage("好。", Language.Japanese));
 		Assert.Equal("x", Fallbacks.Get("x", "missing").Text());

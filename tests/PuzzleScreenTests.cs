@@ -42,7 +42,7 @@ public class PuzzleScreenTests
 
 	static Atom AtomAt(PuzzleScreen screen, int q, int r)
 	{
-		return screen.GetState().bfo.dju.Single(atom => atom.djq == new Hex(q, r));
+		return screen.GetState().Board.Atoms.Single(atom => atom.Location == new Hex(q, r));
 	}
 
 	[Fact]
@@ -54,8 +54,8 @@ public class PuzzleScreenTests
 		PuzzleScreen screen = Run(solution);
 		Step(screen);
 		Step(screen);
-		Assert.Equal(AtomType.Oxygen, AtomAt(screen, -2, 0).djr);
-		Assert.DoesNotContain(screen.GetState().bfo.dju, atom => atom.djq == new Hex(-3, 0));
+		Assert.Equal(AtomType.Oxygen, AtomAt(screen, -2, 0).Element);
+		Assert.DoesNotContain(screen.GetState().Board.Atoms, atom => atom.Location == new Hex(-3, 0));
 	}
 
 	[Fact]
@@ -68,18 +68,18 @@ public class PuzzleScreenTests
 		Beam(solution, 0).instructions[1] = Instruction.Increase;
 		PuzzleScreen screen = Run(solution);
 		Step(screen);
-		Assert.Equal(1, AtomAt(screen, -1, 0).djs);
-		Assert.Empty(screen.GetState().bfo.djv);
+		Assert.Equal(1, AtomAt(screen, -1, 0).Charge);
+		Assert.Empty(screen.GetState().Board.Bonds);
 		Step(screen);
-		Bond bond = screen.GetState().bfo.djv.Single();
+		Bond bond = screen.GetState().Board.Bonds.Single();
 		Assert.True(bond.Joins(new Hex(-1, 0), new Hex(0, 0)));
-		Assert.Equal(1, bond.dnn);
+		Assert.Equal(1, bond.Order);
 		Step(screen);
 		Step(screen);
-		Assert.Equal(1, AtomAt(screen, -1, 0).djs);
+		Assert.Equal(1, AtomAt(screen, -1, 0).Charge);
 		Step(screen);
-		Assert.Equal(2, AtomAt(screen, -1, 0).djs);
-		Assert.Empty(screen.GetState().bfo.djv);
+		Assert.Equal(2, AtomAt(screen, -1, 0).Charge);
+		Assert.Empty(screen.GetState().Board.Bonds);
 	}
 
 	[Fact]
@@ -91,11 +91,11 @@ public class PuzzleScreenTests
 		Beam(solution, 3).instructions[0] = Instruction.Push;
 		PuzzleScreen screen = Run(solution);
 		Step(screen);
-		BoardSnapshot collision = screen.GetState().bgc.Value();
+		BoardSnapshot collision = screen.GetState().Collision.Value();
 		Assert.Equal(new[] { new Hex(-2, 0), new Hex(0, 0) }, collision.Cells.OrderBy(hex => hex.Q));
 		Step(screen);
-		Assert.Equal(ModeKind.Motion, screen.GetState().bfq);
-		Assert.True(screen.GetState().bfr < 1f);
+		Assert.Equal(ModeKind.Motion, screen.GetState().StepPhase);
+		Assert.True(screen.GetState().PhaseProgress < 1f);
 	}
 
 	[Fact]
@@ -107,8 +107,8 @@ public class PuzzleScreenTests
 		PuzzleScreen paused = Run(wrong);
 		Step(paused);
 		Step(paused);
-		Assert.True(paused.GetState().bgb.HasValue());
-		Assert.Equal(0, paused.GetState().bge);
+		Assert.True(paused.GetState().WrongProduct.HasValue());
+		Assert.Equal(0, paused.GetState().ProductsMade);
 
 		Solution right = TwoWaters(-1, 0);
 		Beam(right, 0).instructions[0] = Instruction.Decrease;
@@ -117,10 +117,10 @@ public class PuzzleScreenTests
 		PuzzleScreen screen = Run(right);
 		for (int i = 0; i < 6; i++)
 			Step(screen);
-		Assert.Equal(1, screen.GetState().bge);
+		Assert.Equal(1, screen.GetState().ProductsMade);
 		while (ScreenStack.CurrentScreen().Value() == screen)
 			Step(screen);
-		Assert.Equal(PuzzleScreen.MoveBudget, screen.GetState().bge);
+		Assert.Equal(PuzzleScreen.MoveBudget, screen.GetState().ProductsMade);
 		Assert.IsType<ResultScreen>(ScreenStack.CurrentScreen().Value());
 		Assert.Equal(2 * PuzzleScreen.MoveBudget, right.metricCounts[Metric.Cycles]);
 		Assert.True(GameLogic.Instance.PuzzleState.GetIsSolved(PuzzleID.HydrogenPeroxide));
