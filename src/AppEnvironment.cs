@@ -7,7 +7,7 @@ using System.IO;
 /// </summary>
 public static class AppEnvironment
 {
-	public static readonly Platform bmw = OperatingSystem.IsWindows() ? Platform.Windows : OperatingSystem.IsMacOS() ? Platform.Mac : OperatingSystem.IsLinux() ? Platform.Linux : Platform.Unknown;
+	public static readonly Platform CurrentPlatform = OperatingSystem.IsWindows() ? Platform.Windows : OperatingSystem.IsMacOS() ? Platform.Mac : OperatingSystem.IsLinux() ? Platform.Linux : Platform.Unknown;
 
 	/// <summary>
 	/// Solutions, settings and progress are kept here.
@@ -17,7 +17,7 @@ public static class AppEnvironment
 	/// <summary>
 	/// The usage log's folder under DataDirectory, made when first asked for.
 	/// </summary>
-	public static string bna => Directory.CreateDirectory(Path.Combine(DataDirectory, "UsageLog")).FullName;
+	public static string UsageLogDirectory => Directory.CreateDirectory(Path.Combine(DataDirectory, "UsageLog")).FullName;
 
 	public static Random Random = new Random();
 

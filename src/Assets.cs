@@ -4,37 +4,37 @@
 public static class Assets
 {
 /// <summary>
-/// Each call re-reads GameLogic.Instance.dqe and nothing here is cached, so results follow the current
+/// Each call re-reads GameLogic.Instance.Services and nothing here is cached, so results follow the current
 /// container.
 /// </summary>
 public static abm Textures()
 {
-	return GameLogic.Instance.dqe.Textures;
+	return GameLogic.Instance.Services.Textures;
 }
 
 public static da Fonts()
 {
-	return GameLogic.Instance.dqe.Fonts;
+	return GameLogic.Instance.Services.Fonts;
 }
 
 public static SoundBank GetSounds()
 {
-	return GameLogic.Instance.dqe.Sounds;
+	return GameLogic.Instance.Services.Sounds;
 }
 
 public static bp GetCamera()
 {
-	return GameLogic.Instance.dqe.CameraState;
+	return GameLogic.Instance.Services.CameraState;
 }
 
 public static acb GetUi()
 {
-	return GameLogic.Instance.dqe.UiState;
+	return GameLogic.Instance.Services.UiState;
 }
 
 public static cw GetRenderer()
 {
-	return GameLogic.Instance.dqe.RendererState;
+	return GameLogic.Instance.Services.RendererState;
 }
 
 /// <summary>
@@ -43,7 +43,7 @@ public static cw GetRenderer()
 public static void Load()
 {
 	LoadTextures(Textures(), string.Empty);
-	foreach (Texture texture in GameLogic.Instance.dqq.bhy)
+	foreach (Texture texture in GameLogic.Instance.PresenterState.bhy)
 	{
 		TextureLoader.Upload(texture, LoadOptions.None, () => { });
 	}
@@ -58,9 +58,9 @@ public static void Load()
 	fonts.Heading = new FontMetrics(headingAtlas, headingAtlas.Size);
 	fonts.large = fonts.fntBig = fonts.bjw = new FontMetrics(largeAtlas, largeAtlas.Size);
 	GetSounds().LoadSounds(progress => { });
-	GetSounds().ExtraSounds.ExtraSound1.Settings = bo.Music;
-	GetSounds().ExtraSounds.ExtraSound2.Settings = bo.Music;
-	GetSounds().ExtraSounds.ExtraSound3.Settings = bo.Music;
+	GetSounds().ExtraSounds.ExtraSound1.Settings = SoundCategory.Music;
+	GetSounds().ExtraSounds.ExtraSound2.Settings = SoundCategory.Music;
+	GetSounds().ExtraSounds.ExtraSound3.Settings = SoundCategory.Music;
 	GetRenderer().Text = Presenter.CreateShaderProgram("Shaders/Text", string.Empty, string.Empty);
 	GetRenderer().bjj = Presenter.CreateShaderProgram("Shaders/Animation", string.Empty, string.Empty);
 }

@@ -10,41 +10,41 @@ public sealed class Sound
 {
 	public MeshBase Source;
 
-	public bo Settings;
+	public SoundCategory Settings;
 }
 
 /// <summary>
 /// The volume setting a sound follows, besides the master volume.
 /// </summary>
-public enum bo : int
+public enum SoundCategory : int
 {
 	SoundEffects = 0,
 	Music = 1,
 }
 
 /// <summary>
-/// A playing voice: bcv its cursor, bcw its volume, bcx its volume setting, bcy whether it loops,
-/// bcz its fade level from 0 to 1 and bda how fast that level changes, per second.
+/// A playing voice: Category is the volume setting it follows, FadeLevel its fade level from 0 to 1
+/// and FadeRate how fast that level changes, per second.
 /// </summary>
 public sealed class AudioHandle
 {
-	public Cursor bcv;
+	public Cursor SourceCursor;
 
-	public float bcw;
+	public float Volume;
 
-	public bo bcx;
+	public SoundCategory Category;
 
-	public bool bcy;
+	public bool Looping;
 
-	public float bcz = 1f;
+	public float FadeLevel = 1f;
 
-	public float bda;
+	public float FadeRate;
 }
 
 public static class Audio
 {
 	/// <summary>
-	/// Starts a voice of the sound; volume is its starting fade level (bcz), which FadeIn and
+	/// Starts a voice of the sound; volume is its starting fade level (FadeLevel), which FadeIn and
 	/// FadeOut then move, so a voice started at 0 and faded in is heard.
 	/// </summary>
 	public static AudioHandle Play(Sound sound, bool looping = false, float volume = 1f)
@@ -52,29 +52,29 @@ public static class Audio
 		using (AudioBatch batch = AudioBatchFactory.Begin())
 		{
 			AudioHandle handle = batch.AddVoice(sound.Source, 1f, sound.Settings, looping);
-			handle.bcz = volume;
+			handle.FadeLevel = volume;
 			return handle;
 		}
 	}
 }
 
 /// <summary>
-/// The SDL audio device and the one batch of voices it mixes. dhg is the device, 0 when none
+/// The SDL audio device and the one batch of voices it mixes. DeviceId is the device, 0 when none
 /// could be opened.
 /// </summary>
 public static class AudioBatchFactory
 {
-	public static uint dhg;
+	public static uint DeviceId;
 
 	/// <summary>
 	/// The sample rate of the device and of every sound.
 	/// </summary>
-	public static readonly int dhj = 44100;
+	public static readonly int SampleRate = 44100;
 
 	/// <summary>
 	/// The source of the voices made while there is no device; they play nothing and never end.
 	/// </summary>
-	public static readonly MeshBase dhk = new SilentSource();
+	public static readonly MeshBase DummySource = new SilentSource();
 
 	private static readonly AudioBatch batch = new AudioBatch();
 
@@ -85,39 +85,39 @@ public static class AudioBatchFactory
 	/// </summary>
 	public static AudioBatch Begin()
 	{
-		SDL.SDL_LockAudioDevice(dhg);
+		SDL.SDL_LockAudioDevice(DeviceId);
 		return batch;
 	}
 
 	/// <summary>
-	/// Starts SDL's audio and opens the default device, stereo 16-bit at dhj. Without an audio
-	/// driver or a device, dhg stays 0 and the game runs silent.
+	/// Starts SDL's audio and opens the default device, stereo 16-bit at SampleRate. Without an audio
+	/// driver or a device, DeviceId stays 0 and the game runs silent.
 	/// </summary>
 	public static void Open()
 	{
 		SDL.SDL_Init(SDL.SDL_INIT_AUDIO);
 		SDL.SDL_AudioSpec desired = new SDL.SDL_AudioSpec
 		{
-			freq = dhj,
+			freq = SampleRate,
 			format = SDL.AUDIO_S16SYS,
 			channels = 2,
 			samples = 1024,
 			callback = callback,
 		};
 		SDL.SDL_AudioSpec obtained;
-		dhg = SDL.SDL_OpenAudioDevice(IntPtr.Zero, 0, ref desired, out obtained, 0);
-		if (dhg > 0)
+		DeviceId = SDL.SDL_OpenAudioDevice(IntPtr.Zero, 0, ref desired, out obtained, 0);
+		if (DeviceId > 0)
 		{
-			SDL.SDL_PauseAudioDevice(dhg, 0);
+			SDL.SDL_PauseAudioDevice(DeviceId, 0);
 		}
 	}
 
 	public static void Close()
 	{
-		if (dhg > 0)
+		if (DeviceId > 0)
 		{
-			SDL.SDL_CloseAudioDevice(dhg);
-			dhg = 0;
+			SDL.SDL_CloseAudioDevice(DeviceId);
+			DeviceId = 0;
 		}
 	}
 
@@ -131,16 +131,16 @@ public static class AudioBatchFactory
 		int count = length / 2;
 		new Span<short>(buffer, count).Clear();
 		GameSettings settings = GameLogic.Instance.Settings;
-		float seconds = count / 2f / dhj;
+		float seconds = count / 2f / SampleRate;
 		foreach (AudioHandle voice in batch.Voices.ToArray())
 		{
-			float setting = voice.bcx == bo.Music ? settings.MusicVolume.ReadValue() : settings.SoundEffectsVolume.ReadValue();
-			voice.bcv.__n882359737c20db0e8aac2d43(buffer, count, voice.bcw * voice.bcz * setting * settings.MasterVolume.ReadValue(), voice.bcy);
-			voice.bcz = Math.Max(0f, Math.Min(1f, voice.bcz + voice.bda * seconds));
+			float setting = voice.Category == SoundCategory.Music ? settings.MusicVolume.ReadValue() : settings.SoundEffectsVolume.ReadValue();
+			voice.SourceCursor.MixInto(buffer, count, voice.Volume * voice.FadeLevel * setting * settings.MasterVolume.ReadValue(), voice.Looping);
+			voice.FadeLevel = Math.Max(0f, Math.Min(1f, voice.FadeLevel + voice.FadeRate * seconds));
 			if (!batch.IsVoiceActive(voice))
 			{
 				batch.RemoveVoice(voice);
-				voice.bcv.__na51880d9163254b41fa18165();
+				voice.SourceCursor.Release();
 			}
 		}
 	}
@@ -163,7 +163,7 @@ public static class aan
 	/// The WAV file of that name, read whole, or else the Ogg Vorbis file, streamed as it plays.
 	/// A mono WAV is made stereo.
 	/// </summary>
-	public static Sound crq(string name)
+	public static Sound Load(string name)
 	{
 		string path = Path.Combine(Palette2.ContentDirectory, "Sounds", name);
 		if (!File.Exists(path + ".wav"))

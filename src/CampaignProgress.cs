@@ -72,7 +72,7 @@ public sealed class CampaignProgress
 	/// <summary>
 	/// Marks the story entry for that many solved puzzles seen.
 	/// </summary>
-	public void cqs(int requiredSolvedPuzzles)
+	public void MarkStoryEntrySeen(int requiredSolvedPuzzles)
 	{
 		SeenStoryEntries.Add(requiredSolvedPuzzles);
 		Save();
@@ -92,7 +92,7 @@ public sealed class CampaignProgress
 	/// <summary>
 	/// How many puzzles are solved, as the usage log records it with each event.
 	/// </summary>
-	public string cqm()
+	public string GetSolvedCountText()
 	{
 		return BestMetrics.Count.ToString();
 	}

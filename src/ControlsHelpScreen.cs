@@ -26,7 +26,7 @@ public sealed class ControlsHelpScreen : IScreen {
         td = td.WithAdditionalCharacterSpacing(1f);
         td.Draw();
         // These fill the {0}, {1} and {2} placeholders in the binding format strings.
-        string[] parts = new string[] { (AppEnvironment.bmw == Platform.Mac ? "Command" : "Space"), PuzzleScreen.GetKeyLabel(PuzzleScreen.GetInstructionKey(Instruction.Undo)), PuzzleScreen.GetKeyLabel(PuzzleScreen.GetInstructionKey(Instruction.Hint)) };
+        string[] parts = new string[] { (AppEnvironment.CurrentPlatform == Platform.Mac ? "Command" : "Space"), PuzzleScreen.GetKeyLabel(PuzzleScreen.GetInstructionKey(Instruction.Undo)), PuzzleScreen.GetKeyLabel(PuzzleScreen.GetInstructionKey(Instruction.Hint)) };
         for (int i = 0; i < labels.Length; i++) {
             string title = labels[i];
             string ff = string.Format(bindings[i], parts[0], parts[1], parts[2]);

@@ -18,7 +18,7 @@ public sealed class DebugOverlay {
     public void PrepareFrame() {
         if (target == null) {
             // Created once, on first use, at 1200x1000.
-            target = GameLogic.Instance.dsi("DeveloperLog", 1200, 1000, 0);
+            target = GameLogic.Instance.OpenWindow("DeveloperLog", 1200, 1000, 0);
         }
         target.Show();
         active = true;

@@ -45,6 +45,6 @@ public sealed class FontMetrics {
     }
 
     public static List<Zone> GetZones() {
-        return GameLogic.Instance.dqn;
+        return GameLogic.Instance.FontAtlases;
     }
 }

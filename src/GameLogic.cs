@@ -16,39 +16,39 @@ public sealed class GameLogic
 	/// <summary>
 	/// Presenter's bindings and caches.
 	/// </summary>
-	public GameState dqq = new GameState();
+	public GameState PresenterState = new GameState();
 
 	/// <summary>
 	/// The loaded textures, fonts, sounds and shaders.
 	/// </summary>
-	public ServiceContainer dqe;
+	public ServiceContainer Services;
 
 	/// <summary>
 	/// InputState's current frame.
 	/// </summary>
-	public RenderFrame drb;
+	public RenderFrame InputFrame;
 
 	/// <summary>
 	/// True while input is suspended.
 	/// </summary>
-	public bool drc;
+	public bool InputSuspended;
 
 	/// <summary>
 	/// The connected controllers by joystick instance.
 	/// </summary>
-	public Dictionary<int, ControllerState> drd = new Dictionary<int, ControllerState>();
+	public Dictionary<int, ControllerState> Controllers = new Dictionary<int, ControllerState>();
 
-	public Maybe<string> dre = MaybeHelper.None;
+	public Maybe<string> PendingMessage = MaybeHelper.None;
 
 	/// <summary>
 	/// The font atlases loaded so far, shared by fonts that ask for the same file and size.
 	/// </summary>
-	public List<Zone> dqn = new List<Zone>();
+	public List<Zone> FontAtlases = new List<Zone>();
 
 	/// <summary>
 	/// Set when a puzzle screen makes a correct product; the story screen clears it each frame.
 	/// </summary>
-	public bool dqp;
+	public bool CorrectProductMade;
 
 	public GameSettings Settings;
 
@@ -80,7 +80,7 @@ public sealed class GameLogic
 	/// <summary>
 	/// Sends the usage logs; its replies run in Frame.
 	/// </summary>
-	public Uploader drg = new Uploader();
+	public Uploader LogUploader = new Uploader();
 
 	private readonly DebugOverlay console = new DebugOverlay();
 
@@ -133,12 +133,12 @@ public sealed class GameLogic
 		game.solutions = SolutionManager.LoadAll();
 		Presenter.SetBackend(ScreenKind.OpenGL, false);
 		Index2 resolution = game.Settings.GetResolution();
-		game.Window = game.dsi(BuildFlags.AppTitle, resolution.X, resolution.Y, game.Settings.DisplayIndex.ReadValue());
+		game.Window = game.OpenWindow(BuildFlags.AppTitle, resolution.X, resolution.Y, game.Settings.DisplayIndex.ReadValue());
 		game.Window.SetFullscreen(game.Settings.Fullscreen.ReadValue());
 		Resolutions = ReadResolutions(game.Settings.DisplayIndex.ReadValue());
 		game.UpdateDisplaySettings();
 		InputState.BeginState(game.Window);
-		game.dqe = new ServiceContainer();
+		game.Services = new ServiceContainer();
 		Assets.Load();
 		AudioBatchFactory.Open();
 		global::Canvas.Begin(Assets.GetRenderer().Text);
@@ -157,7 +157,7 @@ public sealed class GameLogic
 	/// <summary>
 	/// Opens a window with its renderer on the given display.
 	/// </summary>
-	public RenderTarget dsi(string title, int width, int height, int displayIndex)
+	public RenderTarget OpenWindow(string title, int width, int height, int displayIndex)
 	{
 		int position = SDL.SDL_WINDOWPOS_CENTERED_DISPLAY_MASK | displayIndex;
 		IntPtr handle = SDL.SDL_CreateWindow(title, position, position, width, height, SDL.SDL_WindowFlags.SDL_WINDOW_SHOWN);
@@ -247,9 +247,9 @@ public sealed class GameLogic
 	/// <summary>
 	/// Called when a puzzle screen makes a correct product.
 	/// </summary>
-	public void dsn()
+	public void OnCorrectProduct()
 	{
-		dqp = true;
+		CorrectProductMade = true;
 	}
 
 	/// <summary>
@@ -286,7 +286,7 @@ public sealed class GameLogic
 		{
 			window.BeginInputFrame();
 		}
-		foreach (ControllerState controller in drd.Values)
+		foreach (ControllerState controller in Controllers.Values)
 		{
 			Array.Copy(controller.CurrentButtons, controller.LastButtons, controller.CurrentButtons.Length);
 		}
@@ -295,7 +295,7 @@ public sealed class GameLogic
 		{
 			HandleEvent(e);
 		}
-		drb.bke = Window.PixelToWorld();
+		InputFrame.bke = Window.PixelToWorld();
 		global::Canvas.UseTarget(Window);
 		global::Canvas.QueueClear(Color.Black);
 		ScreenStack.Update(timeDelta);
@@ -314,7 +314,7 @@ public sealed class GameLogic
 			console.PrepareFrame();
 			console.DrawOverlay();
 		}
-		drg.RunCallbacks();
+		LogUploader.RunCallbacks();
 		UsageLog.FlushIfDue();
 		Settings.Config().Flush();
 	}
@@ -394,24 +394,24 @@ public sealed class GameLogic
 			case SDL.SDL_EventType.SDL_CONTROLLERDEVICEADDED:
 				IntPtr controller = SDL.SDL_GameControllerOpen(e.cdevice.which);
 				int instance = SDL.SDL_JoystickInstanceID(SDL.SDL_GameControllerGetJoystick(controller));
-				drd[instance] = new ControllerState { Instance = instance, Controller = controller };
+				Controllers[instance] = new ControllerState { Instance = instance, Controller = controller };
 				break;
 			case SDL.SDL_EventType.SDL_CONTROLLERDEVICEREMOVED:
-				foreach (ControllerState removed in DictionaryLookup.TryGetValue(drd, e.cdevice.which))
+				foreach (ControllerState removed in DictionaryLookup.TryGetValue(Controllers, e.cdevice.which))
 				{
 					SDL.SDL_GameControllerClose(removed.Controller);
-					drd.Remove(e.cdevice.which);
+					Controllers.Remove(e.cdevice.which);
 				}
 				break;
 			case SDL.SDL_EventType.SDL_CONTROLLERBUTTONDOWN:
 			case SDL.SDL_EventType.SDL_CONTROLLERBUTTONUP:
-				foreach (ControllerState state in DictionaryLookup.TryGetValue(drd, e.cbutton.which))
+				foreach (ControllerState state in DictionaryLookup.TryGetValue(Controllers, e.cbutton.which))
 				{
 					state.CurrentButtons[e.cbutton.button] = e.type == SDL.SDL_EventType.SDL_CONTROLLERBUTTONDOWN;
 				}
 				break;
 			case SDL.SDL_EventType.SDL_CONTROLLERAXISMOTION:
-				foreach (ControllerState state in DictionaryLookup.TryGetValue(drd, e.caxis.which))
+				foreach (ControllerState state in DictionaryLookup.TryGetValue(Controllers, e.caxis.which))
 				{
 					state.Axises[e.caxis.axis] = e.caxis.axisValue;
 				}

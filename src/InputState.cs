@@ -19,13 +19,13 @@ public static class InputState
         // Gives you instant access to the current frame.
         static RenderFrame InputContext()
         {
-            return GameLogic.Instance.drb;
+            return GameLogic.Instance.InputFrame;
         }
 
         // True while input is suspended.
         static bool SuppressNonRootContextErrors()
         {
-            return GameLogic.Instance.drc;
+            return GameLogic.Instance.InputSuspended;
         }
 
         public static Vector2 GetViewportSize()
@@ -42,12 +42,12 @@ public static class InputState
 
         public static Dictionary<int, ControllerState> GetEntityMap()
         {
-            return GameLogic.Instance.drd;
+            return GameLogic.Instance.Controllers;
         }
 
         public static Maybe<string> GetPendingMessage()
         {
-            return GameLogic.Instance.dre;
+            return GameLogic.Instance.PendingMessage;
         }
 
 
@@ -63,7 +63,7 @@ public static class InputState
             }
 
             // A null parent marks this frame as the root; Resume checks for that.
-            GameLogic.Instance.drb = new RenderFrame(null, n);
+            GameLogic.Instance.InputFrame = new RenderFrame(null, n);
         }
 
         // Re-enables input. Only valid on the root frame.
@@ -76,14 +76,14 @@ public static class InputState
                 throw new DebugAbortException(StringTable.dab(-320491138));
             }
 
-            GameLogic.Instance.drc = false;
+            GameLogic.Instance.InputSuspended = false;
         }
 
         // Disables input.
         public static void Suspend()
         {
             // Unlike Resume, this has no frame check and works at any depth.
-            GameLogic.Instance.drc = true;
+            GameLogic.Instance.InputSuspended = true;
         }
 
 
@@ -93,7 +93,7 @@ public static class InputState
         {
             // The child gets the parent's bjz, so both frames read the same key, mouse and text
             // sets.
-            GameLogic.Instance.drb = new RenderFrame(InputContext(), InputContext().bjz);
+            GameLogic.Instance.InputFrame = new RenderFrame(InputContext(), InputContext().bjz);
             return InputContext();
         }
 
@@ -102,7 +102,7 @@ public static class InputState
         {
             // The parent is assigned before the check, so popping the root leaves no current frame
             // and then aborts.
-            GameLogic.Instance.drb = InputContext().bjy;
+            GameLogic.Instance.InputFrame = InputContext().bjy;
             if(InputContext() == null)
             {
                 throw new DebugAbortException(StringTable.dab(-320491102));
@@ -130,7 +130,7 @@ public static class InputState
 
             // On Mac the GUI keys count as Ctrl, so callers check InputDevice.Control on every
             // platform.
-            if(AppEnvironment.bmw == Platform.Mac)
+            if(AppEnvironment.CurrentPlatform == Platform.Mac)
             {
                 if(InternalCheckKey(Key.LGUI) || InternalCheckKey(Key.RGUI))
                 {

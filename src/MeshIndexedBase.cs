@@ -4,9 +4,9 @@ public sealed class MeshIndexedBase : MeshBase {
     /// Each call returns a new cursor that starts at zero over this mesh.
     /// </summary>
     public override Cursor CreateCursor() {
-        return new adj {
-            dhy = this,
-            dhz = 0
+        return new SampleCursor {
+            Source = this,
+            Position = 0
         };
     }
 }

@@ -3,7 +3,7 @@
 /// </summary>
 public sealed class NullAudioSink : Cursor
 {
-	public override unsafe void __n882359737c20db0e8aac2d43(short* a, int b, float c, bool d)
+	public override unsafe void MixInto(short* a, int b, float c, bool d)
 	{
 	}
 
@@ -11,16 +11,16 @@ public sealed class NullAudioSink : Cursor
 	/// Returning false means a non-looping voice on this sink counts as active until it is faded
 	/// out.
 	/// </summary>
-	public override bool __n3ded563905d3e33e619c4fd0()
+	public override bool IsFinished()
 	{
 		return false;
 	}
 
-	public override void __nb29f155e7f7c9db0c67a8bcf(double a)
+	public override void Seek(double a)
 	{
 	}
 
-	public override void __na51880d9163254b41fa18165()
+	public override void Release()
 	{
 	}
 }

@@ -7,7 +7,7 @@ public static class Presenter {
     /// this class.
     /// </summary>
     private static GameState GetState() {
-        return GameLogic.Instance.dqq;
+        return GameLogic.Instance.PresenterState;
     }
     
     public static IRenderDevice Backend() {
@@ -174,22 +174,22 @@ public static class Presenter {
         }
         var target = new RenderTarget2();
         nint textureHandle;
-        target.bkh = Backend().CreateDepthState((uint)width, (uint)height, withDepth, out textureHandle);
-        target.bki = new Texture();
-        target.bki.fkp = new Index2(width, height);
+        target.Handle = Backend().CreateDepthState((uint)width, (uint)height, withDepth, out textureHandle);
+        target.ColorTexture = new Texture();
+        target.ColorTexture.fkp = new Index2(width, height);
         // The logical size can differ from the pixel size in fkp. ResizeRenderTarget passes this
         // logical size to the backend.
-        target.bki.Size = new Vector2(logicalWidth, logicalHeight);
-        target.bki.Handle = textureHandle;
-        target.bki.fkr = false;
-        target.bki.fks = ColorChannels.RGBA;
-        target.bki.fkw = true;
+        target.ColorTexture.Size = new Vector2(logicalWidth, logicalHeight);
+        target.ColorTexture.Handle = textureHandle;
+        target.ColorTexture.fkr = false;
+        target.ColorTexture.fks = ColorChannels.RGBA;
+        target.ColorTexture.fkw = true;
         return target;
     }
     
     public static void DisposeRenderTarget(RenderTarget2 target) {
-        Backend().UnbindResource(target.bki.Handle);
-        Backend().ReleaseResource(target.bkh);
+        Backend().UnbindResource(target.ColorTexture.Handle);
+        Backend().ReleaseResource(target.Handle);
     }
     
     public static void ClearSurfaceColor(RenderTarget surface, Color color) {
@@ -197,15 +197,15 @@ public static class Presenter {
     }
     
     public static void ClearRenderTargetColor(RenderTarget2 target, Color color) {
-        Backend().SetBlendColor(target.bkh, color);
+        Backend().SetBlendColor(target.Handle, color);
     }
     
     public static void ClearRenderTarget(RenderTarget2 target) {
-        Backend().BeginFrame(target.bkh);
+        Backend().BeginFrame(target.Handle);
     }
     
     public static void PresentRenderTarget(RenderTarget2 target) {
-        Backend().EndFrame(target.bkh);
+        Backend().EndFrame(target.Handle);
     }
     
     public static void SetSurfaceSize(RenderTarget surface) {
@@ -213,7 +213,7 @@ public static class Presenter {
     }
     
     public static void ResizeRenderTarget(RenderTarget2 target) {
-        Backend().SetDepthRange(target.bkh, target.bki.Size.X, target.bki.Size.Y);
+        Backend().SetDepthRange(target.Handle, target.ColorTexture.Size.X, target.ColorTexture.Size.Y);
         ResetState();
     }
 

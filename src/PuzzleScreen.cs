@@ -1024,7 +1024,7 @@ public sealed class PuzzleScreen : IScreen
 						if ( IsSameMolecule( PuzzleRegistry.GetDefinition( CurrentSolution.GetPuzzleId() ).target, atomSoup ) )
 						{
 							++GetState().ProductsMade;
-							GameLogic.Instance.dsn();
+							GameLogic.Instance.OnCorrectProduct();
 							GetState().PartActions[ record.Beam ] = new PartAction() { Kind = ActionKind.Output };
 							using ( AudioBatch audioBatch = AudioBatchFactory.Begin() )
 							{

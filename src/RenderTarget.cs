@@ -160,7 +160,7 @@ public sealed class RenderTarget : IInteractiveTool
 	{
 		SDL2.SDL.SDL_DisplayMode mode;
 		// On Mac the display's first listed mode is used instead of the desktop mode.
-		if (AppEnvironment.bmw == Platform.Mac)
+		if (AppEnvironment.CurrentPlatform == Platform.Mac)
 		{
 			SDL2.SDL.SDL_GetDisplayMode(displayIndex, 0, out mode);
 		}

@@ -159,7 +159,7 @@ public struct MeshVertex
 /// </summary>
 public sealed class RenderTarget2
 {
-	public IntPtr bkh;
+	public IntPtr Handle;
 
-	public Texture bki;
+	public Texture ColorTexture;
 }

@@ -10,7 +10,7 @@ public abstract class MeshBase
 
 /// <summary>
 /// A playing voice's place in its samples. Samples are 16-bit, stereo, at
-/// AudioBatchFactory.dhj.
+/// AudioBatchFactory.SampleRate.
 /// </summary>
 public abstract unsafe class Cursor
 {
@@ -18,22 +18,22 @@ public abstract unsafe class Cursor
 	/// Adds the next count samples, scaled by volume, to the buffer; a looping voice starts over
 	/// at its end.
 	/// </summary>
-	public abstract void __n882359737c20db0e8aac2d43(short* buffer, int count, float volume, bool loop);
+	public abstract void MixInto(short* buffer, int count, float volume, bool loop);
 
 	/// <summary>
 	/// True once every sample has been read.
 	/// </summary>
-	public abstract bool __n3ded563905d3e33e619c4fd0();
+	public abstract bool IsFinished();
 
 	/// <summary>
 	/// Moves to a time, in seconds.
 	/// </summary>
-	public abstract void __nb29f155e7f7c9db0c67a8bcf(double seconds);
+	public abstract void Seek(double seconds);
 
 	/// <summary>
 	/// Frees what the cursor holds.
 	/// </summary>
-	public abstract void __na51880d9163254b41fa18165();
+	public abstract void Release();
 
 	/// <summary>
 	/// Adds a sample to what the buffer holds, clipped to 16 bits.
@@ -46,62 +46,62 @@ public abstract unsafe class Cursor
 }
 
 /// <summary>
-/// A cursor over the samples of a MeshIndexedBase; dhz is the next sample to read.
+/// A cursor over the samples of a MeshIndexedBase; Position is the next sample to read.
 /// </summary>
-public sealed unsafe class adj : Cursor
+public sealed unsafe class SampleCursor : Cursor
 {
-	public MeshIndexedBase dhy;
+	public MeshIndexedBase Source;
 
-	public int dhz;
+	public int Position;
 
-	public override void __n882359737c20db0e8aac2d43(short* buffer, int count, float volume, bool loop)
+	public override void MixInto(short* buffer, int count, float volume, bool loop)
 	{
-		short[] samples = dhy.Indices;
+		short[] samples = Source.Indices;
 		for (int i = 0; i < count; i++)
 		{
-			if (dhz >= samples.Length)
+			if (Position >= samples.Length)
 			{
 				if (!loop || samples.Length == 0)
 				{
 					return;
 				}
-				dhz = 0;
+				Position = 0;
 			}
-			MixSample(buffer + i, samples[dhz++], volume);
+			MixSample(buffer + i, samples[Position++], volume);
 		}
 	}
 
-	public override bool __n3ded563905d3e33e619c4fd0()
+	public override bool IsFinished()
 	{
-		return dhz >= dhy.Indices.Length;
+		return Position >= Source.Indices.Length;
 	}
 
 	/// <summary>
 	/// A time past the end wraps around, as a looping voice would have.
 	/// </summary>
-	public override void __nb29f155e7f7c9db0c67a8bcf(double seconds)
+	public override void Seek(double seconds)
 	{
-		long frames = dhy.Indices.Length / 2;
-		dhz = frames == 0 ? 0 : (int)((long)(seconds * AudioBatchFactory.dhj) % frames) * 2;
+		long frames = Source.Indices.Length / 2;
+		Position = frames == 0 ? 0 : (int)((long)(seconds * AudioBatchFactory.SampleRate) % frames) * 2;
 	}
 
-	public override void __na51880d9163254b41fa18165()
+	public override void Release()
 	{
 	}
 }
 
 /// <summary>
-/// A cursor that streams an Ogg Vorbis file through libvorbisfile; bqw is the open file.
+/// A cursor that streams an Ogg Vorbis file through libvorbisfile; VorbisFile is the open file.
 /// </summary>
 public sealed unsafe class NativeHandle : Cursor
 {
-	public IntPtr bqw;
+	public IntPtr VorbisFile;
 
 	private bool finished;
 
 	private byte[] decoded = new byte[0];
 
-	public override void __n882359737c20db0e8aac2d43(short* buffer, int count, float volume, bool loop)
+	public override void MixInto(short* buffer, int count, float volume, bool loop)
 	{
 		if (decoded.Length < count * 2)
 		{
@@ -114,7 +114,7 @@ public sealed unsafe class NativeHandle : Cursor
 			while (filled < count * 2)
 			{
 				int bitstream;
-				int read = VorbisFileNative.ov_read(bqw, bytes + filled, count * 2 - filled, 0, 2, 1, out bitstream);
+				int read = VorbisFileNative.ov_read(VorbisFile, bytes + filled, count * 2 - filled, 0, 2, 1, out bitstream);
 				if (read > 0)
 				{
 					filled += read;
@@ -123,7 +123,7 @@ public sealed unsafe class NativeHandle : Cursor
 				else if (read == 0 && loop && !rewound)
 				{
 					// At the end a looping voice starts over; an empty file stops after one try.
-					VorbisFileNative.ov_time_seek(bqw, 0);
+					VorbisFileNative.ov_time_seek(VorbisFile, 0);
 					rewound = true;
 				}
 				else
@@ -140,21 +140,21 @@ public sealed unsafe class NativeHandle : Cursor
 		}
 	}
 
-	public override bool __n3ded563905d3e33e619c4fd0()
+	public override bool IsFinished()
 	{
 		return finished;
 	}
 
-	public override void __nb29f155e7f7c9db0c67a8bcf(double seconds)
+	public override void Seek(double seconds)
 	{
-		VorbisFileNative.ov_time_seek(bqw, seconds);
+		VorbisFileNative.ov_time_seek(VorbisFile, seconds);
 		finished = false;
 	}
 
-	public override void __na51880d9163254b41fa18165()
+	public override void Release()
 	{
-		VorbisFileNative.ov_clear(bqw);
-		System.Runtime.InteropServices.Marshal.FreeHGlobal(bqw);
-		bqw = IntPtr.Zero;
+		VorbisFileNative.ov_clear(VorbisFile);
+		System.Runtime.InteropServices.Marshal.FreeHGlobal(VorbisFile);
+		VorbisFile = IntPtr.Zero;
 	}
 }

@@ -3,7 +3,7 @@ using System;
 public sealed partial class StoryScreen : IScreen {
     /// <summary>
     /// Shows a level's lines one at a time: fade in, hold, fade out. When the lines run out it
-    /// hands requiredSolvedPuzzles to PuzzleState.cqs and pops itself.
+    /// hands requiredSolvedPuzzles to PuzzleState.MarkStoryEntrySeen and pops itself.
     /// </summary>
     private LevelInfo level;
     private float phaseTime = 0f;
@@ -24,7 +24,7 @@ public sealed partial class StoryScreen : IScreen {
         this.music = Audio.Play(Assets.GetSounds().ExtraSounds.ExtraSound3, false);
     }
     /// <summary>
-    /// requiredSolvedPuzzles is the value passed to PuzzleState.cqs on finishing, and bgg holds the
+    /// requiredSolvedPuzzles is the value passed to PuzzleState.MarkStoryEntrySeen on finishing, and bgg holds the
     /// lines shown in order.
     /// </summary>
     public static readonly LevelInfo[] StoryEntries = new LevelInfo[] {
@@ -223,7 +223,7 @@ public sealed partial class StoryScreen : IScreen {
                         using (AudioBatch bta = AudioBatchFactory.Begin()) {
                             bta.FadeOut(this.music, 8f);
                         }
-                        GameLogic.Instance.PuzzleState.cqs(this.level.requiredSolvedPuzzles);
+                        GameLogic.Instance.PuzzleState.MarkStoryEntrySeen(this.level.requiredSolvedPuzzles);
                         ScreenStack.Pop();
                     }
                 } else if (this.level.bgg[this.lineIndex] == "this is a heavy explanation") {
@@ -277,7 +277,7 @@ public sealed partial class StoryScreen : IScreen {
                 this.phaseTime = 0f;
             }
         }
-        GameLogic.Instance.dqp = false;
+        GameLogic.Instance.CorrectProductMade = false;
         Canvas.QueueClear(gray);
         // alpha stays 0 during waits and background fades, so no text is drawn then.
         if (alpha > 0f && this.lineIndex >= 0 && this.lineIndex < this.level.bgg.Length) {

@@ -13,7 +13,7 @@ public sealed class Uploader
 
 	private readonly ConcurrentQueue<Action> callbacks = new ConcurrentQueue<Action>();
 
-	public async void dvo(string name, byte[] data, Action<byte[]> onReply, Action onFailure)
+	public async void Upload(string name, byte[] data, Action<byte[]> onReply, Action onFailure)
 	{
 		try
 		{

@@ -20,7 +20,7 @@ public sealed class UsageLogger {
     static readonly float UploadInterval = 900f;
     Time lastUpload = new Time(0);
     string LogFilePath() {
-        return Path.Combine(AppEnvironment.bna, "beforeYouDie");
+        return Path.Combine(AppEnvironment.UsageLogDirectory, "beforeYouDie");
     }
     string UploadName() {
         return string.Format("log_{0}.dat.deflate", BuildFlags.ReleaseTag);
@@ -55,7 +55,7 @@ public sealed class UsageLogger {
     /// </summary>
     public void WriteLogEntry(string[] parts) {
         using (StreamWriter fileStream = File.AppendText(LogFilePath())) {
-            string logEntry = string.Format("{0:HH:mm:ss.fff}\t|\t{1}\t|\t{2}\t|\t{3}", DateTime.UtcNow, GameLogic.Instance.PuzzleState.cqm(), BuildFlags.BuildVersion, string.Join("\t", parts));
+            string logEntry = string.Format("{0:HH:mm:ss.fff}\t|\t{1}\t|\t{2}\t|\t{3}", DateTime.UtcNow, GameLogic.Instance.PuzzleState.GetSolvedCountText(), BuildFlags.BuildVersion, string.Join("\t", parts));
             fileStream.WriteLine(logEntry);
         }
     }
@@ -75,17 +75,17 @@ public sealed class UsageLogger {
         }
         // The file is written before the log is deleted, so entries survive if compressing or
         // writing fails. Later entries then start a fresh log.
-        File.WriteAllBytes(Path.Combine(AppEnvironment.bna, "OFFLINE_" + Utility.RandomString(AppEnvironment.Random, 6) + ".bornToDie"), ZlibStream.CompressBuffer(File.ReadAllBytes(LogFilePath())));
+        File.WriteAllBytes(Path.Combine(AppEnvironment.UsageLogDirectory, "OFFLINE_" + Utility.RandomString(AppEnvironment.Random, 6) + ".bornToDie"), ZlibStream.CompressBuffer(File.ReadAllBytes(LogFilePath())));
         File.Delete(LogFilePath());
         // This also picks up files left by earlier uploads that failed or got no answer.
-        foreach (var file in Directory.GetFiles(AppEnvironment.bna, "OFFLINE_*")) {
+        foreach (var file in Directory.GetFiles(AppEnvironment.UsageLogDirectory, "OFFLINE_*")) {
             LogUploadHandler handler = new LogUploadHandler();
             handler.Owner = this;
             handler.FilePath = file;
             if (!pendingUploads.Contains(handler.FilePath)) {
                 pendingUploads.Add(handler.FilePath);
                 byte[] data = File.ReadAllBytes(handler.FilePath);
-                GameLogic.Instance.drg.dvo(UploadName(), data, new Action<byte[]>(handler.HandleUploadResponse), new Action(handler.HandleUploadFailure));
+                GameLogic.Instance.LogUploader.Upload(UploadName(), data, new Action<byte[]>(handler.HandleUploadResponse), new Action(handler.HandleUploadFailure));
             }
         }
     }

@@ -51,8 +51,8 @@ public sealed class WaveFile {
                 // blockAlign 4.
                 Check(byteRate == a.SampleRate * a.Channels * (a.BitsPerSample / 8), "Corrupt fmt chunk");
                 Check(blockAlign == a.Channels * (a.BitsPerSample / 8), "Corrupt fmt chunk");
-                // The sample rate must equal AudioBatchFactory.dhj; there is no resampling.
-                if ((long) a.SampleRate != AudioBatchFactory.dhj) {
+                // The sample rate must equal AudioBatchFactory.SampleRate; there is no resampling.
+                if ((long) a.SampleRate != AudioBatchFactory.SampleRate) {
                     throw new DebugAbortException("Unsupported sample rate " + a.SampleRate);
                 }
                 if (a.BitsPerSample != 16) {

@@ -15,7 +15,7 @@ public static class Win32
     /// </summary>
     public static KeyboardLayout SystemKeyboardLayout()
     {
-        if (AppEnvironment.bmw != Platform.Windows)
+        if (AppEnvironment.CurrentPlatform != Platform.Windows)
         {
             return KeyboardLayout.Qwerty;
         }

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using Xunit;
 
 /// <summary>
-/// The mixer as SDL's callback runs it, over voices that Audio.Play starts. dhg is set as if a
+/// The mixer as SDL's callback runs it, over voices that Audio.Play starts. DeviceId is set as if a
 /// device were open; no device is, so locking it does nothing.
 /// </summary>
 public class AudioTests : IDisposable
@@ -15,13 +15,13 @@ public class AudioTests : IDisposable
 	{
 		GameLogic.Instance = new GameLogic();
 		GameLogic.Instance.Settings = new GameSettings(Path.Combine(directory, "settings.cfg"));
-		AudioBatchFactory.dhg = 1;
+		AudioBatchFactory.DeviceId = 1;
 	}
 
 	public void Dispose()
 	{
 		AudioBatchFactory.Begin().Voices.Clear();
-		AudioBatchFactory.dhg = 0;
+		AudioBatchFactory.DeviceId = 0;
 	}
 
 	static short[] Mix(int count)
@@ -36,8 +36,8 @@ public class AudioTests : IDisposable
 	Sound Wav(params short[] samples)
 	{
 		string path = Path.Combine(directory, Guid.NewGuid().ToString("N"));
-		WaveFile.Save(path + ".wav", AudioBatchFactory.dhj, samples);
-		return aan.crq(path);
+		WaveFile.Save(path + ".wav", AudioBatchFactory.SampleRate, samples);
+		return aan.Load(path);
 	}
 
 	static string Ogg(string name)
@@ -50,7 +50,7 @@ public class AudioTests : IDisposable
 	{
 		string path = Path.Combine(directory, "a.wav");
 		short[] samples = { 1, -2, 300, short.MinValue };
-		WaveFile.Save(path, AudioBatchFactory.dhj, samples);
+		WaveFile.Save(path, AudioBatchFactory.SampleRate, samples);
 		WaveFile wave = WaveFile.Load(path);
 		Assert.Equal(2u, wave.Channels);
 		Assert.Equal(2, wave.GetFrameCount());
@@ -60,7 +60,7 @@ public class AudioTests : IDisposable
 
 		WaveFile.Save(path, 22050, samples);
 		Assert.Equal("Unsupported sample rate 22050", Assert.Throws<DebugAbortException>(() => WaveFile.Load(path)).Message);
-		Assert.Throws<DebugAbortException>(() => WaveFile.Save(path, AudioBatchFactory.dhj, new short[3]));
+		Assert.Throws<DebugAbortException>(() => WaveFile.Save(path, AudioBatchFactory.SampleRate, new short[3]));
 	}
 
 	[Fact]
@@ -74,7 +74,7 @@ public class AudioTests : IDisposable
 		Assert.False(AudioBatchFactory.Begin().IsVoiceActive(effect));
 
 		GameLogic.Instance.Settings.MasterVolume.SetAndSave(0.5f);
-		sound.Settings = bo.Music;
+		sound.Settings = SoundCategory.Music;
 		Audio.Play(sound);
 		Assert.Equal(new short[] { 500, -500, 1000, -1000 }, Mix(4));
 	}
@@ -106,10 +106,10 @@ public class AudioTests : IDisposable
 			batch.FadeOut(voice, 0.02f);
 		}
 		Mix(882);
-		Assert.Equal(0.5f, voice.bcz, 3);
+		Assert.Equal(0.5f, voice.FadeLevel, 3);
 		Assert.True(AudioBatchFactory.Begin().IsVoiceActive(voice));
 		Mix(882);
-		Assert.Equal(0f, voice.bcz);
+		Assert.Equal(0f, voice.FadeLevel);
 		Assert.False(AudioBatchFactory.Begin().IsVoiceActive(voice));
 		Assert.Empty(AudioBatchFactory.Begin().Voices);
 	}
@@ -117,9 +117,9 @@ public class AudioTests : IDisposable
 	[Fact]
 	public void WithoutADeviceAVoicePlaysNothingAndIsNotMixed()
 	{
-		AudioBatchFactory.dhg = 0;
+		AudioBatchFactory.DeviceId = 0;
 		AudioHandle voice = Audio.Play(Wav(1000, 1000));
-		Assert.IsType<NullAudioSink>(voice.bcv);
+		Assert.IsType<NullAudioSink>(voice.SourceCursor);
 		Assert.True(AudioBatchFactory.Begin().IsVoiceActive(voice));
 		Assert.Empty(AudioBatchFactory.Begin().Voices);
 	}
@@ -127,7 +127,7 @@ public class AudioTests : IDisposable
 	[Fact]
 	public void AnOggVoiceStreamsUntilItsEndOrWrapsWhenLooping()
 	{
-		Sound sound = aan.crq(Ogg("stereo"));
+		Sound sound = aan.Load(Ogg("stereo"));
 		Assert.IsType<NativeResourceFactory>(sound.Source);
 		// The file holds 0.1 s, 4410 frames; 8820 frames of buffer hold it whole.
 		AudioHandle once = Audio.Play(sound);
@@ -135,7 +135,7 @@ public class AudioTests : IDisposable
 		Assert.Contains(mixed, sample => Math.Abs((int)sample) > 1000);
 		Assert.All(mixed[9000..], sample => Assert.Equal(0, sample));
 		Assert.Empty(AudioBatchFactory.Begin().Voices);
-		Assert.Equal(IntPtr.Zero, ((NativeHandle)once.bcv).bqw);
+		Assert.Equal(IntPtr.Zero, ((NativeHandle)once.SourceCursor).VorbisFile);
 
 		Audio.Play(sound, true);
 		mixed = Mix(17640);

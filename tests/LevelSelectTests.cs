@@ -71,8 +71,8 @@ public class LevelSelectTests
 		Assert.IsType<StoryScreen>(ScreenStack.CurrentScreen().Value());
 		ScreenStack.Pop();
 		Assert.IsType<StoryScreen>(ScreenStack.CurrentScreen().Value());
-		GameLogic.Instance.PuzzleState.cqs(1);
-		GameLogic.Instance.PuzzleState.cqs(2);
+		GameLogic.Instance.PuzzleState.MarkStoryEntrySeen(1);
+		GameLogic.Instance.PuzzleState.MarkStoryEntrySeen(2);
 		ScreenStack.Pop();
 		Assert.Same(screen, ScreenStack.CurrentScreen().Value());
 	}

@@ -71,7 +71,7 @@ public class PuzzleDataTests
 		foreach (PuzzleEntry entry in PuzzleCatalog.MainEntries.Take(lockedCard.requiredSolves))
 			progress.RecordSolution(entry.cardIdentifier, new System.Collections.Generic.Dictionary<Metric, int> { { Metric.Cycles, 50 } });
 		progress.RecordSolution(PuzzleID.HydrogenPeroxide, new System.Collections.Generic.Dictionary<Metric, int> { { Metric.Cycles, 60 }, { Metric.Symbols, 7 } });
-		progress.cqs(2);
+		progress.MarkStoryEntrySeen(2);
 		progress.SetPreviousSelectionRecallName(PuzzleID.Ethanol, "ethanol-4");
 		Assert.Contains(new UnlockEvent { Actor = lockedCard.cardIdentifier, EventType = UnlockEventType.Unlocked }, PuzzleCatalog.GetUnlockEvents());
 		CampaignProgress loaded = CampaignProgress.Load(Path.Combine(AppEnvironment.DataDirectory, "progress.json"));

@@ -15,7 +15,7 @@ public class SettingsScreenTests : IDisposable
 	public void Dispose()
 	{
 		AudioBatchFactory.Begin().Voices.Clear();
-		AudioBatchFactory.dhg = 0;
+		AudioBatchFactory.DeviceId = 0;
 		GameLogic.Instance.Shutdown();
 	}
 
@@ -38,7 +38,7 @@ public class SettingsScreenTests : IDisposable
 	static void Step(IScreen screen)
 	{
 		RenderTarget window = GameLogic.Instance.Window;
-		GameLogic.Instance.drb.bke = window.PixelToWorld();
+		GameLogic.Instance.InputFrame.bke = window.PixelToWorld();
 		Canvas.UseTarget(window);
 		screen.Update(0.02f);
 		Canvas.Flush();
@@ -97,7 +97,7 @@ public class SettingsScreenTests : IDisposable
 		GameLogic game = GameLogic.Instance;
 		// As in AudioTests: a device id with no device, so the voices stay listed.
 		AudioBatchFactory.Close();
-		AudioBatchFactory.dhg = 1;
+		AudioBatchFactory.DeviceId = 1;
 		MoveTo(470, 175);
 		game.Window.PressedButtons.Add(MouseButton.LeftButton);
 		Step(screen);
@@ -105,14 +105,14 @@ public class SettingsScreenTests : IDisposable
 		MoveTo(568, 175);
 		Step(screen);
 		Assert.Equal(0.5f, game.Settings.SoundEffectsVolume.ReadValue(), 3);
-		Assert.DoesNotContain(AudioBatchFactory.Begin().Voices, voice => ((adj)voice.bcv).dhy == Assets.GetSounds().Sound15.Source);
+		Assert.DoesNotContain(AudioBatchFactory.Begin().Voices, voice => ((SampleCursor)voice.SourceCursor).Source == Assets.GetSounds().Sound15.Source);
 		// The drag goes on past the bar's end and the value stops at 1.
 		MoveTo(900, 300);
 		Step(screen);
 		Assert.Equal(1f, game.Settings.SoundEffectsVolume.ReadValue());
 		game.Window.PressedButtons.Remove(MouseButton.LeftButton);
 		Step(screen);
-		Assert.Equal(Assets.GetSounds().Sound15.Source, ((adj)AudioBatchFactory.Begin().Voices.Last().bcv).dhy);
+		Assert.Equal(Assets.GetSounds().Sound15.Source, ((SampleCursor)AudioBatchFactory.Begin().Voices.Last().SourceCursor).Source);
 	}
 
 	[Fact]
@@ -155,7 +155,7 @@ public class SettingsScreenTests : IDisposable
 		{
 			game.Settings.ControlMode.SetAndSave(layout);
 			CountingDevice device = new CountingDevice();
-			game.dqq.bho = device;
+			game.PresenterState.bho = device;
 			Step(help);
 			Assert.True(device.Draws > 0);
 		}

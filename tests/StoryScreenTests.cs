@@ -78,7 +78,7 @@ public class StoryScreenTests
 		Assert.Equal(screen, ScreenStack.CurrentScreen().Value());
 		Step(screen, 10f);
 		Assert.False(ScreenStack.CurrentScreen().HasValue());
-		Assert.Equal(-1f / 8f, Field<AudioHandle>(screen, "music").bda);
+		Assert.Equal(-1f / 8f, Field<AudioHandle>(screen, "music").FadeRate);
 		string saved = Path.Combine(AppEnvironment.DataDirectory, "progress.json");
 		Assert.True(CampaignProgress.Load(saved).GetIsCreditRollSeen(entry.requiredSolvedPuzzles));
 	}
@@ -105,7 +105,7 @@ public class StoryScreenTests
 		}
 		Assert.Equal(StoryScreen.TextPhase.ReverseFading, Field<StoryScreen.TextPhase>(screen, "phase"));
 		Assert.False(Field<bool>(screen, "inverted"));
-		Assert.Equal(-1f / 8f, sound.bda);
+		Assert.Equal(-1f / 8f, sound.FadeRate);
 		Step(screen, 10f);
 		Step(screen, 10f);
 		Assert.False(ScreenStack.CurrentScreen().HasValue());

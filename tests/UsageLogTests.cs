@@ -13,9 +13,9 @@ using Xunit;
 
 public class UsageLogTests
 {
-	static string LogPath() => Path.Combine(AppEnvironment.bna, "beforeYouDie");
+	static string LogPath() => Path.Combine(AppEnvironment.UsageLogDirectory, "beforeYouDie");
 
-	static string[] OfflineFiles() => Directory.GetFiles(AppEnvironment.bna, "OFFLINE_*");
+	static string[] OfflineFiles() => Directory.GetFiles(AppEnvironment.UsageLogDirectory, "OFFLINE_*");
 
 	static HashSet<string> InFlight(GameLogic game) => (HashSet<string>)typeof(UsageLogger).GetField("pendingUploads", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.UsageLog);
 
@@ -50,7 +50,7 @@ public class UsageLogTests
 		{
 			game.UsageLog.LogPuzzleStart(PuzzleID.Cyanamide);
 			string[] lines = File.ReadAllLines(LogPath());
-			string prefix = @"^\d\d:\d\d:\d\d\.\d{3}\t\|\t" + game.PuzzleState.cqm() + @"\t\|\tlevels\t\|\t";
+			string prefix = @"^\d\d:\d\d:\d\d\.\d{3}\t\|\t" + game.PuzzleState.GetSolvedCountText() + @"\t\|\tlevels\t\|\t";
 			Assert.Equal(4, lines.Length);
 			Assert.Matches(prefix + @"launchGame\t(True|False)\t\d+\t\d+\t\d+\t\d+$", lines[0]);
 			Assert.Matches(prefix + "setLanguage\tEnglish\tx-none$", lines[1]);
