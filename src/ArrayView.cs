@@ -1,5 +1,5 @@
 /// <summary>
-/// The first bqr() items of an array.
+/// The first Count() items of an array.
 /// </summary>
 public struct ArrayView<T>
 {
@@ -13,12 +13,12 @@ public struct ArrayView<T>
 		this.count = count;
 	}
 
-	public T[] bqt()
+	public T[] Items()
 	{
 		return items;
 	}
 
-	public int bqr()
+	public int Count()
 	{
 		return count;
 	}

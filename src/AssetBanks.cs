@@ -1,7 +1,7 @@
 /// <summary>
 /// The game's textures, each loaded from Content/Objects under its field's name.
 /// </summary>
-public sealed class abm
+public sealed class TextureBank
 {
 	/// <summary>
 	/// A white pixel; it is also the placeholder the canvas binds when nothing else is bound.
@@ -110,7 +110,7 @@ public sealed class InstructionTextures
 /// <summary>
 /// The game's fonts.
 /// </summary>
-public sealed class da
+public sealed class FontBank
 {
 	public FontMetrics Regular;
 	public FontMetrics Heading;
@@ -119,33 +119,33 @@ public sealed class da
 	public FontMetrics fntSmall;
 	public FontMetrics fntDouble;
 	public FontMetrics fntBig;
-	public FontMetrics bjr;
-	public FontMetrics bjs;
-	public FontMetrics bjt;
-	public FontMetrics bju;
-	public FontMetrics bjw;
+	public FontMetrics consoleLabel;
+	public FontMetrics consoleText;
+	public FontMetrics panelText;
+	public FontMetrics shortLabel;
+	public FontMetrics storyText;
 }
 
 /// <summary>
-/// The shader programs: Text draws the canvas's text and shapes, bjj the Flash-export animations.
+/// The shader programs: Text draws the canvas's text and shapes, Animation the Flash-export animations.
 /// </summary>
-public sealed class cw
+public sealed class ShaderBank
 {
 	public ShaderProgram Text;
 
-	public ShaderProgram bjj;
+	public ShaderProgram Animation;
 }
 
 /// <summary>
 /// A service the container holds; nothing reads it.
 /// </summary>
-public sealed class bp
+public sealed class CameraService
 {
 }
 
 /// <summary>
 /// A service the container holds; nothing reads it.
 /// </summary>
-public sealed class acb
+public sealed class UiService
 {
 }

@@ -7,12 +7,12 @@ public static class Assets
 /// Each call re-reads GameLogic.Instance.Services and nothing here is cached, so results follow the current
 /// container.
 /// </summary>
-public static abm Textures()
+public static TextureBank Textures()
 {
 	return GameLogic.Instance.Services.Textures;
 }
 
-public static da Fonts()
+public static FontBank Fonts()
 {
 	return GameLogic.Instance.Services.Fonts;
 }
@@ -22,17 +22,17 @@ public static SoundBank GetSounds()
 	return GameLogic.Instance.Services.Sounds;
 }
 
-public static bp GetCamera()
+public static CameraService GetCamera()
 {
 	return GameLogic.Instance.Services.CameraState;
 }
 
-public static acb GetUi()
+public static UiService GetUi()
 {
 	return GameLogic.Instance.Services.UiState;
 }
 
-public static cw GetRenderer()
+public static ShaderBank GetRenderer()
 {
 	return GameLogic.Instance.Services.RendererState;
 }
@@ -43,7 +43,7 @@ public static cw GetRenderer()
 public static void Load()
 {
 	LoadTextures(Textures(), string.Empty);
-	foreach (Texture texture in GameLogic.Instance.PresenterState.bhy)
+	foreach (Texture texture in GameLogic.Instance.PresenterState.LoadedTextures)
 	{
 		TextureLoader.Upload(texture, LoadOptions.None, () => { });
 	}
@@ -52,17 +52,17 @@ public static void Load()
 	FontAtlas regularAtlas = FontLoader.LoadBitmapFont("Fonts/Regular");
 	FontAtlas headingAtlas = FontLoader.LoadBitmapFont("Fonts/Heading");
 	FontAtlas largeAtlas = FontLoader.LoadBitmapFont("Fonts/Large");
-	da fonts = Fonts();
-	fonts.small = fonts.fntSmall = fonts.bjr = fonts.bjs = fonts.bjt = fonts.bju = new FontMetrics(smallAtlas, smallAtlas.Size);
+	FontBank fonts = Fonts();
+	fonts.small = fonts.fntSmall = fonts.consoleLabel = fonts.consoleText = fonts.panelText = fonts.shortLabel = new FontMetrics(smallAtlas, smallAtlas.Size);
 	fonts.Regular = fonts.fntDouble = new FontMetrics(regularAtlas, regularAtlas.Size);
 	fonts.Heading = new FontMetrics(headingAtlas, headingAtlas.Size);
-	fonts.large = fonts.fntBig = fonts.bjw = new FontMetrics(largeAtlas, largeAtlas.Size);
+	fonts.large = fonts.fntBig = fonts.storyText = new FontMetrics(largeAtlas, largeAtlas.Size);
 	GetSounds().LoadSounds(progress => { });
 	GetSounds().ExtraSounds.ExtraSound1.Settings = SoundCategory.Music;
 	GetSounds().ExtraSounds.ExtraSound2.Settings = SoundCategory.Music;
 	GetSounds().ExtraSounds.ExtraSound3.Settings = SoundCategory.Music;
 	GetRenderer().Text = Presenter.CreateShaderProgram("Shaders/Text", string.Empty, string.Empty);
-	GetRenderer().bjj = Presenter.CreateShaderProgram("Shaders/Animation", string.Empty, string.Empty);
+	GetRenderer().Animation = Presenter.CreateShaderProgram("Shaders/Animation", string.Empty, string.Empty);
 }
 
 /// <summary>

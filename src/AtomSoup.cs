@@ -239,7 +239,7 @@ public sealed class AtomSoup
 		{
 			return;
 		}
-		float alpha = selectedSince.ebl(t => (float)Math.Min(1.0, (Time.Now() - t).ToSeconds() / 0.3)).ValueOrDefault(1f);
+		float alpha = selectedSince.Map(t => (float)Math.Min(1.0, (Time.Now() - t).ToSeconds() / 0.3)).ValueOrDefault(1f);
 		float scale = hasCustomIcon ? 0.25f : 0.4f;
 		Vector2 sum = Vector2.Zero;
 		foreach (Atom atom in Atoms)

@@ -52,11 +52,11 @@ public struct Bounds2
 
 	public Vector2 BottomRight => new Vector2(Max.X, Min.Y);
 
-	public Vector2 GetEdgePosition(ade edge)
+	public Vector2 GetEdgePosition(BoundsEdge edge)
 	{
 		switch (edge)
 		{
-			case ade.TopRight:
+			case BoundsEdge.TopRight:
 				return TopRight;
 			default:
 				throw new UnknownCaseException();
@@ -105,7 +105,7 @@ public struct Bounds2
 /// <summary>
 /// A point on a rectangle's edge.
 /// </summary>
-public enum ade
+public enum BoundsEdge
 {
 	TopRight,
 }

@@ -108,8 +108,8 @@ public sealed class CampaignProgress
 		{
 			counters[metric] = new ResourceCounter
 			{
-				Best = DictionaryLookup.TryGetValue(BestMetrics, puzzle).ebl(best => DictionaryLookup.TryGetValue(best, metric)).ValueOrDefault(MaybeHelper.None),
-				Current = solution.ebl(s => DictionaryLookup.TryGetValue(s.metricCounts, metric)).ValueOrDefault(MaybeHelper.None),
+				Best = DictionaryLookup.TryGetValue(BestMetrics, puzzle).Map(best => DictionaryLookup.TryGetValue(best, metric)).ValueOrDefault(MaybeHelper.None),
+				Current = solution.Map(s => DictionaryLookup.TryGetValue(s.metricCounts, metric)).ValueOrDefault(MaybeHelper.None),
 			};
 		}
 		return counters;

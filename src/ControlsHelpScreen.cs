@@ -19,10 +19,10 @@ public sealed class ControlsHelpScreen : IScreen {
         Canvas.DrawFrameBounds(Color.Gray(075), box, 1f);
         TextDrawingOptions td;
         // "~" is drawn twice, one pixel apart, to make a heavier glyph.
-        td = Canvas.CreateTextOptionsAt("~", box.TopLeft + new Vector2(15f, -25f), Assets.Fonts().bju, Color.White);
+        td = Canvas.CreateTextOptionsAt("~", box.TopLeft + new Vector2(15f, -25f), Assets.Fonts().shortLabel, Color.White);
         td = td.WithAdditionalCharacterSpacing(1f);
         td.Draw();
-        td = Canvas.CreateTextOptionsAt("~", box.TopLeft + new Vector2(16f, -25f), Assets.Fonts().bju, Color.White);
+        td = Canvas.CreateTextOptionsAt("~", box.TopLeft + new Vector2(16f, -25f), Assets.Fonts().shortLabel, Color.White);
         td = td.WithAdditionalCharacterSpacing(1f);
         td.Draw();
         // These fill the {0}, {1} and {2} placeholders in the binding format strings.
@@ -31,9 +31,9 @@ public sealed class ControlsHelpScreen : IScreen {
             string title = labels[i];
             string ff = string.Format(bindings[i], parts[0], parts[1], parts[2]);
             // Rows start 46 px below the box top and are spaced 15 px apart.
-            td = Canvas.CreateTextOptionsAt(title, box.TopLeft + new Vector2(15f, -46 - 15 * i), Assets.Fonts().bjt, Color.White);
+            td = Canvas.CreateTextOptionsAt(title, box.TopLeft + new Vector2(15f, -46 - 15 * i), Assets.Fonts().panelText, Color.White);
             Bounds2 tm = td.DrawAndMeasure();
-            td = Canvas.CreateTextOptionsAt(ff, box.TopRight + new Vector2(-15f, -46 - 15 * i), Assets.Fonts().bjt, Color.White);
+            td = Canvas.CreateTextOptionsAt(ff, box.TopRight + new Vector2(-15f, -46 - 15 * i), Assets.Fonts().panelText, Color.White);
             td = td.AlignedRight();
             Bounds2 ffMeasure = td.DrawAndMeasure();
             // The leader is 1 px dots every 3 px, from 5 px past the label to 3 px before the

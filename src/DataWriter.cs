@@ -82,7 +82,7 @@ public sealed class DataReader
 	/// <summary>
 	/// A 16-bit unsigned value.
 	/// </summary>
-	public ushort bfd()
+	public ushort ReadUInt16()
 	{
 		return reader.ReadUInt16();
 	}

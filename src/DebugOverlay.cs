@@ -29,7 +29,7 @@ public sealed class DebugOverlay {
     }
     public void AddEntry(Color clr, string str) {
         lock (sync) {
-            entries.Add(new ConsoleEntry { bqy = str, bra = clr, bqz = DateTime.Now });
+            entries.Add(new ConsoleEntry { Text = str, TextColor = clr, AddedAt = DateTime.Now });
             // Keeps only the newest 150 entries and drops the oldest.
             if (entries.Count > 150) {
                 entries.RemoveRange(0, entries.Count - 150);
@@ -44,14 +44,14 @@ public sealed class DebugOverlay {
         string prefix1 = prefix;
         lock (sync) {
             ConsoleGroup line = this.groups.FirstOrDefault((ConsoleGroup d) => {
-                return d.boa == prefix1;
+                return d.Prefix == prefix1;
             });
             if (line == null) {
                 line = new ConsoleGroup();
-                line.boa = prefix1;
+                line.Prefix = prefix1;
                 groups.Add(line);
             }
-            line.bob = newLines;
+            line.Lines = newLines;
         }
     }
     public void DrawOverlay() {
@@ -60,8 +60,8 @@ public sealed class DebugOverlay {
             return;
         }
         using (RenderFrame textureCanvas = InputState.PushState()) {
-            textureCanvas.bjz = target;
-            if (target.axh) {
+            textureCanvas.Window = target;
+            if (target.CloseRequested) {
                 target.Hide();
                 active = false;
             }
@@ -73,11 +73,11 @@ public sealed class DebugOverlay {
                     // Newest entry first, 13 px per line; the time is in a 72 px column.
                     for (int i = entries.Count - 1; i >= 0; i--) {
                         ConsoleEntry line = entries[i];
-                        Canvas.CreateTextOptionsAt(line.bqz.ToString("HH:mm:ss.fff"), pos, Assets.Fonts().bjs, Palette2.did).Draw();
-                        Canvas.CreateTextOptionsAt(line.bqy, pos + new Vector2(72, 0), Assets.Fonts().bjs, line.bra).Draw();
+                        Canvas.CreateTextOptionsAt(line.AddedAt.ToString("HH:mm:ss.fff"), pos, Assets.Fonts().consoleText, Palette2.ConsoleTimeColor).Draw();
+                        Canvas.CreateTextOptionsAt(line.Text, pos + new Vector2(72, 0), Assets.Fonts().consoleText, line.TextColor).Draw();
                         pos.Y += 13;
                     }
-                    Canvas.CreateTextOptionsAt("alt+click to clear", target.GetSize() - new Vector2(160, 12), Assets.Fonts().bjs, Color.LightGray).Draw();
+                    Canvas.CreateTextOptionsAt("alt+click to clear", target.GetSize() - new Vector2(160, 12), Assets.Fonts().consoleText, Color.LightGray).Draw();
                     if (InputState.IsKeyPressedWithModifiers(InputDevice.ControlShift, Key.l)) {
                         ClearAll();
                     }
@@ -87,21 +87,21 @@ public sealed class DebugOverlay {
                     // height plus 4.
                     pos = new Vector2(12, target.GetSize().Y - 28);
                     foreach (var blob in groups) {
-                        Bounds2 prefixBounds = DrawLabel(blob.boa, bgColor, pos);
-                        foreach (var aNewLine in blob.bob) {
+                        Bounds2 prefixBounds = DrawLabel(blob.Prefix, bgColor, pos);
+                        foreach (var aNewLine in blob.Lines) {
                             DrawLabel(aNewLine, prefixBgColor, pos + new Vector2(prefixBounds.Width + 4, 0));
                             pos.Y -= prefixBounds.Height + 4;
                         }
                     }
                 }
                 Canvas.Flush();
-                Presenter.buo(target);
+                Presenter.PresentSurface(target);
                 return;
             }
         }
     }
     static Bounds2 DrawLabel(string str, Color prefixBgColor, Vector2 pos) {
-        TextDrawingOptions td = Canvas.CreateTextOptionsAt(str, pos, Assets.Fonts().bjr, Color.White);
+        TextDrawingOptions td = Canvas.CreateTextOptionsAt(str, pos, Assets.Fonts().consoleLabel, Color.White);
         // The background is the text bounds grown by 6 horizontally and 4 vertically.
         Bounds2 prefixBounds = td.Measure().Expanded(6, 4);
         Canvas.FillBounds(prefixBgColor, prefixBounds);
@@ -114,15 +114,15 @@ public sealed class DebugOverlay {
 /// One console line: its text, when it was added and its colour.
 /// </summary>
 public sealed class ConsoleEntry {
-    public string bqy;
-    public DateTime bqz;
-    public Color bra;
+    public string Text;
+    public DateTime AddedAt;
+    public Color TextColor;
 }
 
 /// <summary>
 /// A named group of console lines, replaced as a whole.
 /// </summary>
 public sealed class ConsoleGroup {
-    public string boa;
-    public List<string> bob;
+    public string Prefix;
+    public List<string> Lines;
 }

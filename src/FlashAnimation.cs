@@ -27,16 +27,16 @@ public sealed class FlashAnimation
 		var texByIdx = new System.Collections.Generic.Dictionary<ushort, Texture>();
 		foreach (var tex in textures)
 		{
-			var texIdx = (ushort)ushort.Parse(System.IO.Path.GetFileNameWithoutExtension(tex.fkx.Value()));
+			var texIdx = (ushort)ushort.Parse(System.IO.Path.GetFileNameWithoutExtension(tex.SourcePath.Value()));
 			texByIdx[texIdx] = tex;
 		}
 		DataReader loader = new DataReader(System.IO.File.ReadAllBytes(System.IO.Path.Combine(Palette2.DataDirectory, fileName)));
 		// Version, width, height and frame count are all read before the check, and a mismatched
 		// version throws.
-		var bhFileFmtVersion = loader.bfd();
-		var bhWidth = loader.bfd();
-		var bhHeight = loader.bfd();
-		var bhFrameCount = loader.bfd();
+		var bhFileFmtVersion = loader.ReadUInt16();
+		var bhWidth = loader.ReadUInt16();
+		var bhHeight = loader.ReadUInt16();
+		var bhFrameCount = loader.ReadUInt16();
 		if (bhFileFmtVersion != FormatVersion)
 		{
 			throw new DebugAbortException(StringTable.dab(-320523519));
@@ -44,13 +44,13 @@ public sealed class FlashAnimation
 		var frames = new FlashExportFrame[bhFrameCount];
 		for (ushort i = 0; i < bhFrameCount; ++i)
 		{
-			var bitmapCount = loader.bfd();
+			var bitmapCount = loader.ReadUInt16();
 			frames[i] = default(FlashExportFrame);
 			frames[i].Bitmaps = new FlashExportBitmap[bitmapCount];
 			for (ushort j = 0; j < bitmapCount; ++j)
 			{
 				var outputBitmap = default(FlashExportBitmap);
-				outputBitmap.TextureIndex = loader.bfd();
+				outputBitmap.TextureIndex = loader.ReadUInt16();
 				// C# evaluates arguments left to right, so the four bytes map to the parameters in
 				// file order, each scaled to 0..1.
 				outputBitmap.Color = new Color
@@ -88,7 +88,7 @@ public sealed class FlashAnimation
 	{
 		using (Canvas.SaveState())
 		{
-			Canvas.SetShader(Assets.GetRenderer().bjj);
+			Canvas.SetShader(Assets.GetRenderer().Animation);
 			Canvas.SetFrameBounds(bounds);
 			// frame must be a valid index into Frames, and every TextureIndex must be a key in
 			// Textures or the lookup throws.
@@ -97,10 +97,10 @@ public sealed class FlashAnimation
 				var tex = Textures[bitmap.TextureIndex];
 				// Products apply right to left, so the bitmap transform acts after the
 				// texture-sized terms and before the flip and position.
-				var matrix = Matrix4.eal(new Vector2(0, Size.Y) + position)
+				var matrix = Matrix4.Translate(new Vector2(0, Size.Y) + position)
 						   * Matrix4.Scale(new Vector3(1, -1, 1)) // Ensure bitmap stays upright.
 						   * bitmap.Transform
-						   * Matrix4.eal(new Vector2(0, tex.GetHeight()))
+						   * Matrix4.Translate(new Vector2(0, tex.GetHeight()))
 						   * Matrix4.Scale(new Vector3(tex.GetWidth(), -tex.GetHeight(), 0));
 				Canvas.DrawTextureTransformed(tex, bitmap.Color * tint, matrix);
 			}

@@ -295,7 +295,7 @@ public sealed class GameLogic
 		{
 			HandleEvent(e);
 		}
-		InputFrame.bke = Window.PixelToWorld();
+		InputFrame.PixelToWorld = Window.PixelToWorld();
 		global::Canvas.UseTarget(Window);
 		global::Canvas.QueueClear(Color.Black);
 		ScreenStack.Update(timeDelta);
@@ -308,7 +308,7 @@ public sealed class GameLogic
 			}
 		}
 		global::Canvas.Flush();
-		Presenter.buo(Window);
+		Presenter.PresentSurface(Window);
 		if (Settings.ShowDebugOverlay.ReadValue())
 		{
 			console.PrepareFrame();
@@ -332,7 +332,7 @@ public sealed class GameLogic
 					if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_CLOSE)
 					{
 						quit |= window == Window;
-						window.axh = true;
+						window.CloseRequested = true;
 					}
 					else if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_SIZE_CHANGED)
 					{
@@ -368,7 +368,7 @@ public sealed class GameLogic
 				foreach (RenderTarget window in WindowsWithId(e.motion.windowID))
 				{
 					window.SetCursorPosition(new Vector2(e.motion.x, e.motion.y));
-					window.aww += new Vector2(e.motion.xrel, -e.motion.yrel) / window.DpiScale;
+					window.MouseDelta += new Vector2(e.motion.xrel, -e.motion.yrel) / window.DpiScale;
 				}
 				break;
 			case SDL.SDL_EventType.SDL_MOUSEBUTTONDOWN:
@@ -376,7 +376,7 @@ public sealed class GameLogic
 				{
 					window.SetCursorPosition(new Vector2(e.button.x, e.button.y));
 					window.PressedButtons.Add((MouseButton)e.button.button);
-					window.axf |= e.button.clicks >= 2;
+					window.DoubleClicked |= e.button.clicks >= 2;
 				}
 				break;
 			case SDL.SDL_EventType.SDL_MOUSEBUTTONUP:
@@ -388,7 +388,7 @@ public sealed class GameLogic
 			case SDL.SDL_EventType.SDL_MOUSEWHEEL:
 				foreach (RenderTarget window in WindowsWithId(e.wheel.windowID))
 				{
-					window.awx += e.wheel.y;
+					window.WheelDelta += e.wheel.y;
 				}
 				break;
 			case SDL.SDL_EventType.SDL_CONTROLLERDEVICEADDED:

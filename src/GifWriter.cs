@@ -215,9 +215,9 @@ public sealed class GifWriter
 				var nf = factor[nidx]; // neighbor fac
 				if (xk + nx < rgbPixels.Length)
 				{
-					rgbPixels[idx + nx + 0] = (byte)Utility.foi(rgbPixels[idx + nx + 0] + rE * nf / 16, 0, 255);
-					rgbPixels[idx + nx + 1] = (byte)Utility.foi(rgbPixels[idx + nx + 1] + gE * nf / 16, 0, 255);
-					rgbPixels[idx + nx + 2] = (byte)Utility.foi(rgbPixels[idx + nx + 2] + bE * nf / 16, 0, 255);
+					rgbPixels[idx + nx + 0] = (byte)Utility.ClampInt(rgbPixels[idx + nx + 0] + rE * nf / 16, 0, 255);
+					rgbPixels[idx + nx + 1] = (byte)Utility.ClampInt(rgbPixels[idx + nx + 1] + gE * nf / 16, 0, 255);
+					rgbPixels[idx + nx + 2] = (byte)Utility.ClampInt(rgbPixels[idx + nx + 2] + bE * nf / 16, 0, 255);
 				}
 			}
 		}

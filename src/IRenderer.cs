@@ -27,7 +27,7 @@ public interface IRenderDevice
     void UpdateTextureRegion(IntPtr texture, uint x, uint y, uint width, uint height, byte[] data);
     void SetViewMatrices(ref Matrix4 view, ref Matrix4 projection);
     void SetWireframe(bool enabled);
-    void SetTimeParams(float time, aak parameters);
+    void SetTimeParams(float time, ViewportRect parameters);
     void UploadBufferData(IntPtr buffer, byte[] data);
     nint CreateDepthState(uint width, uint height, bool enabled, out IntPtr view);
     void SetScissorRect(IntPtr target, int width, int height);
@@ -60,7 +60,7 @@ public interface IRenderDevice
     /// baseVertex is added to every index read, which lets several meshes share one vertex buffer.
     /// </summary>
     void DrawPrimitives(uint startIndex, uint count, int baseVertex);
-    void SetRenderState(eu state);
+    void SetRenderState(BlendMode state);
 }
 public interface IInteractiveTool
 {

@@ -30,14 +30,14 @@ public static class InputState
 
         public static Vector2 GetViewportSize()
         {
-            return InputContext().bjz.WindowSize;
+            return InputContext().Window.WindowSize;
         }
 
         public static Bounds2 GetViewportBounds()
         {
             // The Y origin centres the real height on ReferenceBottom: with a height of 600, Y =
             // 0.5 * (540 - 600) = -30.
-            return Bounds2.WithSize(0, 0.5f * (InputState.ReferenceBottom - InputContext().bjz.WindowSize.Y), InputState.ReferenceWidth, InputContext().bjz.WindowSize.Y);
+            return Bounds2.WithSize(0, 0.5f * (InputState.ReferenceBottom - InputContext().Window.WindowSize.Y), InputState.ReferenceWidth, InputContext().Window.WindowSize.Y);
         }
 
         public static Dictionary<int, ControllerState> GetEntityMap()
@@ -71,7 +71,7 @@ public static class InputState
         {
             // Fails when there is no frame or when a pushed frame is on top, so input can only be
             // re-enabled from the root.
-            if(InputContext() == null || InputContext().bjy != null)
+            if(InputContext() == null || InputContext().Parent != null)
             {
                 throw new DebugAbortException(StringTable.dab(-320491138));
             }
@@ -91,9 +91,9 @@ public static class InputState
         // Pushes a new frame that shares the current one's input data.
         public static RenderFrame PushState()
         {
-            // The child gets the parent's bjz, so both frames read the same key, mouse and text
+            // The child gets the parent's Window, so both frames read the same key, mouse and text
             // sets.
-            GameLogic.Instance.InputFrame = new RenderFrame(InputContext(), InputContext().bjz);
+            GameLogic.Instance.InputFrame = new RenderFrame(InputContext(), InputContext().Window);
             return InputContext();
         }
 
@@ -102,7 +102,7 @@ public static class InputState
         {
             // The parent is assigned before the check, so popping the root leaves no current frame
             // and then aborts.
-            GameLogic.Instance.InputFrame = InputContext().bjy;
+            GameLogic.Instance.InputFrame = InputContext().Parent;
             if(InputContext() == null)
             {
                 throw new DebugAbortException(StringTable.dab(-320491102));
@@ -114,9 +114,9 @@ public static class InputState
         // Returns the held modifier keys as flags.
         public static InputDevice GetModifiers()
         {
-            // While suspended or when bka is set, no modifiers are reported, even if they are
+            // While suspended or when IgnoreKeys is set, no modifiers are reported, even if they are
             // physically held.
-            if(SuppressNonRootContextErrors() || InputContext().bka)
+            if(SuppressNonRootContextErrors() || InputContext().IgnoreKeys)
             {
                 return 0;
             }
@@ -171,7 +171,7 @@ public static class InputState
         {
             // The modifier match is exact, so a check for Ctrl alone fails while Ctrl+Shift is
             // held. True when the key is down (HeldKeys) and was not down last frame (ReleasedKeys).
-            return (!SuppressNonRootContextErrors() && InputContext().bka == false && GetModifiers() == buttonFlags && !InternalCheckKeyUp(keyCode) && InternalCheckKeyDown(keyCode));
+            return (!SuppressNonRootContextErrors() && InputContext().IgnoreKeys == false && GetModifiers() == buttonFlags && !InternalCheckKeyUp(keyCode) && InternalCheckKeyDown(keyCode));
         }
 
         // Responds with 1 just once when released.
@@ -185,7 +185,7 @@ public static class InputState
         {
             // Returns true when the key was down last frame (ReleasedKeys) and is not down now
             // (HeldKeys), with the same exact-modifier rule.
-            return (!SuppressNonRootContextErrors() && InputContext().bka == false && GetModifiers() == buttonFlags && InternalCheckKeyUp(keyCode) && !InternalCheckKeyDown(keyCode));
+            return (!SuppressNonRootContextErrors() && InputContext().IgnoreKeys == false && GetModifiers() == buttonFlags && InternalCheckKeyUp(keyCode) && !InternalCheckKeyDown(keyCode));
         }
 
         // Responds with 1 until released.
@@ -199,7 +199,7 @@ public static class InputState
         {
             // Reads PressedKeys, this frame's key-down events with the keyboard's repeats, rather than
             // HeldKeys, and never treats ANY_ENTER as either enter key.
-            return (!SuppressNonRootContextErrors() && InputContext().bka == false && GetModifiers() == buttonFlags && InputContext().bjz.PressedKeys.Contains(keyCode));
+            return (!SuppressNonRootContextErrors() && InputContext().IgnoreKeys == false && GetModifiers() == buttonFlags && InputContext().Window.PressedKeys.Contains(keyCode));
         }
 
 
@@ -207,7 +207,7 @@ public static class InputState
         // ANY_ENTER matches either enter key.
         static bool InternalCheckKeyDown(Key a)
         {
-            if(SuppressNonRootContextErrors() || InputContext().bka)
+            if(SuppressNonRootContextErrors() || InputContext().IgnoreKeys)
             {
                 return false;
             }
@@ -221,7 +221,7 @@ public static class InputState
 
         static bool InternalCheckKeyUp(Key a)
         {
-            if(SuppressNonRootContextErrors() || InputContext().bka)
+            if(SuppressNonRootContextErrors() || InputContext().IgnoreKeys)
             {
                 return false;
             }
@@ -235,26 +235,26 @@ public static class InputState
 
         static bool InternalCheckKey(Key a)
         {
-            // Goes straight to the set and does not check suspension or bka; callers do those
+            // Goes straight to the set and does not check suspension or IgnoreKeys; callers do those
             // checks first.
-            return InputContext().bjz.HeldKeys.Contains(a);
+            return InputContext().Window.HeldKeys.Contains(a);
         }
 
         static bool InternalCheckKeyReleased(Key a)
         {
-            return InputContext().bjz.ReleasedKeys.Contains(a);
+            return InputContext().Window.ReleasedKeys.Contains(a);
         }
 
         // Text Input
         public static List<char> GetTextInput()
         {
-            if(SuppressNonRootContextErrors() || InputContext().bka)
+            if(SuppressNonRootContextErrors() || InputContext().IgnoreKeys)
             {
                 // This list is shared by every caller, so adding to it would add text to all later
                 // empty results.
                 return ZERO_INPUT_CHARS;
             }
-            return InputContext().bjz.TextInputBuffer;
+            return InputContext().Window.TextInputBuffer;
         }
 
 
@@ -262,82 +262,82 @@ public static class InputState
         // The current mouse position, transformed into world space.
         public static Vector2 GetMouseWorldPosition()
         {
-            if(SuppressNonRootContextErrors() || InputContext().bkd)
+            if(SuppressNonRootContextErrors() || InputContext().IgnoreMousePosition)
             {
-                // Position and delta are turned off by bkd; the wheel uses bkc, and buttons and
-                // the pointer use bkb.
+                // Position and delta are turned off by IgnoreMousePosition; the wheel uses IgnoreWheel, and buttons and
+                // the pointer use IgnoreMouseButtons.
                 return new Vector2(-1000, -1000);
             }
 
-            // Converts the raw position in CursorPosition to world space through bke and keeps only X
+            // Converts the raw position in CursorPosition to world space through PixelToWorld and keeps only X
             // and Y.
-            return InputContext().bke.Transform(InputContext().bjz.CursorPosition.ToVector3()).XY;
+            return InputContext().PixelToWorld.Transform(InputContext().Window.CursorPosition.ToVector3()).XY;
         }
 
         // The last drag motion.
         public static Vector2 GetMouseDelta()
         {
-            if(SuppressNonRootContextErrors() || InputContext().bkd)
+            if(SuppressNonRootContextErrors() || InputContext().IgnoreMousePosition)
             {
                 return Vector2.Zero;
             }
 
-            return InputContext().bjz.aww;
+            return InputContext().Window.MouseDelta;
         }
 
         // The mouse wheel scroll.
         public static int GetMouseWheel()
         {
-            if(SuppressNonRootContextErrors() || InputContext().bkc)
+            if(SuppressNonRootContextErrors() || InputContext().IgnoreWheel)
             {
                 return 0;
             }
 
-            return InputContext().bjz.awx;
+            return InputContext().Window.WheelDelta;
         }
 
         // Mouse button down.
         public static bool IsMouseButtonHeld(MouseButton button)
         {
-            if(SuppressNonRootContextErrors() || InputContext().bkb)
+            if(SuppressNonRootContextErrors() || InputContext().IgnoreMouseButtons)
             {
                 return false;
             }
 
-            return InputContext().bjz.PressedButtons.Contains(button);
+            return InputContext().Window.PressedButtons.Contains(button);
         }
 
         // The first frame the button is down (as opposed to while the button is down).
         public static bool IsMouseButtonPressed(MouseButton button)
         {
-            if(SuppressNonRootContextErrors() || InputContext().bkb)
+            if(SuppressNonRootContextErrors() || InputContext().IgnoreMouseButtons)
             {
                 return false;
             }
             // Down now (PressedButtons) and not last frame (ReleasedButtons) gives true; being held
             // across both sets gives false.
-            return InputContext().bjz.PressedButtons.Contains(button) && !InputContext().bjz.ReleasedButtons.Contains(button);
+            return InputContext().Window.PressedButtons.Contains(button) && !InputContext().Window.ReleasedButtons.Contains(button);
         }
 
         // The first frame the button is up again.
         public static bool IsMouseButtonReleased(MouseButton button)
         {
-            if(SuppressNonRootContextErrors() || InputContext().bkb)
+            if(SuppressNonRootContextErrors() || InputContext().IgnoreMouseButtons)
             {
                 return false;
             }
 
             // This is the reverse of IsMouseButtonPressed: the button is in ReleasedButtons but no
             // longer in PressedButtons.
-            return !InputContext().bjz.PressedButtons.Contains(button) && InputContext().bjz.ReleasedButtons.Contains(button);
+            return !InputContext().Window.PressedButtons.Contains(button) && InputContext().Window.ReleasedButtons.Contains(button);
         }
 
         public static bool IsPointerActive()
         {
-            if(SuppressNonRootContextErrors() || InputContext().bkb)
+            if(SuppressNonRootContextErrors() || InputContext().IgnoreMouseButtons)
             {
                 return false;
             }
-            return InputContext().bjz.axf;
+            return InputContext().Window.DoubleClicked;
         }
     }

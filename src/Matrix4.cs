@@ -32,7 +32,7 @@ public struct Matrix4 : IEquatable<Matrix4>
 	/// <summary>
 	/// A translation in the plane.
 	/// </summary>
-	public static Matrix4 eal(Vector2 offset)
+	public static Matrix4 Translate(Vector2 offset)
 	{
 		return new Matrix4(1, 0, 0, offset.X, 0, 1, 0, offset.Y, 0, 0, 1, 0, 0, 0, 0, 1);
 	}

@@ -46,7 +46,7 @@ public struct Maybe<T> : IEnumerable<T>, IEquatable<Maybe<T>>
 	/// <summary>
 	/// Maps the value, if there is one.
 	/// </summary>
-	public Maybe<U> ebl<U>(Func<T, U> map)
+	public Maybe<U> Map<U>(Func<T, U> map)
 	{
 		return hasValue ? new Maybe<U>(map(value)) : default(Maybe<U>);
 	}
@@ -119,7 +119,7 @@ public static class DictionaryLookup
 	/// <summary>
 	/// The element at index, or nothing when the index lies outside the array.
 	/// </summary>
-	public static Maybe<T> bde<T>(T[] array, int index)
+	public static Maybe<T> TryGetAt<T>(T[] array, int index)
 	{
 		if (index >= 0 && index < array.Length)
 		{

@@ -20,7 +20,7 @@ public static class Palette2
 	/// <summary>
 	/// The time column of the developer console.
 	/// </summary>
-	public static readonly Color did = Color.Gray(128);
+	public static readonly Color ConsoleTimeColor = Color.Gray(128);
 
 	/// <summary>
 	/// Laid over what the mouse is on.

@@ -11,20 +11,20 @@ public static class Presenter {
     }
     
     public static IRenderDevice Backend() {
-        return GetState().bho;
+        return GetState().Backend;
     }
 
     public static bool UsesAlternateBackend() {
-        return GetState().bhp;
+        return GetState().FlipsRenderTargets;
     }
     
     public static void SetBackend(ScreenKind kind, bool wireframe) {
         if (kind == ScreenKind.OpenGL) {
-            GetState().bho = new NullRenderBackend();
-            GetState().bhp = false;
+            GetState().Backend = new NullRenderBackend();
+            GetState().FlipsRenderTargets = false;
         } else {
-            GetState().bho = new GlRenderBackend();
-            GetState().bhp = true;
+            GetState().Backend = new GlRenderBackend();
+            GetState().FlipsRenderTargets = true;
         }
         // Backend() re-reads the field assigned above, so this applies to the new backend.
         Backend().SetWireframe(wireframe);
@@ -38,11 +38,11 @@ public static class Presenter {
     /// DrawMesh compare against, so their next call always reaches the backend.
     /// </summary>
     public static void ResetState() {
-        GetState().bhq = default(ShaderProgram);
-        GetState().bhr = new Texture[SlotCount];
-        GetState().bhs = new Sampler[SlotCount];
-        GetState().bht = default(Matrix4);
-        GetState().bhu = Color.Black;
+        GetState().BoundShader = default(ShaderProgram);
+        GetState().BoundTextures = new Texture[SlotCount];
+        GetState().BoundSamplers = new Sampler[SlotCount];
+        GetState().BoundWorldMatrix = default(Matrix4);
+        GetState().BoundTint = Color.Black;
         GetState().bhv = System.IntPtr.Zero;
         GetState().bhw = System.IntPtr.Zero;
         GetState().bhx = System.IntPtr.Zero;
@@ -54,9 +54,9 @@ public static class Presenter {
     
     public static ShaderProgram CreateShaderProgram(string path, string vertexSource, string fragmentSource) {
         var program = new ShaderProgram() {
-            bmn = System.IntPtr.Zero, bmo = path, bmp = System.DateTime.MinValue, bmq = vertexSource, bmr = fragmentSource
+            Handle = System.IntPtr.Zero, SourcePath = path, LoadTime = System.DateTime.MinValue, VertexSource = vertexSource, FragmentSource = fragmentSource
         };
-        GetState().bia.Add(program);
+        GetState().ShaderPrograms.Add(program);
         Backend().IsResourceValid(program);
         // The caches are reset after the backend call, so the next shader and binding calls are
         // re-issued.
@@ -66,62 +66,62 @@ public static class Presenter {
 
     public static Texture CreateTextureFromPixels(PixelBuffer pixels) {
         var texture = new Texture() {
-            fkp = new Index2(pixels.GetWidth(), pixels.GetHeight())
+            PixelSize = new Index2(pixels.GetWidth(), pixels.GetHeight())
         };
-        texture.Size = texture.fkp.ToVector2();
-        texture.Handle = Backend().CreateTexture(pixels.bqd, pixels.Data, (uint)pixels.GetWidth(), (uint)pixels.GetHeight());
-        texture.fkr = false;
-        texture.fks = pixels.bqd;
+        texture.Size = texture.PixelSize.ToVector2();
+        texture.Handle = Backend().CreateTexture(pixels.Channels, pixels.Data, (uint)pixels.GetWidth(), (uint)pixels.GetHeight());
+        texture.IsCanvas = false;
+        texture.Channels = pixels.Channels;
         return texture;
     }
     
     public static Texture CreateRenderTexture(int width, int height) {
         var texture = new Texture() {
-            fkp = new Index2(width, height)
+            PixelSize = new Index2(width, height)
         };
-        texture.Size = texture.fkp.ToVector2();
+        texture.Size = texture.PixelSize.ToVector2();
         texture.Handle = Backend().CreateDepthBuffer((uint)width, (uint)height);
-        texture.fkr = true;
-        texture.fks = ColorChannels.RGBA;
+        texture.IsCanvas = true;
+        texture.Channels = ColorChannels.RGBA;
         return texture;
     }
 
     public static void WriteTexturePixels(Texture texture, int x, int y, int width, int height, byte[] data) {
-        if (!texture.fkr) {
+        if (!texture.IsCanvas) {
             throw new DebugAbortException("E2829: Can't set pixel data: texture is not a canvas");
         }
         // Example: on a 64x64 texture, x 60 with width 8 gives 68 > 64, so the call throws.
-        if (x + width > texture.fkp.X || y + height > texture.fkp.Y) {
+        if (x + width > texture.PixelSize.X || y + height > texture.PixelSize.Y) {
             throw new DebugAbortException("E2829: Can't set pixel data: update rectangle exceeds texture size");
         }
         Backend().UpdateTextureRegion(texture.Handle, (uint)x, (uint)y, (uint)width, (uint)height, data);
     }
     
     public static PixelBuffer ReadTexturePixels(Texture texture) {
-        if (texture.fks != ColorChannels.RGBA) {
+        if (texture.Channels != ColorChannels.RGBA) {
             throw new DebugAbortException("E2821: Cannot get pixel data: texture is not RGBA");
         }
         // Four bytes per pixel. Example: 256x128 needs 131072 bytes.
-        var data = new byte[texture.fkp.X * texture.fkp.Y * 4];
+        var data = new byte[texture.PixelSize.X * texture.PixelSize.Y * 4];
         Backend().UploadBufferData(texture.Handle, data);
         ResetState();
-        return new PixelBuffer(texture.fks, texture.fkp.X, texture.fkp.Y, data);
+        return new PixelBuffer(texture.Channels, texture.PixelSize.X, texture.PixelSize.Y, data);
     }
     
     public static void CopyTexture(Texture texture, Texture source) {
-        if (!texture.fkr) {
+        if (!texture.IsCanvas) {
             throw new DebugAbortException("E2829: Can't set pixel data: texture is not a canvas");
         }
         Backend().BindResource(texture.Handle, source.Handle);
     }
     
     public static void DisposeTexture(Texture texture) {
-        // A zero handle skips the backend call, so a repeated dispose only resets fky.
+        // A zero handle skips the backend call, so a repeated dispose only resets LoadTime.
         if (texture.Handle != System.IntPtr.Zero) {
             Backend().UnbindResource(texture.Handle);
             texture.Handle = System.IntPtr.Zero;
         }
-        texture.fky = System.DateTime.MinValue;
+        texture.LoadTime = System.DateTime.MinValue;
     }
     
     public static Mesh CreateStaticMesh(MeshVertex[] vertices, ushort[] indices) {
@@ -161,33 +161,33 @@ public static class Presenter {
         if (!mesh.dhr) {
             throw new DebugAbortException("E2829: Can't modify generator context for static context");
         }
-        Backend().UpdateMesh(mesh.dho, mesh.dhp, vertices.bqt(), vertices.bqr(), indices.bqt(), indices.bqr());
-        mesh.dhu = vertices.bqr();
-        mesh.dhv = indices.bqr();
+        Backend().UpdateMesh(mesh.dho, mesh.dhp, vertices.Items(), vertices.Count(), indices.Items(), indices.Count());
+        mesh.dhu = vertices.Count();
+        mesh.dhv = indices.Count();
     }
 
-    public static RenderTarget2 CreateRenderTarget(int width, int height, float logicalWidth, float logicalHeight, bool withDepth) {
+    public static OffscreenTarget CreateRenderTarget(int width, int height, float logicalWidth, float logicalHeight, bool withDepth) {
         if (withDepth) {
             // Because withDepth is always false past this point, CreateDepthState never receives
             // true.
             throw new System.NotSupportedException();
         }
-        var target = new RenderTarget2();
+        var target = new OffscreenTarget();
         nint textureHandle;
         target.Handle = Backend().CreateDepthState((uint)width, (uint)height, withDepth, out textureHandle);
         target.ColorTexture = new Texture();
-        target.ColorTexture.fkp = new Index2(width, height);
-        // The logical size can differ from the pixel size in fkp. ResizeRenderTarget passes this
+        target.ColorTexture.PixelSize = new Index2(width, height);
+        // The logical size can differ from the pixel size in PixelSize. ResizeRenderTarget passes this
         // logical size to the backend.
         target.ColorTexture.Size = new Vector2(logicalWidth, logicalHeight);
         target.ColorTexture.Handle = textureHandle;
-        target.ColorTexture.fkr = false;
-        target.ColorTexture.fks = ColorChannels.RGBA;
-        target.ColorTexture.fkw = true;
+        target.ColorTexture.IsCanvas = false;
+        target.ColorTexture.Channels = ColorChannels.RGBA;
+        target.ColorTexture.IsTargetTexture = true;
         return target;
     }
     
-    public static void DisposeRenderTarget(RenderTarget2 target) {
+    public static void DisposeRenderTarget(OffscreenTarget target) {
         Backend().UnbindResource(target.ColorTexture.Handle);
         Backend().ReleaseResource(target.Handle);
     }
@@ -196,15 +196,15 @@ public static class Presenter {
         Backend().SetClearColor(surface.Renderer, color);
     }
     
-    public static void ClearRenderTargetColor(RenderTarget2 target, Color color) {
+    public static void ClearRenderTargetColor(OffscreenTarget target, Color color) {
         Backend().SetBlendColor(target.Handle, color);
     }
     
-    public static void ClearRenderTarget(RenderTarget2 target) {
+    public static void ClearRenderTarget(OffscreenTarget target) {
         Backend().BeginFrame(target.Handle);
     }
     
-    public static void PresentRenderTarget(RenderTarget2 target) {
+    public static void PresentRenderTarget(OffscreenTarget target) {
         Backend().EndFrame(target.Handle);
     }
     
@@ -212,7 +212,7 @@ public static class Presenter {
         Backend().SetViewportSize(surface.Renderer, surface.GetSize().X, surface.GetSize().Y);
     }
     
-    public static void ResizeRenderTarget(RenderTarget2 target) {
+    public static void ResizeRenderTarget(OffscreenTarget target) {
         Backend().SetDepthRange(target.Handle, target.ColorTexture.Size.X, target.ColorTexture.Size.Y);
         ResetState();
     }
@@ -221,12 +221,12 @@ public static class Presenter {
         Backend().SetDepthTestEnabled(enabled);
     }
 
-    public static void SetBlendMode(eu mode) {
+    public static void SetBlendMode(BlendMode mode) {
         Backend().SetRenderState(mode);
     }
 
     public static void SetViewport(float scale, Bounds2 bounds) {
-        var rect = new aak(bounds.Min.X, bounds.Min.Y, bounds.Width, bounds.Height);
+        var rect = new ViewportRect(bounds.Min.X, bounds.Min.Y, bounds.Width, bounds.Height);
         Backend().SetTimeParams(scale, rect);
     }
     
@@ -236,17 +236,17 @@ public static class Presenter {
     
     public static void SetWorldMatrix(Matrix4 world, Color color) {
         // The backend is called only when the matrix or the color differs from the cached pair.
-        if (GetState().bht != world || GetState().bhu != color) {
-            GetState().bht = world;
-            GetState().bhu = color;
+        if (GetState().BoundWorldMatrix != world || GetState().BoundTint != color) {
+            GetState().BoundWorldMatrix = world;
+            GetState().BoundTint = color;
             Backend().SetModelTint(ref world, color);
         }
     }
     
     public static void SetShaderProgram(ShaderProgram program) {
-        if (program != GetState().bhq) {
-            GetState().bhq = program;
-            Backend().ClearTarget(program.bmn);
+        if (program != GetState().BoundShader) {
+            GetState().BoundShader = program;
+            Backend().ClearTarget(program.Handle);
         }
     }
 
@@ -257,8 +257,8 @@ public static class Presenter {
     public static void BindTextures(Texture[] textures) {
         bool changed = false;
         for (int i = 0; i < SlotCount; i++) {
-            if (textures[i] != GetState().bhr[i]) {
-                GetState().bhr[i] = textures[i];
+            if (textures[i] != GetState().BoundTextures[i]) {
+                GetState().BoundTextures[i] = textures[i];
                 changed = true;
             }
         }
@@ -277,8 +277,8 @@ public static class Presenter {
     public static void BindSamplers(Sampler[] samplers) {
         bool changed = false;
         for (int i = 0; i < SlotCount; i++) {
-            if (samplers[i] != GetState().bhs[i]) {
-                GetState().bhs[i] = samplers[i];
+            if (samplers[i] != GetState().BoundSamplers[i]) {
+                GetState().BoundSamplers[i] = samplers[i];
                 changed = true;
             }
         }
@@ -321,19 +321,19 @@ public static class Presenter {
     
     public static Texture LoadTexture(string path, ColorChannels channels) {
         // The path must carry no extension. The texture comes back with zero size and handle, and
-        // it is only recorded in bhy here.
+        // it is only recorded in LoadedTextures here.
         if (System.IO.Path.GetExtension(path) != string.Empty) {
             throw new System.ArgumentException("E2829: texturePath '" + path + "' should not have a file extension'");
         }
         var texture = new Texture() {
             Size = Vector2.Zero,
-            fkp = Index2.Zero,
+            PixelSize = Index2.Zero,
             Handle = System.IntPtr.Zero,
-            fkr = false,
-            fks = channels,
-            fkx = path,
-            fky = System.DateTime.MinValue};
-        GetState().bhy.Add(texture);
+            IsCanvas = false,
+            Channels = channels,
+            SourcePath = path,
+            LoadTime = System.DateTime.MinValue};
+        GetState().LoadedTextures.Add(texture);
         return texture;
     }
     
@@ -351,7 +351,7 @@ public static class Presenter {
     /// <summary>
     /// Shows what was drawn into the window.
     /// </summary>
-    public static void buo(RenderTarget surface) {
+    public static void PresentSurface(RenderTarget surface) {
         Backend().EndFrame(surface.Renderer);
     }
 

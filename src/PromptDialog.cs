@@ -42,17 +42,17 @@ public sealed class PromptDialog : IScreen {
         Canvas.FillBounds(Color.Black, popupBounds);
         TextDrawingOptions td;
         if (mode == PromptMode.Confirmation) {
-            td = Canvas.CreateTextOptionsAt("Submit?", popupBounds.Min + new Vector2(87, 118), Assets.Fonts().bjt, Color.White);
+            td = Canvas.CreateTextOptionsAt("Submit?", popupBounds.Min + new Vector2(87, 118), Assets.Fonts().panelText, Color.White);
             td = td.AlignedCenter();
             td.Draw();
-            td = Canvas.CreateTextOptionsAt("is this a bug?", popupBounds.Min + new Vector2(87, 96), Assets.Fonts().bjt, Color.White);
+            td = Canvas.CreateTextOptionsAt("is this a bug?", popupBounds.Min + new Vector2(87, 96), Assets.Fonts().panelText, Color.White);
             td = td.AlignedCenter();
             td.Draw();
-            td = Canvas.CreateTextOptionsAt(Utility.SanitizeText(solution.name), popupBounds.Min + new Vector2(87, 74), Assets.Fonts().bjt, Color.White);
+            td = Canvas.CreateTextOptionsAt(Utility.SanitizeText(solution.name), popupBounds.Min + new Vector2(87, 74), Assets.Fonts().panelText, Color.White);
             td = td.AlignedCenter();
             td = td.WithTruncateWidth(150);
             td.Draw();
-            td = Canvas.CreateTextOptionsAt(solution.Summary(), popupBounds.Min + new Vector2(87, 61), Assets.Fonts().bjt, Color.White);
+            td = Canvas.CreateTextOptionsAt(solution.Summary(), popupBounds.Min + new Vector2(87, 61), Assets.Fonts().panelText, Color.White);
             td = td.AlignedCenter();
             td = td.WithTruncateWidth(150);
             td.Draw();
@@ -72,15 +72,15 @@ public sealed class PromptDialog : IScreen {
                 return;
             }
         } else if (mode == PromptMode.EnterValue) {
-            td = Canvas.CreateTextOptionsAt("Submit?", popupBounds.Min + new Vector2(87, 118), Assets.Fonts().bjt, Color.White);
+            td = Canvas.CreateTextOptionsAt("Submit?", popupBounds.Min + new Vector2(87, 118), Assets.Fonts().panelText, Color.White);
             td = td.AlignedCenter();
             td.Draw();
-            td = Canvas.CreateTextOptionsAt("uncheck this box", popupBounds.Min + new Vector2(87, 96), Assets.Fonts().bjt, Color.White);
+            td = Canvas.CreateTextOptionsAt("uncheck this box", popupBounds.Min + new Vector2(87, 96), Assets.Fonts().panelText, Color.White);
             td = td.AlignedCenter();
             td.Draw();
             Canvas.DrawFrameBounds(Color.Gray(180), Bounds2.WithSize(17, 60, 139, 21).Translated(popupBounds.Min), 1);
             // Edits value in place through ref; SEND passes the current text.
-            TextField.DrawTruncatedTextField(ref value, popupBounds.Min + new Vector2(87, 67), Assets.Fonts().bjt, Color.White, TextMode.Left, true, int.MaxValue, 126, new Vector2(2, 9));
+            TextField.DrawTruncatedTextField(ref value, popupBounds.Min + new Vector2(87, 67), Assets.Fonts().panelText, Color.White, TextMode.Left, true, int.MaxValue, 126, new Vector2(2, 9));
             Button btnYes = Theme.Button("SEND", popupBounds.Min + new Vector2(26, 19), new Vector2(58, 25));
             if ((btnYes.Clicked(true, true, null) || InputState.IsKeyPressed(Key.ANY_ENTER))) {
                 ScreenStack.Pop();

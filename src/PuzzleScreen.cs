@@ -514,7 +514,7 @@ public sealed class PuzzleScreen : IScreen
 				Canvas.DrawTexture( Assets.Textures().cxy[ turns ], Color.White.WithAlpha( alpha ), drawPosition );
 				if ( LabelsHidden )
 					return;
-				TextDrawingOptions textDrawingOptions = Canvas.CreateTextOptionsAt( part.label(), position + new Vector2( 2f, -5f ), Assets.Fonts().bju,
+				TextDrawingOptions textDrawingOptions = Canvas.CreateTextOptionsAt( part.label(), position + new Vector2( 2f, -5f ), Assets.Fonts().shortLabel,
 					Color.White.WithAlpha( alpha ) );
 				textDrawingOptions = textDrawingOptions.AlignedCenter();
 				textDrawingOptions.Draw();
@@ -681,13 +681,13 @@ public sealed class PuzzleScreen : IScreen
 		                              .ToArray();
 		foreach ( Part key in array )
 		{
-			Instruction instruction = DictionaryLookup.bde( key.instructions, GetState().CurrentRow ).ValueOrDefault( Instruction.None );
+			Instruction instruction = DictionaryLookup.TryGetAt( key.instructions, GetState().CurrentRow ).ValueOrDefault( Instruction.None );
 			if ( instruction == Instruction.Output || instruction == Instruction.Discard )
 				GetState().PendingOutputs.Add( new InstructionRecord() { Beam = key, Command = instruction } );
 		}
 		foreach ( Part key in array )
 		{
-			Instruction instruction = DictionaryLookup.bde( key.instructions, GetState().CurrentRow ).ValueOrDefault( Instruction.None );
+			Instruction instruction = DictionaryLookup.TryGetAt( key.instructions, GetState().CurrentRow ).ValueOrDefault( Instruction.None );
 			if ( instruction == Instruction.Increase || instruction == Instruction.Decrease )
 			{
 				Hex id;
@@ -758,7 +758,7 @@ public sealed class PuzzleScreen : IScreen
 		}
 		foreach ( Part key in array )
 		{
-			Instruction instruction = DictionaryLookup.bde( key.instructions, GetState().CurrentRow ).ValueOrDefault( Instruction.None );
+			Instruction instruction = DictionaryLookup.TryGetAt( key.instructions, GetState().CurrentRow ).ValueOrDefault( Instruction.None );
 			if ( instruction == Instruction.Pull || instruction == Instruction.Push )
 			{
 				Hex id;
@@ -895,7 +895,7 @@ public sealed class PuzzleScreen : IScreen
 		bool flag1 = false;
 		foreach ( Part part in array )
 		{
-			Instruction instruction = DictionaryLookup.bde( part.instructions, GetState().CurrentRow ).ValueOrDefault( Instruction.None );
+			Instruction instruction = DictionaryLookup.TryGetAt( part.instructions, GetState().CurrentRow ).ValueOrDefault( Instruction.None );
 			if ( instruction != Instruction.None && instruction != Instruction.Output && instruction != Instruction.Discard )
 			{
 				flag1 = true;
@@ -981,7 +981,7 @@ public sealed class PuzzleScreen : IScreen
 						if ( Hex.Distance( atom.Location, atom2.Location ) == 1 && GetState().Board.GetUsedValence( atom2.Location ) < GetValence( atom2.Element ) )
 						{
 							int num = Utility.FirstOrNone( GetState().Board.Bonds.Where( bond => bond.From == atom.Location && bond.To == atom2.Location || bond.From == atom2.Location && bond.To == atom.Location ) )
-							                 .ebl( bond => bond.Order ).ValueOrDefault( 0 );
+							                 .Map( bond => bond.Order ).ValueOrDefault( 0 );
 							// num is the current bond order between the pair, 0 if unbonded, and a
 							// candidate raises it by one.
 							if ( num < 3 )
@@ -1270,7 +1270,7 @@ public sealed class PuzzleScreen : IScreen
 	private void ChangeCharge( Hex hex, int delta )
 	{
 		// Charge is clamped to 0..valence, so an increase on a full atom has no visible effect.
-		GetState().Board = GetState().Board.ChangedAt( hex.ToHexSet(), atom => new Atom( atom.Location, atom.Element, Utility.foi( atom.Charge + delta, 0, GetValence( atom.Element ) ) ),
+		GetState().Board = GetState().Board.ChangedAt( hex.ToHexSet(), atom => new Atom( atom.Location, atom.Element, Utility.ClampInt( atom.Charge + delta, 0, GetValence( atom.Element ) ) ),
 			bond => bond );
 	}
 	#endregion
@@ -1699,7 +1699,7 @@ public sealed class PuzzleScreen : IScreen
 	private static Index2 GetClampedCell( Vector2 position )
 	{
 		Index2 index2 = GetRawCell( position );
-		return new Index2( Utility.foi( index2.X, 0, BeamCount - 1 ), Utility.foi( index2.Y, 0, Part.InstructionCount - 1 ) );
+		return new Index2( Utility.ClampInt( index2.X, 0, BeamCount - 1 ), Utility.ClampInt( index2.Y, 0, Part.InstructionCount - 1 ) );
 	}
 	#endregion
 	#region GetRawCell

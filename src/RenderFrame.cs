@@ -1,51 +1,51 @@
 using System;
 
 /// <summary>
-/// An input frame. InputState reads the window bjz through the current frame; a pushed frame
-/// starts as a copy of its parent bjy and is popped when disposed.
+/// An input frame. InputState reads the Window through the current frame; a pushed frame
+/// starts as a copy of its Parent and is popped when disposed.
 /// </summary>
 public sealed class RenderFrame : IDisposable
 {
-	public readonly RenderFrame bjy;
+	public readonly RenderFrame Parent;
 
-	public RenderTarget bjz;
+	public RenderTarget Window;
 
 	/// <summary>
 	/// Keys and typed text read as nothing.
 	/// </summary>
-	public bool bka;
+	public bool IgnoreKeys;
 
 	/// <summary>
 	/// Mouse buttons and the double-click flag read as nothing.
 	/// </summary>
-	public bool bkb;
+	public bool IgnoreMouseButtons;
 
 	/// <summary>
 	/// The wheel reads as nothing.
 	/// </summary>
-	public bool bkc;
+	public bool IgnoreWheel;
 
 	/// <summary>
 	/// The mouse position and motion read as far away and still.
 	/// </summary>
-	public bool bkd;
+	public bool IgnoreMousePosition;
 
 	/// <summary>
 	/// From window pixels to world coordinates.
 	/// </summary>
-	public Matrix4 bke = Matrix4.Identity();
+	public Matrix4 PixelToWorld = Matrix4.Identity();
 
 	public RenderFrame(RenderFrame parent, RenderTarget target)
 	{
-		bjy = parent;
-		bjz = target;
+		Parent = parent;
+		Window = target;
 		if (parent != null)
 		{
-			bka = parent.bka;
-			bkb = parent.bkb;
-			bkc = parent.bkc;
-			bkd = parent.bkd;
-			bke = parent.bke;
+			IgnoreKeys = parent.IgnoreKeys;
+			IgnoreMouseButtons = parent.IgnoreMouseButtons;
+			IgnoreWheel = parent.IgnoreWheel;
+			IgnoreMousePosition = parent.IgnoreMousePosition;
+			PixelToWorld = parent.PixelToWorld;
 		}
 	}
 

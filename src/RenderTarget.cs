@@ -174,22 +174,22 @@ public sealed class RenderTarget : IInteractiveTool
 	/// <summary>
 	/// The mouse motion this frame, in world units.
 	/// </summary>
-	public Vector2 aww;
+	public Vector2 MouseDelta;
 
 	/// <summary>
 	/// The wheel clicks this frame, up positive.
 	/// </summary>
-	public int awx;
+	public int WheelDelta;
 
 	/// <summary>
 	/// True in a frame in which a mouse button was double-clicked.
 	/// </summary>
-	public bool axf;
+	public bool DoubleClicked;
 
 	/// <summary>
 	/// True in a frame in which the window's close button was used.
 	/// </summary>
-	public bool axh;
+	public bool CloseRequested;
 
 	/// <summary>
 	/// Keys and buttons let go in the same frame they went down; they are let go at the start of
@@ -236,10 +236,10 @@ public sealed class RenderTarget : IInteractiveTool
 		PressedButtons.ExceptWith(LateButtonUps);
 		LateButtonUps.Clear();
 		TextInputBuffer.Clear();
-		aww = Vector2.Zero;
-		awx = 0;
-		axf = false;
-		axh = false;
+		MouseDelta = Vector2.Zero;
+		WheelDelta = 0;
+		DoubleClicked = false;
+		CloseRequested = false;
 	}
 
 	/// <summary>

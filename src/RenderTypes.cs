@@ -7,22 +7,22 @@ using System.Collections.Generic;
 /// </summary>
 public sealed class GameState
 {
-	public IRenderDevice bho;
+	public IRenderDevice Backend;
 
 	/// <summary>
 	/// True for the backend that flips render targets.
 	/// </summary>
-	public bool bhp;
+	public bool FlipsRenderTargets;
 
-	public ShaderProgram bhq;
+	public ShaderProgram BoundShader;
 
-	public Texture[] bhr;
+	public Texture[] BoundTextures;
 
-	public Sampler[] bhs;
+	public Sampler[] BoundSamplers;
 
-	public Matrix4 bht;
+	public Matrix4 BoundWorldMatrix;
 
-	public Color bhu;
+	public Color BoundTint;
 
 	public IntPtr bhv;
 
@@ -33,12 +33,12 @@ public sealed class GameState
 	/// <summary>
 	/// Every texture LoadTexture has handed out.
 	/// </summary>
-	public List<Texture> bhy = new List<Texture>();
+	public List<Texture> LoadedTextures = new List<Texture>();
 
 	/// <summary>
 	/// Every shader program made.
 	/// </summary>
-	public List<ShaderProgram> bia = new List<ShaderProgram>();
+	public List<ShaderProgram> ShaderPrograms = new List<ShaderProgram>();
 }
 
 /// <summary>
@@ -52,14 +52,14 @@ public enum ScreenKind : int
 /// <summary>
 /// How drawn pixels are blended with those below.
 /// </summary>
-public enum eu : int
+public enum BlendMode : int
 {
 }
 
 /// <summary>
 /// A rectangle the backend clips to.
 /// </summary>
-public struct aak
+public struct ViewportRect
 {
 	public float X;
 
@@ -69,7 +69,7 @@ public struct aak
 
 	public float Height;
 
-	public aak(float x, float y, float width, float height)
+	public ViewportRect(float x, float y, float width, float height)
 	{
 		X = x;
 		Y = y;
@@ -83,18 +83,18 @@ public sealed class ShaderProgram
 	/// <summary>
 	/// The backend's handle.
 	/// </summary>
-	public IntPtr bmn;
+	public IntPtr Handle;
 
 	/// <summary>
 	/// Where its sources were read from.
 	/// </summary>
-	public string bmo;
+	public string SourcePath;
 
-	public DateTime bmp;
+	public DateTime LoadTime;
 
-	public string bmq;
+	public string VertexSource;
 
-	public string bmr;
+	public string FragmentSource;
 }
 
 /// <summary>
@@ -157,7 +157,7 @@ public struct MeshVertex
 /// <summary>
 /// An offscreen target: the backend's handle and the texture it draws into.
 /// </summary>
-public sealed class RenderTarget2
+public sealed class OffscreenTarget
 {
 	public IntPtr Handle;
 

@@ -7,6 +7,6 @@ public sealed class ScreenContext {
     public float Duration;
     public bool IsActive;
     public float Progress;
-    public ScreenStack2<IScreen> Screens = new ScreenStack2<IScreen>();
+    public ListStack<IScreen> Screens = new ListStack<IScreen>();
     public TransitionClock Timer = TransitionClock.CreateNone();
 }

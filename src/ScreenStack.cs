@@ -14,7 +14,7 @@ public static class ScreenStack
 
 	public static void Push(IScreen screen)
 	{
-		ScreenStack2<IScreen> screens = Context().Screens;
+		ListStack<IScreen> screens = Context().Screens;
 		Screen entry = new Screen(screen, screens.Count());
 		Context().Timer = TransitionClock.CreatePrePush(entry, screen, Previous());
 		screens.Push(screen);
@@ -27,7 +27,7 @@ public static class ScreenStack
 	/// </summary>
 	public static void Pop()
 	{
-		ScreenStack2<IScreen> screens = Context().Screens;
+		ListStack<IScreen> screens = Context().Screens;
 		Screen entry = new Screen(screens.Top().Value(), screens.Count() - 1);
 		screens.Pop();
 		Maybe<Screen> previous = Previous();
@@ -46,8 +46,8 @@ public static class ScreenStack
 
 	private static Maybe<Screen> Previous()
 	{
-		ScreenStack2<IScreen> screens = Context().Screens;
-		return screens.Top().ebl(top => new Screen(top, screens.Count() - 1));
+		ListStack<IScreen> screens = Context().Screens;
+		return screens.Top().Map(top => new Screen(top, screens.Count() - 1));
 	}
 
 	/// <summary>
@@ -71,7 +71,7 @@ public static class ScreenStack
 			}
 			using (RenderFrame frame = InputState.PushState())
 			{
-				frame.bka = frame.bkb = frame.bkc = frame.bkd = true;
+				frame.IgnoreKeys = frame.IgnoreMouseButtons = frame.IgnoreWheel = frame.IgnoreMousePosition = true;
 				screens[i].Update(timeDelta);
 			}
 		}
@@ -102,7 +102,7 @@ public sealed class Screen
 /// <summary>
 /// A stack kept in a list, bottom first.
 /// </summary>
-public sealed class ScreenStack2<T>
+public sealed class ListStack<T>
 {
 	private readonly List<T> items = new List<T>();
 

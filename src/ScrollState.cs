@@ -87,8 +87,8 @@ public sealed class ScrollState
 			canvas = Canvas.SaveState();
 			Canvas.SetFrameBounds(owner.area);
 			input = InputState.PushState();
-			input.bkb |= !mouseInside;
-			input.bkd |= !mouseInside;
+			input.IgnoreMouseButtons |= !mouseInside;
+			input.IgnoreMousePosition |= !mouseInside;
 		}
 
 		public void Dispose()

@@ -3,15 +3,15 @@
 /// </summary>
 public sealed class ServiceContainer
 {
-	public abm Textures = new abm();
+	public TextureBank Textures = new TextureBank();
 
-	public da Fonts = new da();
+	public FontBank Fonts = new FontBank();
 
 	public SoundBank Sounds = new SoundBank();
 
-	public bp CameraState = new bp();
+	public CameraService CameraState = new CameraService();
 
-	public acb UiState = new acb();
+	public UiService UiState = new UiService();
 
-	public cw RendererState = new cw();
+	public ShaderBank RendererState = new ShaderBank();
 }

@@ -285,7 +285,7 @@ public sealed partial class StoryScreen : IScreen {
             string text = this.level.bgg[this.lineIndex].ToUpper().Replace('’', '\'').Replace("this is a heavy explanation", "IN VEGAS");
             Color color = (this.inverted ? Color.Black : Color.White);
             Bounds2 rect = InputState.GetViewportBounds();
-            var td = Canvas.CreateTextOptionsAt(text, rect.Center, Assets.Fonts().bjw, color.WithAlpha(alpha));
+            var td = Canvas.CreateTextOptionsAt(text, rect.Center, Assets.Fonts().storyText, color.WithAlpha(alpha));
             td = td.AlignedCenter();
             td = td.AlignedCenterVertically();
             td.Draw();

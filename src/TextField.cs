@@ -3,14 +3,14 @@
 /// </summary>
 public static class TextField
 {
-	private static zl selection = zl.cnb;
+	private static TextSelection selection = TextSelection.Empty;
 
 	/// <summary>
 	/// Puts the caret after the last character and restarts the blink.
 	/// </summary>
 	public static void ResetText(string text)
 	{
-		selection = zl.cnd(text.Length, 0);
+		selection = TextSelection.FromStartAndLength(text.Length, 0);
 		CursorBlink.ResetCursorBlink();
 	}
 
@@ -93,7 +93,7 @@ public static class TextField
 		if (editable)
 		{
 			// Draw the cursor.
-			CursorBlink.DrawCursor(actualBounds.GetEdgePosition(ade.TopRight) + new Vector2(1f, -1f) + new Vector2(0f, (font.Extent.Y - cursorSize.Value().Y) / 2f), cursorSize.Value(), color);
+			CursorBlink.DrawCursor(actualBounds.GetEdgePosition(BoundsEdge.TopRight) + new Vector2(1f, -1f) + new Vector2(0f, (font.Extent.Y - cursorSize.Value().Y) / 2f), cursorSize.Value(), color);
 		}
 		return dirty;
 	}
@@ -114,45 +114,45 @@ public static class TextField
 				{
 					// Typed text replaces the selected range, and the caret ends just after the
 					// new character.
-					text = text.Remove(selection.cmz, selection.cnc());
-					text = text.Insert(selection.cmz, ch.ToString().SanitizeText());
-					selection = zl.cnd(selection.cmz + 1, 0);
+					text = text.Remove(selection.Start, selection.Length());
+					text = text.Insert(selection.Start, ch.ToString().SanitizeText());
+					selection = TextSelection.FromStartAndLength(selection.Start + 1, 0);
 					dirty = true;
 					CursorBlink.ResetCursorBlink();
 				}
 			}
-			if (InputState.IsKeyHeld(Key.BACKSPACE) && selection.cmz > 0)
+			if (InputState.IsKeyHeld(Key.BACKSPACE) && selection.Start > 0)
 			{
-				text = text.Remove(selection.cmz - 1, selection.cnc() + 1);
-				selection = zl.cnd(selection.cmz - 1, 0);
+				text = text.Remove(selection.Start - 1, selection.Length() + 1);
+				selection = TextSelection.FromStartAndLength(selection.Start - 1, 0);
 				dirty = true;
 				CursorBlink.ResetCursorBlink();
 			}
-			else if (InputState.IsKeyHeld(Key.DELETE) && selection.cna < text.Length)
+			else if (InputState.IsKeyHeld(Key.DELETE) && selection.End < text.Length)
 			{
-				text = text.Remove(selection.cmz, selection.cnc() + 1);
-				selection = zl.cnd(selection.cmz, 0);
+				text = text.Remove(selection.Start, selection.Length() + 1);
+				selection = TextSelection.FromStartAndLength(selection.Start, 0);
 				dirty = true;
 				CursorBlink.ResetCursorBlink();
 			}
-			else if (InputState.IsKeyHeld(Key.LEFT) && selection.cmz > 0)
+			else if (InputState.IsKeyHeld(Key.LEFT) && selection.Start > 0)
 			{
-				selection = zl.cnd(selection.cmz - 1, 0);
+				selection = TextSelection.FromStartAndLength(selection.Start - 1, 0);
 				CursorBlink.ResetCursorBlink();
 			}
-			else if (InputState.IsKeyHeld(Key.RIGHT) && selection.cna < text.Length)
+			else if (InputState.IsKeyHeld(Key.RIGHT) && selection.End < text.Length)
 			{
-				selection = zl.cnd(selection.cmz + 1, 0);
+				selection = TextSelection.FromStartAndLength(selection.Start + 1, 0);
 				CursorBlink.ResetCursorBlink();
 			}
 			else if (InputState.IsKeyHeld(Key.HOME))
 			{
-				selection = zl.cnd(0, 0);
+				selection = TextSelection.FromStartAndLength(0, 0);
 				CursorBlink.ResetCursorBlink();
 			}
 			else if (InputState.IsKeyHeld(Key.END))
 			{
-				selection = zl.cnd(text.Length, 0);
+				selection = TextSelection.FromStartAndLength(text.Length, 0);
 				CursorBlink.ResetCursorBlink();
 			}
 
@@ -160,7 +160,7 @@ public static class TextField
 			{
 				// Example: with Extent.X of 8, a click 20 px right of position gives column 2,
 				// clamped to 0..text.Length.
-				selection = zl.cnd(Utility.foi(((int)((InputState.GetMouseWorldPosition().X - position.X) / font.Extent.X)), 0, text.Length), 0);
+				selection = TextSelection.FromStartAndLength(Utility.ClampInt(((int)((InputState.GetMouseWorldPosition().X - position.X) / font.Extent.X)), 0, text.Length), 0);
 				CursorBlink.ResetCursorBlink();
 			}
 		}
@@ -170,7 +170,7 @@ public static class TextField
 		if (editable)
 		{
 			// Draw the cursor.
-			var pos = selection.cmz;
+			var pos = selection.Start;
 			CursorBlink.DrawCursor(new Vector2(position.X + (font.Extent.X * pos), position.Y + 4), font.Extent, color);
 		}
 

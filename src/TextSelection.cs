@@ -1,30 +1,30 @@
 /// <summary>
-/// A range of characters in a text field: cmz is where it starts, cna just past its end.
+/// A range of characters in a text field: Start is where it starts, End just past its end.
 /// </summary>
-public struct zl
+public struct TextSelection
 {
-	public readonly int cmz;
+	public readonly int Start;
 
-	public readonly int cna;
+	public readonly int End;
 
 	/// <summary>
 	/// Nothing selected, with the caret before the first character.
 	/// </summary>
-	public static readonly zl cnb = cnd(0, 0);
+	public static readonly TextSelection Empty = FromStartAndLength(0, 0);
 
-	private zl(int start, int end)
+	private TextSelection(int start, int end)
 	{
-		cmz = start;
-		cna = end;
+		Start = start;
+		End = end;
 	}
 
-	public int cnc()
+	public int Length()
 	{
-		return cna - cmz;
+		return End - Start;
 	}
 
-	public static zl cnd(int start, int length)
+	public static TextSelection FromStartAndLength(int start, int length)
 	{
-		return new zl(start, start + length);
+		return new TextSelection(start, start + length);
 	}
 }

@@ -2,38 +2,38 @@ using System;
 using KomponentIII;
 
 /// <summary>
-/// A texture in the backend. Size is how large it draws, in world units; fkp is its size in
+/// A texture in the backend. Size is how large it draws, in world units; PixelSize is its size in
 /// pixels.
 /// </summary>
 public sealed class Texture
 {
 	public Vector2 Size;
 
-	public Index2 fkp;
+	public Index2 PixelSize;
 
 	public IntPtr Handle;
 
 	/// <summary>
 	/// True for a canvas texture, whose pixels may be written.
 	/// </summary>
-	public bool fkr;
+	public bool IsCanvas;
 
-	public ColorChannels fks;
+	public ColorChannels Channels;
 
 	/// <summary>
 	/// True for the texture an offscreen target draws into.
 	/// </summary>
-	public bool fkw;
+	public bool IsTargetTexture;
 
 	/// <summary>
 	/// The path it loads from, with no extension.
 	/// </summary>
-	public Maybe<string> fkx;
+	public Maybe<string> SourcePath;
 
 	/// <summary>
 	/// When it was loaded.
 	/// </summary>
-	public DateTime fky;
+	public DateTime LoadTime;
 
 	/// <summary>
 	/// Marks the texture the canvas binds when nothing else is bound.
@@ -61,7 +61,7 @@ public sealed class Texture
 /// </summary>
 public sealed class PixelBuffer
 {
-	public readonly ColorChannels bqd;
+	public readonly ColorChannels Channels;
 
 	public readonly byte[] Data;
 
@@ -71,7 +71,7 @@ public sealed class PixelBuffer
 
 	public PixelBuffer(ColorChannels channels, int width, int height, byte[] data)
 	{
-		bqd = channels;
+		Channels = channels;
 		this.width = width;
 		this.height = height;
 		Data = data;
@@ -92,7 +92,7 @@ public sealed class PixelBuffer
 	/// </summary>
 	public PackedColor GetPixel(int x, int y)
 	{
-		int bytes = Utility.BytesPerPixel(bqd);
+		int bytes = Utility.BytesPerPixel(Channels);
 		int i = (y * width + x) * bytes;
 		if (bytes == 1)
 		{
@@ -125,12 +125,12 @@ public static class TextureLoader
 	/// </summary>
 	public static void Upload(Texture texture, LoadOptions options, Action done)
 	{
-		PixelBuffer pixels = Read(System.IO.Path.Combine(Palette2.ContentDirectory, "Objects", texture.fkx.Value() + ".png"), texture.fks);
+		PixelBuffer pixels = Read(System.IO.Path.Combine(Palette2.ContentDirectory, "Objects", texture.SourcePath.Value() + ".png"), texture.Channels);
 		Texture uploaded = Presenter.CreateTextureFromPixels(pixels);
-		texture.fkp = uploaded.fkp;
+		texture.PixelSize = uploaded.PixelSize;
 		texture.Size = uploaded.Size;
 		texture.Handle = uploaded.Handle;
-		texture.fky = DateTime.UtcNow;
+		texture.LoadTime = DateTime.UtcNow;
 		done();
 	}
 

@@ -37,7 +37,7 @@ public static class Theme
 	{
 		Bounds2 panel = Bounds2.WithSize(position, Assets.Textures().placeholderPanel.Size);
 		Canvas.DrawFrameBounds(Color.Gray(highlighted ? 180 : 50), panel, 1);
-		string[] lines = { title, counter.Best.ebl(best => best.ToString()).ValueOrDefault("-"), counter.Current.ebl(current => current.ToString()).ValueOrDefault("-") };
+		string[] lines = { title, counter.Best.Map(best => best.ToString()).ValueOrDefault("-"), counter.Current.Map(current => current.ToString()).ValueOrDefault("-") };
 		for (int i = 0; i < lines.Length; i++)
 		{
 			Canvas.CreateTextOptionsAt(lines[i], panel.TopLeft + new Vector2(8, -16 - 24 * i), i == 0 ? Assets.Fonts().small : Assets.Fonts().Regular, Color.White).Draw();

@@ -16,7 +16,7 @@ public static class Utility
 	/// <summary>
 	/// Clamps an int to min..max.
 	/// </summary>
-	public static int foi(int value, int min, int max)
+	public static int ClampInt(int value, int min, int max)
 	{
 		return Math.Max(min, Math.Min(max, value));
 	}

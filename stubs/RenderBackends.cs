@@ -14,7 +14,7 @@ public class NullRenderBackend : IRenderDevice
 
 	public bool IsResourceValid(ShaderProgram resource)
 	{
-		resource.bmn = NewHandle();
+		resource.Handle = NewHandle();
 		return true;
 	}
 
@@ -46,7 +46,7 @@ public class NullRenderBackend : IRenderDevice
 	public virtual void UpdateTextureRegion(IntPtr texture, uint x, uint y, uint width, uint height, byte[] data) { }
 	public virtual void SetViewMatrices(ref Matrix4 view, ref Matrix4 projection) { }
 	public virtual void SetWireframe(bool enabled) { }
-	public virtual void SetTimeParams(float time, aak parameters) { }
+	public virtual void SetTimeParams(float time, ViewportRect parameters) { }
 	public virtual void UploadBufferData(IntPtr buffer, byte[] data) { }
 	public virtual void SetScissorRect(IntPtr target, int width, int height) { }
 	public virtual void BindResource(IntPtr target, IntPtr resource) { }
@@ -65,7 +65,7 @@ public class NullRenderBackend : IRenderDevice
 	public virtual void SetClearColor(IntPtr target, Color color) { }
 	public virtual void SetModelTint(ref Matrix4 transform, Color tint) { }
 	public virtual void DrawPrimitives(uint startIndex, uint count, int baseVertex) { }
-	public virtual void SetRenderState(eu state) { }
+	public virtual void SetRenderState(BlendMode state) { }
 }
 
 /// <summary>

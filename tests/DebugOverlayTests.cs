@@ -18,12 +18,12 @@ public class DebugOverlayTests
 		}
 		List<ConsoleEntry> entries = Field<List<ConsoleEntry>>(console, "entries");
 		Assert.Equal(150, entries.Count);
-		Assert.Equal("entry 10", entries[0].bqy);
-		Assert.Equal("entry 159", entries[149].bqy);
+		Assert.Equal("entry 10", entries[0].Text);
+		Assert.Equal("entry 159", entries[149].Text);
 		console.SetGroupLines("fps", new List<string> { "60" });
 		console.SetGroupLines("fps", new List<string> { "59", "58" });
 		ConsoleGroup group = Assert.Single(Field<List<ConsoleGroup>>(console, "groups"));
-		Assert.Equal(new[] { "59", "58" }, group.bob);
+		Assert.Equal(new[] { "59", "58" }, group.Lines);
 	}
 
 	[Fact]

@@ -7,7 +7,7 @@ public class FlashAnimationTests
 	static Texture NumberedTexture(string path, int width, int height)
 	{
 		Texture texture = Presenter.CreateTextureFromPixels(new PixelBuffer(ColorChannels.RGBA, width, height, new byte[width * height * 4]));
-		texture.fkx = path;
+		texture.SourcePath = path;
 		return texture;
 	}
 
@@ -58,7 +58,7 @@ public class FlashAnimationTests
 			Assert.Equal(vertices + 8, canvas.Vertices.Count);
 			DrawCommand[] drawn = canvas.Commands.Skip(commands).ToArray();
 			Assert.Equal(new[] { seven, three }, drawn.Select(c => c.State.Textures[0]));
-			Assert.All(drawn, c => Assert.Same(Assets.GetRenderer().bjj, c.State.Shader));
+			Assert.All(drawn, c => Assert.Same(Assets.GetRenderer().Animation, c.State.Shader));
 			// The bitmap's top-left corner lands at the animation's top, moved by its transform:
 			// (10 + 5, 20 + 50 - 6).
 			Assert.Equal(new Vector3(15, 64, 0), canvas.Vertices[vertices + 4].Position);

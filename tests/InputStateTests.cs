@@ -61,10 +61,10 @@ public class InputStateTests
 		window.SetCursorPosition(new Vector2(96, 54));
 		using (RenderFrame frame = InputState.PushState())
 		{
-			Assert.Same(window, frame.bjz);
+			Assert.Same(window, frame.Window);
 			Assert.Equal(new Vector2(96, 486), InputState.GetMouseWorldPosition());
-			frame.bkb = true;
-			frame.bkd = true;
+			frame.IgnoreMouseButtons = true;
+			frame.IgnoreMousePosition = true;
 			Assert.False(InputState.IsMouseButtonPressed(MouseButton.LeftButton));
 			Assert.Equal(new Vector2(-1000, -1000), InputState.GetMouseWorldPosition());
 			Assert.Throws<DebugAbortException>(() => InputState.Resume());

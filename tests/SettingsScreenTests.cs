@@ -38,7 +38,7 @@ public class SettingsScreenTests : IDisposable
 	static void Step(IScreen screen)
 	{
 		RenderTarget window = GameLogic.Instance.Window;
-		GameLogic.Instance.InputFrame.bke = window.PixelToWorld();
+		GameLogic.Instance.InputFrame.PixelToWorld = window.PixelToWorld();
 		Canvas.UseTarget(window);
 		screen.Update(0.02f);
 		Canvas.Flush();
@@ -155,7 +155,7 @@ public class SettingsScreenTests : IDisposable
 		{
 			game.Settings.ControlMode.SetAndSave(layout);
 			CountingDevice device = new CountingDevice();
-			game.PresenterState.bho = device;
+			game.PresenterState.Backend = device;
 			Step(help);
 			Assert.True(device.Draws > 0);
 		}

@@ -13,7 +13,7 @@ public class SolitaireScreenTests
 	{
 		TestGame.Start();
 		GameLogic.Instance.Window.SetPixelSize(960, 540);
-		GameLogic.Instance.InputFrame.bke = GameLogic.Instance.Window.PixelToWorld();
+		GameLogic.Instance.InputFrame.PixelToWorld = GameLogic.Instance.Window.PixelToWorld();
 		SolitaireScreen screen = new SolitaireScreen();
 		ScreenStack.Push(screen);
 		return screen;

@@ -34,7 +34,7 @@ public static class TestGame
 		window.HeldKeys.Clear();
 		window.BeginInputFrame();
 		input?.Invoke(window);
-		GameLogic.Instance.InputFrame.bke = window.PixelToWorld();
+		GameLogic.Instance.InputFrame.PixelToWorld = window.PixelToWorld();
 		Canvas.UseTarget(window);
 		ScreenStack.Update(timeDelta);
 		Canvas.Flush();
@@ -58,7 +58,7 @@ public static class TestGame
 		RenderTarget window = new RenderTarget(IntPtr.Zero, IntPtr.Zero);
 		window.SetPixelSize(960, 540);
 		InputState.BeginState(window);
-		GameLogic.Instance.InputFrame.bke = window.PixelToWorld();
+		GameLogic.Instance.InputFrame.PixelToWorld = window.PixelToWorld();
 		return window;
 	}
 }

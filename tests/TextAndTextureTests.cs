@@ -10,9 +10,9 @@ public class TextAndTextureTests
 
 		public int Vertices;
 
-		private aak clip;
+		private ViewportRect clip;
 
-		public override void SetTimeParams(float time, aak parameters) => clip = parameters;
+		public override void SetTimeParams(float time, ViewportRect parameters) => clip = parameters;
 
 		public List<byte> Greens;
 
@@ -75,7 +75,7 @@ public class TextAndTextureTests
 			Assert.Equal(79, assets.Count);
 			Assert.All(assets, asset => Assert.True(asset is Texture texture ? texture.GetWidth() > 0 && texture.GetHeight() > 0 : asset is FontMetrics font && font.FontsByVariant[FontVariant.Regular].Size > 0 && font.Extent.X > 0));
 			RecordingDevice device = new RecordingDevice();
-			game.PresenterState.bho = device;
+			game.PresenterState.Backend = device;
 			ScreenStack.Push(new DrawingScreen());
 			game.Frame();
 			Assert.Equal(new[] { "6 at 0+0 in 10,20,300,200", "150 at 6+4 in 10,20,300,200" }, device.Draws);
